@@ -1,0 +1,186 @@
+using System;
+using ConvertHTML.Controls;
+using ControlType = ConvertHTML.Controls.ControlTypes.ControlType;
+
+
+namespace BinaryResources
+{
+    class FormControl : ControlNode
+    {
+        public FormControl(IControl parent, String path) : base(parent, path)
+        {
+        }
+    }
+
+    class ControlFactory
+    {
+        public static IControl CreateControl(String line, String path)
+        {
+            return CreateControl(line, null, path);
+        }
+
+        /// <summary>
+        /// プロパティの無いパターン
+        /// Me.ColumnHeader2 = New System.Windows.Forms.ColumnHeader
+        /// </summary>
+        public static IControl CreateControl(String line, IControl form)
+        {
+            String path = "";
+            if (form != null)
+            {
+                path = form.GetPath();
+            }
+            return CreateControl(line, form, path);
+        }
+
+        private static IControl CreateControl(String line, IControl form, String path)
+        {
+
+            String work = line.TrimStart(new char[] { });
+            String[] parts = work.Split(' ');
+            String name = parts[3].Trim();
+            name = name.Replace("(", "");
+            name = name.Replace(")", "").Trim();
+            String val1 = parts[0].Trim().Replace("Me.", "");
+
+            IControl result = null;
+            ControlType controlType = ControlType.Form;
+
+            int topLevel = 1;
+            if (form != null)
+            {
+                topLevel = form.GetDepth();
+            }
+            switch (name)
+            {
+                case "AxFPSpread.AxvaSpread":
+                    result = new ControlFPSpread(form, path);
+                    controlType = ControlType.Spread;
+                    break;
+
+                case "AximDate6.AximDate":
+                    result = new ActiveXControl(form, path);
+                    controlType = ControlType.Date;
+                    break;
+
+                case "AximMask6.AximMask":
+                    result = new ActiveXControl(form, path);
+                    controlType = ControlType.Mask;
+                    break;
+
+                case "AximNumber6.AximNumber":
+                    result = new ActiveXControl(form, path);
+                    controlType = ControlType.Number;
+                    break;
+
+                case "AximText6.AximText":
+                    result = new ActiveXControl(form, path);
+                    controlType = ControlType.ImText;
+                    break;
+
+                case "AximTime6.AximTime":
+                    result = new ActiveXControl(form, path);
+                    controlType = ControlType.Time;
+                    break;
+
+                case "AximPostal6Ctl.AximPostal":
+                    result = new ActiveXControl(form, path);
+                    controlType = ControlType.Zip;
+                    break;
+
+                case "System.Windows.Forms.TabControl":
+                    result = new FormControl(form, path);
+                    controlType = ControlType.Tab;
+                    break;
+
+                case "System.Windows.Forms.CheckBox":
+                    result = new FormControl(form, path);
+                    controlType = ControlType.CheckBox;
+                    break;
+
+                case "System.Windows.Forms.RadioButton":
+                    result = new FormControl(form, path);
+                    controlType = ControlType.Radio;
+                    break;
+
+                case "System.Windows.Forms.ComboBox":
+                    result = new ListControlNode(form, path);
+                    controlType = ControlType.Combo;
+                    break;
+
+                case "System.Windows.Forms.Button":
+                    result = new FormControl(form, path);
+                    controlType = ControlType.Button;
+                    break;
+
+                case "System.Windows.Forms.GroupBox":
+                    result = new FormControl(form, path);
+                    controlType = ControlType.Group;
+                    break;
+
+                case "System.Windows.Forms.Label":
+                    result = new FormControl(form, path);
+                    controlType = ControlType.Label;
+                    break;
+
+                case "System.Windows.Forms.TextBox":
+                    result = new FormControl(form, path);
+                    controlType = ControlType.Text;
+                    break;
+
+                case "System.Windows.Forms.Form":
+                    result = new FormControl(form, path);
+                    controlType = ControlType.Form;
+                    break;
+
+                case "System.Windows.Forms.UserControl":
+                    result = new FormControl(form, path);
+                    controlType = ControlType.UserControl;
+                    break;
+
+                case "System.Windows.Forms.ListBox":
+                    result = new ListControlNode(form, path);
+                    controlType = ControlType.ListBox;
+                    break;
+
+                case "System.Windows.Forms.TabPage":
+                    result = new FormControl(form, path);
+                    controlType = ControlType.Page;
+                    break;
+
+                case "System.Windows.Forms.ColumnHeader":
+                    result = new FormControl(form, path);
+                    controlType = ControlType.ColumnHeader;
+                    break;
+
+                case "System.Windows.Forms.ListView":
+                    result = new FormControl(form, path);
+                    controlType = ControlType.ListView;
+                    break;
+
+                case "System.Windows.Forms.LinkLabel":
+                    result = new FormControl(form, path);
+                    controlType = ControlType.Link;
+                    break;
+
+                case "System.Windows.Forms.MaskedTextBox":
+                    result = new FormControl(form, path);
+                    controlType = ControlType.MaskText;
+                    break;
+
+                default:
+                    result = new FormControl(form, path);
+                    controlType = ControlType.ColumnHeader;
+                    break;
+            }
+
+            result.SetPath(name);
+            result.SetId(val1);
+            result.SetName(val1);
+            result.SetControlType(controlType);
+            result.SetIndex(topLevel);
+
+            return result;
+        }
+    }
+}

@@ -1,0 +1,72 @@
+/*
+ * Handles a grid-style control's "ocxstate" property. It stores the column captions and column
+ * widths as numbered attributes, and fills in MaxCols from the caption count when neither MaxCols
+ * nor VisibleCols is non-zero.
+ */
+namespace BinaryResources
+{
+    using RenderContracts;
+    using HtmlRenderers;
+    using PropertyContracts;
+    using ConvertHTML.Controls;
+
+    using System;
+    using System.Collections.Generic;
+
+    class OcxGridControl : ControlNode
+    {
+        public OcxGridControl(IControl control, string path) : base(control, path) {}
+
+        /// <summary>
+        /// 特殊な属性を処理する
+        /// <param name="vs">属性</param>
+        /// </summary>
+        protected override void HandleCustomFunction(string[] vs)
+        {
+            if ("ocxstate".Equals(vs[0].Trim().ToLower()))
+            {
+                ResourceStringReader captionWidthObj = new ResourceStringReader();
+
+                List<string> captionList = captionWidthObj.tj(vs[1].Trim());
+
+                int loop;
+                for (loop = 0; loop < captionList.Count; loop++)
+                {
+                    // Keys are zero-padded to three digits: caption_col000, caption_col001 and so
+                    // on.
+                    string cap_value = string.Format("caption_col{0:000}", loop);
+                    Attributes[cap_value] = captionList[loop];
+                }
+
+                IPropertyReader fontObj = GetPropertyReader();
+                string fontName = "";
+                // Without a property reader, an empty string is passed to the width calculator.
+                if (fontObj != null)
+                {
+                    fontName = fontObj.GetText();
+                }
+                ColumnWidthCalculator swcObj = new ColumnWidthCalculator(fontName);
+                // The widths use the same trimmed reference as the captions, so both lists
+                // describe the same resource.
+                List<string> widthList = swcObj.ReadColumnWidths(vs[1].Trim());
+
+                for (loop = 0; loop < widthList.Count; loop++)
+                {
+                    string width_value = string.Format("width_col{0:000}", loop);
+                    Attributes[width_value] = widthList[loop];
+                }
+
+                int max_cols = GetIntAttribute("MaxCols");
+                if (max_cols == 0) {
+                    max_cols = GetIntAttribute("VisibleCols");
+                }
+                // VisibleCols is consulted only for this test; MaxCols is set to the caption count
+                // only when both are 0, so three captions give MaxCols 3.
+                if (max_cols == 0)
+                {
+                    SetAttribute("MaxCols", captionList.Count);
+                }
+            }
+        }
+    }
+}

@@ -1,0 +1,36 @@
+using System.IO;
+
+namespace FileHandling {
+    /// <summary>
+    /// ファイルタイプ別解析クラス
+    /// </summary>
+    class FileHandlerFactory {
+
+        /// <summary>
+        /// コンストラクタ
+        /// </summary>
+        public FileHandlerFactory() {}
+
+        /// <summary>
+        /// ファイル名に対応した解析クラスを返す
+        /// </summary>
+        /// <param name="ofn">対象とするファイル名</param>
+        /// <returns>対象拡張子に対応した解析クラスを返す</returns>
+        public static IContentSource CreateHandler(string ofn) {
+
+            IContentSource an = null;
+            string ext = Path.GetExtension(ofn);
+            switch (ext) {
+                case ".frm":
+                case ".ctl":
+                    an = new FormParsing.FormFileParser();
+                    break;
+                default:
+                    an = new FormParsing2.FormPageGenerator();
+                    break;
+            }
+
+            return an;
+        }
+    }
+}

@@ -1,0 +1,11 @@
+using System.Windows.Forms;
+using ConvertHTML.Controls;
+
+namespace FileHandling
+{
+    interface IContentSource
+    {
+        void LoadSource(string text);
+        string GetSource();
+    }
+}

@@ -1,0 +1,305 @@
+using System;
+using System.Collections.Generic;
+using System.Text;
+using System.IO;
+using System.Collections;
+using ConvertHTML.Controls;
+using FileHandling;
+using BinaryResources;
+using ControlType = ConvertHTML.Controls.ControlTypes.ControlType;
+
+namespace FormParsing2
+{
+    partial class FormPageGenerator : PageGenerator
+    {
+        private Boolean loded = false;
+        private String[] basedonStyles = {
+            ".AutoScaleDimensions =",
+            ".AutoScaleMode =",
+            ".AutoSize =",
+            ".BackColor =",
+            ".ClientSize =",
+            ".Columns.AddRange(",
+            ".Controls.Add(",
+            ".Cursor =",
+            ".Enabled =",
+            ".Font =",
+            ".FormattingEnabled =",
+            ".ItemHeight =",
+            ".Items.AddRange(",
+            ".Location =",
+            ".Mask =",
+            ".Name =",
+            ".OcxState =",
+            ".Padding =",
+            ".RightToLeft =",
+            ".Size =",
+            ".TabIndex =",
+            ".TabStop =",
+            ".Text =",
+            ".TextAlign =",
+            ".UseVisualStyleBackColor =",
+            ".Visible ="
+        };
+
+        public FormPageGenerator()
+        {
+        }
+
+        protected override Boolean ProcessLine()
+        {
+            Boolean result = true;
+
+            // 1回だけ実行（リソース読み込み）
+            if (!loded)
+            {
+                ResxReader.LoadResources(SourcePath);
+                loded = true;
+            }
+
+            // partial classの出現でフォーム開始とみなす
+            if (CurrentLine.IndexOf("Partial Class") >= 0)
+            {
+                ClassName = GetPatialClass(CurrentLine);
+                RootControl = new FormControl(null, OutputDirectory);
+                RootControl.SetPath("System.Windows.Forms.Form");
+                RootControl.SetId(ClassName);
+                RootControl.SetName(ClassName);
+                RootControl.SetControlType(ControlType.Form);
+                Controls[ClassName] = RootControl;
+            }
+            else if (CurrentLine.Trim().Equals("Inherits System.Windows.Forms.UserControl"))
+            {
+                if (RootControl != null)
+                {
+                    RootControl.SetPath("System.Windows.Forms.UserControl");
+                    RootControl.SetControlType(ControlType.UserControl);
+                }
+            }
+            else if (CurrentLine.IndexOf("Private Sub InitializeComponent()") >= 0)
+            {
+                CreateControls(CurrentLine);
+                result = false;
+            }
+            return result;
+        }
+
+        private void CreateControls(String line)
+        {
+            CurrentLine = Reader.ReadLine();
+            while (CurrentLine != null)
+            {
+                if (CheckNewControl(CurrentLine))
+                {
+                    IControl control = ControlFactory.CreateControl(CurrentLine, RootControl);
+                    if (control != null)
+                    {
+                        Controls[control.GetName()] = control;
+                    }
+                }
+                else if (CurrentLine.Trim().Equals("End Sub"))
+                {
+                    return;
+                }
+                else if (CurrentLine.Trim().IndexOf("Me.") == 0)
+                {
+                    SetAttribute(CurrentLine);
+                }
+                CurrentLine = Reader.ReadLine();
+            }
+        }
+
+        private Boolean CheckNewControl(String line)
+        {
+            if (CheckSetKey(line))
+            {
+                return false;
+            }
+            String[] split = line.Split('=');
+            if (split.Length != 2)
+            {
+                return false;
+            }
+
+            String[] keys = split[0].Split('.');
+            if (keys.Length > 2)
+            {
+                return false;
+            }
+
+            if (line.Trim().IndexOf("Me.") == 0
+                && line.IndexOf(" = New ") > 0)
+            {
+                return true;
+            }
+            return false;
+        }
+
+        private void SetAttribute(String line)
+        {
+            if (!CheckSetKey(line))
+            {
+                return;
+            }
+            List<String> keys = GetOperator(line);
+            String val1 = keys[0];
+            String val2 = keys[1];
+            String val3 = keys[2];
+
+            IControl control;
+            if (val1.Equals("Me"))
+            {
+                control = RootControl;
+            }
+            else
+            {
+                control = (IControl)Controls[val1];
+            }
+            if (control == null)
+            {
+                return;
+            }
+
+            if (val2.Equals("Controls_Add"))
+            {
+                SetControl(control, val2, val3);
+                return;
+            }
+            ControlNode ccontrol = (ControlNode)control;
+            ccontrol.ApplyProperty(val2, val3);
+        }
+
+        private void SetControl(IControl control, String val2, String val3)
+        {
+
+            String param = val3.Replace(")", "");
+            param = param.Replace("Me.", "");
+            IControl paramControl = (IControl)Controls[param];
+            control.ReplaceChild(control, paramControl);
+        }
+
+        private Boolean CheckSetKey(String line)
+        {
+            for (int i = 0; i < basedonStyles.Length; i++)
+            {
+                if (line.IndexOf(basedonStyles[i]) >= 0)
+                {
+                    return true;
+                }
+            }
+            return false;
+        }
+
+        private List<String> GetOperator(String line)
+        {
+            List<String> result = new List<String>();
+            String work = line.Replace(".Add(", "_Add = ");
+            work = work.Replace(".AddRange(", "_AddRange = ");
+            String[] vals = work.Split('=');
+            String[] val1s = vals[0].Split('.');
+            if (val1s.Length == 2)
+            {
+                result.Add(val1s[0].Trim());
+                result.Add(val1s[1].Trim());
+            }
+            else
+            {
+                result.Add(val1s[1].Trim());
+                result.Add(val1s[2].Trim());
+            }
+            result.Add(vals[1].Trim());
+            return result;
+        }
+    }
+}
+
+namespace BinaryResources
+{
+    class ResxReader
+    {
+        public static Hashtable Resources = new Hashtable();
+        private static StreamReader reader;
+
+        public static void LoadResources(String excel)
+        {
+            String fileName = ReplaceExcel(excel);
+            if (!File.Exists(fileName))
+            {
+                return;
+            }
+
+            try
+            {
+                StringBuilder sb = new StringBuilder();
+                Boolean comment = false;
+                Boolean store = false;
+                String name = "";
+                reader = new StreamReader(fileName, System.Text.Encoding.GetEncoding("shift_jis"));
+                String wk = reader.ReadLine();
+                while (wk != null)
+                {
+                    wk = wk.Trim();
+                    if (wk.Equals("<!--")) 
+                    {
+                        comment = true;
+                    }
+                    else if (wk.Equals("-->")) 
+                    {
+                        comment = false;
+                    }
+
+                    if (!comment)
+                    {
+                        if (wk.IndexOf("<data name=") == 0)
+                        {
+                            store = true;
+                            sb.Clear();
+                            name = GetResourcesName(wk);
+                        }
+                        else if (wk.Equals("</data>"))
+                        { 
+                            store = false;
+                            var data = sb.ToString();
+                            if (data.Length > 0)
+                            {
+                                Resources[name] = Convert.FromBase64String(sb.ToString());
+                            }
+                        }
+                        else if (store && !wk.Equals("<value>") && !wk.Equals("</value>"))
+                        {
+                            sb.Append(wk);
+                        }
+                    }
+                    wk = reader.ReadLine();
+                }
+                reader.Close();
+            }
+            catch (Exception e)
+            {
+                a.ErrorLogger.Error("Resource.Start", e, "");
+                throw e;
+            }
+        }
+
+        private static String ReplaceExcel(String name)
+        {
+            return name.Replace(".Designer.vb", ".resx");
+        }
+
+        private static String GetResourcesName(String name)
+        {
+            String tmp = name.Replace("<data name=", "");
+            String[] work = tmp.Split(' ');
+            return work[0].Replace("\"", "");
+        }
+
+        public static byte[] GetResource(String fileName)
+        {
+            if (Resources.ContainsKey(fileName))
+            {
+                return (byte[])Resources[fileName];
+            }
+            return null;
+        }
+    }
+}

@@ -1,0 +1,687 @@
+using System;
+using System.Collections.Generic;
+using System.Text;
+using System.IO;
+using ConvertHTML.Controls;
+using System.Collections;
+
+namespace FormResources
+{
+    abstract class ControlModel : IControl
+    {
+        public const int ModeNone = 0;
+        public const int ModeOffset = 10;
+        public const int ModeStart = 1;
+        public const int ModeTwips = 15;
+
+        public string Key = null;
+        public ControlTypes.ControlType Kind = ControlTypes.ControlType.Panel;
+        public string Name = null;
+        public string ClientId = null;
+        public int ScaleFactor = 15;
+        public Hashtable Properties = new Hashtable();
+        public int Depth = 0;
+        public IControl Parent = null;
+        public List<IControl> Children = new List<IControl>();
+        public RenderContracts.IRenderInfo Renderer = null;
+        public string BasePath = null;
+        public IControl Link = null;
+
+        public ControlModel(IControl parent,string basePath)
+        {
+            Parent = parent;
+            BasePath = basePath;
+            if (parent != null)
+            {
+                Depth = parent.GetIndex() + 1;
+            }
+        }
+
+        public IControl GetRoot()
+        {
+            return Parent;
+        }
+
+        public void SetParent(IControl parent)
+        {
+            Parent = parent;
+            if (parent != null)
+            {
+                Depth = parent.GetIndex() + 1;
+            }
+        }
+
+        public string GetPath()
+        {
+            return BasePath;
+        }
+
+        public void SetPath(string key)
+        {
+            Key = key;
+        }
+
+        public string GetId()
+        {
+            return ClientId;
+        }
+
+
+        public void SetId(string id)
+        {
+            ClientId = id;
+        }
+
+        public string GetName()
+        {
+            return Name;
+        }
+
+        public void SetName(string name)
+        {
+            Name = name;
+        }
+
+        public ControlTypes.ControlType GetControlType()
+        {
+            return Kind;
+        }
+
+        public void SetControlType(ControlTypes.ControlType kind)
+        {
+            Kind = kind;
+        }
+
+        public int GetIndex()
+        {
+            return Depth;
+        }
+
+        public void SetIndex(int scale)
+        {
+            ScaleFactor = scale;
+        }
+
+        public int GetDepth()
+        {
+            return ScaleFactor;
+        }
+
+        public virtual void LoadProperties(StreamReader reader, string line)
+        {
+            Renderer = HtmlWriters.av.ng(this);
+            while (line != null)
+            {
+                line = reader.ReadLine();
+                if (line == null)
+                {
+                    break;
+                }
+
+                if (line.TrimStart(new char[0]).IndexOf("Begin ") == 0)
+                {
+                    IControl child = ControlBuilder.nh(line, this);
+                    Children.Add(child);
+                    child.LoadProperties(reader, line);
+                    continue;
+                }
+
+                if (line.Trim().Equals("End"))
+                {
+                    break;
+                }
+
+                if (line.Trim().IndexOf("BeginProperty ") == 0)
+                {
+                    ReadPropertyBlock(reader, line);
+                    continue;
+                }
+
+                string[] pair = line.Split(new Char[] { '=' });
+                if (pair.Length == 2)
+                {
+                    Properties[pair[0].Trim().ToLower()] = pair[1].Trim().ToString();
+                    ApplyProperty(pair);
+                    OnPropertyParsed(pair);
+                    continue;
+                }
+                else
+                {
+                    Console.WriteLine("Skip {0}:{1}\n", GetName(), line);
+                }
+            }
+        }
+
+        private void ReadPropertyBlock(StreamReader reader, string line)
+        {
+            if (line.Trim().IndexOf("BeginProperty Font") == 0)
+            {
+                PropertyFiles.FontSettings font = new PropertyFiles.FontSettings();
+                font.ReadProperties(reader, line);
+                Properties["font"] = font;
+                return;
+            }
+            if (line.Trim().IndexOf("BeginProperty HeadFont") == 0)
+            {
+                PropertyFiles.FontSettings font = new PropertyFiles.FontSettings();
+                font.ReadProperties(reader, line);
+                Properties["headfont"] = font;
+                return;
+            }
+            if (line.Trim().IndexOf("BeginProperty Column") == 0)
+            {
+                PropertyFiles.CellValue column = new PropertyFiles.CellValue();
+                column.nm(reader, line);
+                string[] parts = line.Trim().Split(new char[]{' '});
+                if (parts.Length > 1)
+                {
+                    if (!Properties.ContainsKey(parts[1].Trim().ToLower()))
+                    {
+                        Properties[parts[1].Trim().ToLower()] = column;
+                    }
+                }
+            }
+        }
+
+        protected virtual void OnPropertyParsed(string[] pair)
+        {
+        }
+
+        protected virtual void ApplyProperty(string[] pair)
+        {
+            string key = pair[0].Trim().ToLower();
+
+            if ("scalemode".Equals(key))
+            {
+                ScaleFactor = 15;
+            }
+
+            if ("index".Equals(key))
+            {
+                int index = int.Parse(pair[1].Trim());
+                if (index > 0)
+                {
+                    ClientId = string.Format("{0}_{1}", ClientId, index);
+                }
+            }
+
+            if ("width".Equals(key))
+            {
+                int width = int.Parse(pair[1].Trim());
+                if(width > 0 && IsThreeDimensional())
+                {
+                    if (Kind == ControlTypes.ControlType.FieldSet)
+                    {
+                        width -= (ScaleFactor *16);
+                        Properties[key] = string.Format("{0}",width - (ScaleFactor * 6));
+                    }
+                    else
+                    {
+                        Properties[key] = string.Format("{0}", width - (ScaleFactor * 6));
+                    }
+                }
+            }
+
+            if(Parent != null)
+            {
+                if (Parent.GetControlType() == ControlTypes.ControlType.TabStrip)
+                {
+                    if ("top".Equals(key))
+                    {
+                        int top = int.Parse(pair[1].Trim());
+                        int tabHeight = Parent.GetIntAttribute("tabheight");
+                    }
+                    if ("left".Equals(key))
+                    {
+                        int left = int.Parse(pair[1].Trim());
+                        if (left < 0)
+                        {
+                            left = 75000 + left;
+                        }
+                        Properties[key] = string.Format("{0}", left);
+                    }
+                }
+
+                if ("height".Equals(key) && IsThreeDimensional())
+                {
+                    int height = int.Parse(pair[1].Trim());
+                    if (Kind == ControlTypes.ControlType.FieldSet)
+                    {
+                        height -= (ScaleFactor * 10);
+                        Properties[key] = string.Format("{0}", height - (ScaleFactor * 4));
+                    }
+                    else
+                    {
+                        Properties[key] = string.Format("{0}", height - ScaleFactor);
+                    }
+                }
+            }
+
+            if ("caption".Equals(key) && pair[1].IndexOf("$\"") >= 0)
+            {
+                LoadCaptionResource(pair[1]);
+            }
+        }
+
+        private void LoadCaptionResource(string value)
+        {
+            if (value.IndexOf("\":") < 0)
+            {
+                return;
+            }
+            string[] parts = value.Split(new char[] { ':' });
+            parts[0] = parts[0].Replace("$", "").Trim();
+            string path = this.BasePath + parts[0].Replace("\"", "");
+            if (!File.Exists(path))
+            {
+                return;
+            }
+            int offset = System.Convert.ToInt32(parts[1], 16);
+            FileStream stream = File.OpenRead(path);
+            stream.Seek(offset, SeekOrigin.Begin);
+            BinaryReader reader = new BinaryReader(stream);
+            int length = reader.ReadInt32();
+            string caption = "";
+            if (length > 0)
+            {
+                caption = Encoding.GetEncoding("shift_jis").GetString(reader.ReadBytes(length));
+                if (caption.IndexOf("\r\n") >= 0)
+                {
+                    caption = caption.Replace("\r\n", "<br>");
+                }
+                Properties["caption"] = caption;
+            }
+            stream.Close();
+        }
+
+        private bool IsContainer()
+        {
+            if (Kind == ControlTypes.ControlType.FieldSet || Kind == ControlTypes.ControlType.Group)
+            {
+                return true;
+            }
+            return false;
+        }
+
+        private bool IsThreeDimensional()
+        {
+            bool result = false;
+            switch (Kind)
+            {
+                case ControlTypes.ControlType.Group:
+                case ControlTypes.ControlType.MultilineText:
+                case ControlTypes.ControlType.FieldSet:
+                case ControlTypes.ControlType.TabStrip:
+                case ControlTypes.ControlType.Grid:
+                case ControlTypes.ControlType.TextInput:
+                case ControlTypes.ControlType.NumberInput:
+                case ControlTypes.ControlType.DateInput:
+                case ControlTypes.ControlType.PasswordInput:
+                case ControlTypes.ControlType.FileInput:
+                    if (!Properties.ContainsKey("appearance") || this.GetIntAttribute("Appearance") == 1)
+                    {
+                        result = true;
+                    }
+                    break;
+            }
+
+            return result;
+        }
+
+        public virtual int GetLeft()
+        {
+            if (Properties.ContainsKey("width"))
+            {
+                return GetNumericAttribute("width");
+            }
+            else
+            {
+                return GetNumericAttribute("clientwidth");
+            }
+        }
+
+        public virtual int GetTop()
+        {
+           if (Properties.ContainsKey("height"))
+            {
+                return GetNumericAttribute("height");
+            }
+            else
+            {
+                return GetNumericAttribute("clientheight");
+            }
+        }
+
+        public virtual int GetWidth()
+        {
+           if (Properties.ContainsKey("top"))
+            {
+                return GetNumericAttribute("top");
+            }
+            else
+            {
+                return 0;
+            }
+        }
+
+        public virtual int GetHeight()
+        {
+           if (Properties.ContainsKey("left"))
+            {
+                return GetNumericAttribute("left");
+            }
+            else
+            {
+                return 0;
+            }
+        }
+
+        public virtual bool IsVisible()
+        {
+            string visible = "";
+            if (Properties.ContainsKey("visible"))
+            {
+                visible = Properties["visible"].ToString();
+            }
+            else
+            {
+                return true;
+            }
+            if (visible.IndexOf("True") >= 0)
+            {
+                return true;
+            }
+            return false;
+        }
+
+        public virtual string GetTag()
+        {
+            string text = "";
+
+            switch (Kind)
+            {
+                case ControlTypes.ControlType.Panel:
+                    text = GetCaptionText();
+                    break;
+                case ControlTypes.ControlType.Frame:
+                    text = GetCaptionText();
+                    break;
+                case ControlTypes.ControlType.Group:
+                    text = GetCaptionText();
+                    break;
+                case ControlTypes.ControlType.Label:
+                    text = GetCaptionText();
+                    break;
+                case ControlTypes.ControlType.MultilineText:
+                    text = GetTextValue();
+                    break;
+                case ControlTypes.ControlType.CheckInput:
+                    text = GetCaptionText();
+                    break;
+                case ControlTypes.ControlType.ListBox:
+                    text = GetTextValue();
+                    break;
+                case ControlTypes.ControlType.ImageButton:
+                    text = GetCaptionText();
+                    break;
+                case ControlTypes.ControlType.RadioInput:
+                    text = GetCaptionText();
+                    break;
+                case ControlTypes.ControlType.FieldSet:
+                    text = GetCaptionText();
+                    break;
+                case ControlTypes.ControlType.TabStrip:
+                    text = GetCaptionText();
+                    break;
+                case ControlTypes.ControlType.Grid:
+                    text = GetCaptionText();
+                    break;
+                case ControlTypes.ControlType.TextInput:
+                    text = GetFormatText();
+                    break;
+                case ControlTypes.ControlType.NumberInput:
+                    text = GetFormatText();
+                    break;
+                case ControlTypes.ControlType.DateInput:
+                    text = GetFormatText();
+                    break;
+                case ControlTypes.ControlType.PasswordInput:
+                    text = GetTextValue();
+                    break;
+                case ControlTypes.ControlType.FileInput:
+                    text = GetFormatText();
+                    break;
+                case ControlTypes.ControlType.ResetInput:
+                    text = GetTextValue();
+                    break; 
+            }
+
+            return text;
+        }
+
+        public virtual List<IControl> GetChildren()
+        {
+            if (Children.Count <= 1)
+            {
+                return Children;
+            }
+
+            Hashtable groups = new Hashtable();
+            List<int> tabIndexes = new List<int>();
+
+            List<IControl> group = null;
+
+            List<IControl> ordered = new List<IControl>();
+
+            try
+            {
+                string tabIndexText = null;
+                int tabIndex = 0;
+                foreach (IControl child in Children)
+                {
+                    tabIndexText = child.GetStringAttribute("TabIndex");
+                    if (!IsNumeric(tabIndexText))
+                    {
+                        tabIndexText = "-1";
+                    }
+                    tabIndex = int.Parse(tabIndexText);
+                    if (!groups.ContainsKey(tabIndex))
+                    {
+                        group = new List<IControl>();
+                        tabIndexes.Add(tabIndex);
+                    }
+                    else
+                    {
+                        group = (List<IControl>)groups[tabIndex];
+                    }
+                    group.Add(child);
+                    groups[tabIndex] = group;
+                }
+                tabIndexes.Sort();
+                foreach (int index in tabIndexes)
+                {
+                    group = (List<IControl>)groups[index];
+                    foreach (IControl child in group)
+                    {
+                        ordered.Add(child);
+                    }
+                }
+            }
+            catch (Exception ex)
+            {
+                a.ErrorLogger.nr("GetChilds", ex, string.Format("name:{0}",GetName()));
+                throw ex;
+            }
+            return ordered;
+        }
+
+        public virtual RenderContracts.IRenderInfo GetRenderer()
+        {
+            return Renderer;
+        }
+
+        public virtual IControl GetNext()
+        {
+            return Link;
+        }
+
+        public virtual string GetExtraText()
+        {
+            return "";
+        }        
+
+        public virtual PropertyContracts.IPropertyReader GetPropertyReader()
+        {
+            PropertyFiles.FontSettings font = null;
+            if (Properties.ContainsKey("font"))
+            {
+                try
+                {
+                    font = (PropertyFiles.FontSettings)Properties["font"];
+                }
+                catch (Exception ex)
+                {
+                    a.ErrorLogger.nr("GetFont", ex, string.Format("name:{0}",GetName()));
+                }
+            }
+            return font;
+        }
+
+        public virtual string GetCaption()
+        {
+            return Renderer.GetTitle();
+        }
+
+        public virtual string GetDefaultText()
+        {
+            return Renderer.GetKind();
+        }
+
+        public virtual string GetHtml()
+        {
+            StringBuilder builder = new StringBuilder();
+            if (Kind == ControlTypes.ControlType.TabStrip)
+            {
+                builder.Append(string.Format("    $('#{0} > ul').tabs();{1}", ClientId, Environment.NewLine));
+            }
+            foreach (IControl child in Children)
+            {
+                builder.Append(child.GetHtml());
+            }
+            return builder.ToString();
+        }
+
+        protected virtual string GetCaptionText()
+        {
+            return GetStringAttribute("caption");
+        }
+
+        protected virtual string GetFormatText()
+        {
+            return GetStringAttribute("format");
+        }
+
+        protected virtual string GetTextValue()
+        {
+            return GetStringAttribute("text");
+        }
+
+        public virtual string GetStringAttribute(string name)
+        {
+            string value = "";
+            if (Properties.ContainsKey(name.ToLower()))
+            {
+                value = Properties[name.ToLower()].ToString().Replace("\"", "");
+            }
+            return value;
+        }
+
+        public virtual int GetIntAttribute(string name)
+        {
+            try
+            {
+                if (Properties.ContainsKey(name.ToLower()))
+                {
+                    int value = ParseLeadingInt(Properties[name.ToLower()].ToString());
+                    return value;
+                }
+            }
+            catch (Exception ex)
+            {
+                a.ErrorLogger.nr("GetPropertyIntValue", ex, Properties[name.ToLower()].ToString());
+                throw ex;
+            }
+            return 0;
+        }
+
+        private int ParseLeadingInt(string text)
+        {
+            int value = 0;
+
+            string number = text;
+
+            string[] parts = text.Split(new char[] { ' ' });
+            if (parts.Length > 1)
+            {
+                number = parts[0].Trim();
+            }
+
+            if (IsNumeric(number))
+            {
+                value = int.Parse(number);
+            }
+            return value;
+        }
+        private bool IsNumeric(string text)
+        {
+            double number;
+            return Double.TryParse(text, System.Globalization.NumberStyles.Any, null, out number);
+        }
+
+        public virtual int GetNumericAttribute(string name)
+        {
+            try
+            {
+                if (Properties.ContainsKey(name.ToLower()))
+                {
+                    int value = int.Parse(Properties[name.ToLower()].ToString()) / ScaleFactor;
+                    return value;
+                }
+            }
+            catch (Exception ex)
+            {
+                a.ErrorLogger.nr("GetPropertyPixelValue", ex, Properties[name.ToLower()].ToString());
+                throw ex;
+            }
+            return 0;
+        }
+
+        public virtual bool HasAttribute(string name)
+        { 
+            string value = "";
+            if (Properties.ContainsKey(name.ToLower()))
+            {
+                value = Properties[name.ToLower()].ToString();
+            }
+            if (value.IndexOf("True") >= 0)
+            {
+                return true;
+            }
+            return false;
+        }
+
+        public virtual object GetObjectAttribute(string name)
+        {
+            if (Properties.ContainsKey(name.ToLower()))
+            {
+                return Properties[name.ToLower()];
+            }
+            return null;
+        }
+
+        public virtual void SetAttribute(string name, object value)
+        {
+            Properties[name.ToLower()] = value;
+        }
+    }
+}

@@ -1,0 +1,12 @@
+using ConvertHTML.Controls;
+
+namespace FormResources
+{
+    class ControlNode : ControlModel
+    {
+        public ControlNode(IControl parent,string basePath) : base(parent,basePath)
+        {
+        }
+
+    }
+}

@@ -1,0 +1,103 @@
+/*
+ * Loads the items of a list control from a binary resource referenced as "file":hexoffset.
+ * OnPropertyParsed reacts to the "list" property only while Link is null and hands the trimmed
+ * reference to LoadList, which appends each decoded item to Columns.
+ */
+namespace FormResources
+{
+    using System;
+    using System.Collections.Generic;
+    using System.Text;
+    using System.IO;
+
+    using RenderContracts;
+    using HtmlRenderers;
+    using PropertyContracts;
+    using a;
+
+    /** <summary>ListBoxControlのリスト定義を読み込むクラス</summary> */
+    class SelectControl : ControlModel
+    {
+        /// <summary>
+        /// Items are appended in file order and are never cleared here.
+        /// </summary>
+        public List<string> Columns = new List<string>(); //リスト属性
+
+        /** コンストラクタ */
+        public SelectControl(ConvertHTML.Controls.IControl control, string path)
+            : base(control, path)
+        {
+        }
+
+
+        /// <summary>
+        /// 特殊な属性を処理する
+        /// <param name="ags">属性</param>
+        /// </summary>
+        protected override void OnPropertyParsed(string[] ags)
+        {
+            try
+            {
+                if (Link == null && "list".Equals(ags[0].Trim().ToLower()))
+                {
+
+                    LoadList(ags[1].Trim());
+                }
+            }
+            catch (Exception e)
+            {
+                // Failures are logged with the control name and passed on.
+                ErrorLogger.nr("ListControl.customFunction", e, "name:" + GetName());
+                throw e;
+            }
+        }
+
+        /** リスト定義ファイルのロード */
+        private void LoadList(string ele)
+        {
+
+
+            // A reference without a quote followed by a colon, or one naming a missing file,
+            // leaves Columns unchanged.
+            if (ele.IndexOf("\":") < 0)
+            {
+                return;
+            }
+            string[] av = ele.Split(':');
+            // BasePath and the file name are joined with no separator added.
+            string path = BasePath + av[0].Replace("\"", "");
+            if (!File.Exists(path))
+            {
+                return;
+            }
+
+            // The offset is hexadecimal, so "20" means byte 32.
+            int pos = Convert.ToInt32(av[1], 16);
+            FileStream fs = System.IO.File.OpenRead(path);
+            fs.Seek(pos, System.IO.SeekOrigin.Begin);
+            BinaryReader reader = new BinaryReader(fs);
+
+            // A count of 0 or less reads no items.
+            Int16 count = reader.ReadInt16();  // 行数
+            //リストの行数が0より大きい場合
+            if (count > 0)
+            {
+
+                Int16 len;
+                // This Int16 follows the count and is skipped; each item then carries its own
+                // Int16 byte length.
+                len = reader.ReadInt16();
+
+                for (int index = 0; index < count; index++)
+                {
+                    len = reader.ReadInt16();
+                    // Items are Shift JIS text: a count of 2 followed by lengths 3 and 2 yields
+                    // two items of 3 and 2 bytes.
+                    string p_str = Encoding.GetEncoding("shift_jis").GetString(reader.ReadBytes(len));
+                    Columns.Add(p_str);
+                }
+            }
+            fs.Close();
+        }
+    }
+}

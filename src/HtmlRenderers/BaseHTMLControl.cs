@@ -1,0 +1,91 @@
+using System;
+using ConvertHTML.Controls;
+using ControlType = ConvertHTML.Controls.ControlTypes.ControlType;
+
+namespace HtmlRenderers
+{
+    class LabelRenderer : AlternateRenderer
+    {
+        private String template = "<label id=\"{0}\" name=\"{1}\" {2}>{3}";
+        public LabelRenderer(IControl control) : base(control)
+        {
+        }
+
+        protected override String BuildOpenTag()
+        {
+            String hookStyle = "";
+            String baseStr = Control.GetTag();
+            String result = String.Format(template, Control.GetId(),
+                Control.GetName(), hookStyle, baseStr);
+            return result;
+        }
+
+        protected override String BuildCloseTag()
+        {
+            return String.Format("</label>{0}", LineBreak);
+        }
+
+        protected override String BuildStyleBlock()
+        {
+            String result = "    white-space: nowrap; " + LineBreak;
+            return Styles.BuildPositionedStyle(result);
+        }
+    }
+
+    class InputRenderer : AlternateRenderer
+    {
+        protected String InputTemplate = "<input type=\"{0}\" id=\"{1}\" name=\"{2}\" value=\"{3}\" {4}/>{5}";
+        protected String TextareaTemplate = "<textarea id=\"{0}\" name=\"{1}\" cols=1 rows=1 {2}>{3}{4}";
+        private String endBody = "";
+
+        public InputRenderer(IControl control) : base(control)
+        {
+        }
+
+        protected override String BuildOpenTag()
+        {
+            String result = "";
+            String hookStyle = "";
+            String baseStr = Control.GetTag();
+            if (Control.HasAttribute("multiline"))
+            {
+                baseStr = Control.GetName();
+                result = String.Format(TextareaTemplate, Control.GetId(), Control.GetName(), hookStyle, baseStr, LineBreak);
+                endBody = String.Format("</textarea>{0}", LineBreak);
+            }
+            else
+            {
+                result = String.Format(InputTemplate, InputType(), Control.GetId(),
+                Control.GetName(),
+                baseStr, hookStyle, LineBreak);
+            }
+            return result;
+        }
+
+        protected override String BuildCloseTag()
+        {
+            return endBody;
+        }
+
+        protected String InputType()
+        {
+            String result = "";
+            switch (Control.GetControlType())
+            {
+                case ControlType.Text:
+                    result = "text";
+                    break;
+                case ControlType.Button:
+                    result = "button";
+                    break;
+                case ControlType.CheckBox:
+                    result = "checkbox";
+                    break;
+                case ControlType.Radio:
+                    result = "radio";
+                    break;
+            }
+            return result;
+        }
+    }
+}

@@ -1,0 +1,8 @@
+using ConvertHTML.Controls;
+
+namespace HtmlRenderers {
+    class BasicLayout : TextBoxRenderer {
+
+        public BasicLayout(IControl control) : base(control) { }
+    }
+}

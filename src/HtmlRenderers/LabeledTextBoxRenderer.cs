@@ -1,0 +1,13 @@
+using ConvertHTML.Controls;
+
+
+namespace HtmlRenderers
+{
+    class LabeledTextBoxRenderer : TextBoxRenderer
+    {
+        public LabeledTextBoxRenderer(IControl control)
+            : base(control)
+        { }
+    }
+
+}

@@ -1,0 +1,139 @@
+/*
+ * Two renderers that write a control's HTML as an opening tag, a body, a closing tag and a style
+ * block. DivBodyElement wraps an input and its label in a div whose id is the control id plus
+ * "-body", shifted 5 pixels right. AnchorElement writes a link whose address and visible text both
+ * come from the control's Text attribute.
+ */
+namespace HtmlRenderers
+{
+    using System.Text;
+    using ConvertHTML.Controls;
+
+    using a;
+    using PropertyStores;
+    using RenderContracts;
+    using PropertyContracts;
+    using BinaryResources;
+
+    /// <summary>TabControlTab、TabstripTabのHTML変換クラス</summary>
+    class DivBodyElement : InputRenderer
+    {
+        /// <summary>
+        /// {0} supplies both id and name, {1} the event attributes and {2} the line break.
+        /// </summary>
+        string bodyTag = "<div id=\"{0}-body\" name=\"{0}-body\" {1}>{2}";
+        string labelTag = "<label for=\"{0}\">{1}</label>{2}";
+
+        /// <summary>
+        /// コンストラクタ
+        /// <param name="control">Controlオブジェクト</param>
+        /// </summary>
+        public DivBodyElement(IControl control): base(control)
+        {
+        }
+
+        /// <summary>
+        /// 開始タグを取得
+        /// <returns>タグ</returns>
+        /// </summary>
+        protected override string BuildOpenTag()
+        {
+            StringBuilder style = new StringBuilder();  
+            string event_str = "";
+
+            // The event text is always empty here, so the div carries only id and name.
+            return string.Format(bodyTag, Control.GetId(), event_str, LineBreak);
+        }
+
+        /// <summary>
+        /// タグ入れ子始め部に入れるタグ
+        /// <returns>タグ</returns>
+        /// </summary>
+        protected override string BuildBody()
+        {
+            string title = "";
+            StringBuilder html = new StringBuilder();
+
+            // The input keeps the plain control id, while the div uses id plus "-body", so the
+            // label's for attribute below still matches the input.
+            html.Append(string.Format(InputTemplate, InputType(), Control.GetId(), Control.GetName(), "", title, LineBreak));
+
+            string caption = Control.GetTag();
+            // The caption comes from GetTag, not from a Text attribute.
+            html.Append(string.Format(labelTag, Control.GetId(), caption, LineBreak));
+            return html.ToString();
+        }
+
+        /// <summary>
+        /// 終了タグを取得
+        /// <returns>タグ</returns>
+        /// </summary>
+        protected override string BuildCloseTag()
+        {
+            return string.Format("</div>{0}", LineBreak);
+        }
+
+        /// <summary>スタイルを出力する</summary>
+        protected override string BuildStyleBlock()
+        {
+            // Left is moved 5 pixels right, so a control at left 100 is placed at 105.
+            int left = Control.GetLeft() + 5;
+            int top = Control.GetTop();
+            int width = Control.GetWidth();
+            int height = Control.GetHeight();
+            string display = Styles._();
+            string style = "";
+
+            // The style is keyed to id plus "-body" so that it targets the div written by
+            // BuildOpenTag.
+            return Styles.ht("div", Control.GetId() + "-body", "absolute", width, height, top,
+                                   left, display, style);
+        }
+    }
+
+    /// <summary>HyperlinkControlのHTML変換クラス</summary>
+    class AnchorElement : AlternateRenderer
+    {
+        /// <summary>
+        /// {2} appears twice, making the href and the visible link text the same string.
+        /// </summary>
+        string anchorTag = "<a id=\"{0}\" name=\"{1}\" href=\"{2}\">{2}";
+        /// <summary>
+        /// コンストラクタ
+        /// <param name="control">Controlオブジェクト</param>
+        /// </summary>
+        public AnchorElement(IControl control)
+            : base(control)
+        {
+        }
+
+        /// <summary>
+        /// 開始タグを取得
+        /// <returns>タグ</returns>
+        /// </summary>
+        protected override string BuildOpenTag()
+        {
+            // A Text of "index.html" yields an anchor with href="index.html" and the same visible
+            // text, left open until BuildCloseTag.
+            string caption = Control.GetStringAttribute("Text");
+            return string.Format(anchorTag, Control.GetId(), Control.GetName(), caption, LineBreak);
+        }
+
+        /// <summary>
+        /// 終了タグを取得
+        /// <returns>タグ</returns>
+        /// </summary>
+        protected override string BuildCloseTag()
+        {
+            return string.Format("</a>{0}", LineBreak);
+
+        }
+
+        /// <summary>タグ名を返す</summary>
+        public override string GetSource()
+        {
+            // Reports the element name this renderer writes.
+            return "a";
+        }
+    }
+}

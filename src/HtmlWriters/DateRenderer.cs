@@ -1,0 +1,6 @@
+namespace HtmlWriters {
+    class DateRenderer : TextControlRenderer {
+        public DateRenderer(ConvertHTML.Controls.IControl control) : base(control) {
+        }
+    }
+}

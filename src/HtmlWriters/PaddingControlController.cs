@@ -1,0 +1,127 @@
+/*
+ * Three renderers for container-like controls. DivWrapperElement writes an input and its label
+ * inside a div whose id is the control id plus "-body" and places that div 5 pixels right of the
+ * control. EmptyElement contributes no style. DivElement writes a plain div with id and name,
+ * opened in RenderBody and closed in RenderFooter.
+ */
+namespace HtmlWriters
+{
+    using System.Text;
+
+    using a;
+    using RenderContracts;
+    using HtmlRenderers;
+    using PropertyContracts;
+    using PropertyStores;
+    using BinaryResources;
+
+    /** PaddingのHTMl変換処理を行う */
+    class DivWrapperElement : InputRenderer
+    {
+        /// <summary>
+        /// {0} fills both the id and the name of the wrapper div; {1} takes event attributes, which
+        /// stay empty here.
+        /// </summary>
+        string bodyTag = "<div id=\"{0}-body\" name=\"{0}-body\" {1}>{2}";
+        string labelTag = "<label for=\"{0}\">{1}</label>{2}";
+
+        public DivWrapperElement(ConvertHTML.Controls.IControl control) : base(control)
+        {
+        }
+
+        /** 開始タグを取得 */
+        protected override string RenderBody()
+        {
+            StringBuilder style = new StringBuilder();
+
+            string event_str = "";
+
+            style.Append(string.Format(bodyTag, Control.GetId(), event_str, LineBreak));
+            return style.ToString();
+        }
+
+        /** PaddingでHTMLタグを入れ子始め部に入れるタグ */
+        protected override string BuildBody()
+        {
+            string title = "";
+            StringBuilder html = new StringBuilder();
+
+
+            // The input keeps the plain control id, so the label's for attribute matches it rather
+            // than the wrapper div.
+            html.Append(string.Format(InputTemplate, GetInputType(), Control.GetId(), Control.GetName(), "", title, LineBreak));
+
+            string caption = Control.GetTag();
+            html.Append(string.Format(labelTag, Control.GetId(), caption, LineBreak));
+            return html.ToString();
+        }
+
+        /** 終了タグを取得 */
+        protected override string RenderFooter()
+        {
+            return string.Format("</div>{0}", LineBreak);
+        }
+
+        /// <summary>スタイルを出力する</summary>
+        protected override string RenderStyleBlock()
+        {
+            // 位置、大きさをスタイルにする
+            int left = Control.GetLeft() + 5;
+            // A control at left 100 and top 40 gives a div at left 105 and top 40, with width and
+            // height unchanged.
+            int top = Control.GetTop();
+            int width = Control.GetWidth();
+            int height = Control.GetHeight();
+
+            string display = Styles._();
+            string style = "";
+            // The selector uses id plus "-body" to target the wrapper div, not the input.
+            return Styles.ez("div", Control.GetId() + "-body", "absolute", width, height, top,
+                                   left, display, style);
+        }
+    }
+
+    /** PaddingControlのHTML変換クラス */
+    class EmptyElement : ControlRenderer
+    {
+        public EmptyElement(ConvertHTML.Controls.IControl control) : base(control) {        }
+
+        /** Paddingは上下左右に間隔をあける機能なので、スタイルを定義しない */
+        protected override string RenderStyleBlock()
+        {
+            return "";
+        }
+    }
+
+    /** MultiPageControlのHTML変換クラス */
+    class DivElement : ControlRenderer
+    {
+        /// <summary>
+        /// {2} holds event attributes, always empty in RenderBody, and {3} the line break.
+        /// </summary>
+        string divTag = "<div id=\"{0}\" name=\"{1}\" {2}>{3}";
+
+
+        public DivElement(ConvertHTML.Controls.IControl control) : base(control){}
+
+        /** 開始タグを取得 */
+        protected override string RenderBody()
+        {
+            string event_str = "";
+
+            return string.Format(divTag, Control.GetId(), Control.GetName(), event_str, LineBreak);
+        }
+
+        /** 終了タグを取得 */
+        protected override string RenderFooter()
+        {
+            // Closes the div opened in RenderBody; the two are emitted as a pair.
+            return string.Format("</div>{0}", LineBreak);
+        }
+
+        protected override string RenderStyleBlock()
+        {
+            return Styles.ew();
+        }    
+    }
+}

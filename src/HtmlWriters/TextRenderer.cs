@@ -1,0 +1,12 @@
+using ConvertHTML.Controls;
+
+namespace HtmlWriters
+{
+    class TextRenderer : TextControlRenderer
+    {
+        public TextRenderer(IControl control)
+            : base(control)
+        { }
+    }
+
+}

@@ -1,0 +1,54 @@
+namespace PropertyFiles {
+    class FontSettings : PropertyContracts.IPropertyReader {
+        public System.Collections.Hashtable Values = new System.Collections.Hashtable();
+        public void ReadProperties(System.IO.StreamReader reader, string line) {
+            while (line != null) {
+                line = reader.ReadLine();
+                if (line.Trim().Equals("EndProperty")) {
+                    return;
+                }
+                string text = line;
+                string[] parts;
+                char[] separators = new char[] { '=' };
+                parts = text.Split(separators);
+                Values[parts[0].Trim().ToLower()] = parts[1].Trim();
+            }
+        }
+        public string GetKey() {
+            return GetValue("name");
+        }
+        public string GetText() {
+            string size = GetValue("size");
+            return size;
+        }
+        public string GetTag() {
+            return GetValue("weight");
+        }
+        public bool HasValue() {
+            return GetFlag("underline");
+        }
+        public bool IsValid() {
+            return GetFlag("italic");
+        }
+        public bool IsHidden() {
+            return GetFlag("strikethrough");
+        }
+        string GetValue(string key) {
+            string value = "";
+            if (Values.ContainsKey(key)) {
+                value = Values[key].ToString().Replace("\"", "");
+            }
+            return value;
+        }
+        bool GetFlag(string key) {
+            string value = "";
+            if (Values.ContainsKey(key)) {
+                value = Values[key].ToString();
+            }
+            if (value.IndexOf("True") >= 0) {
+                return true;
+            }
+            return false;
+        }
+    }
+}

@@ -1,0 +1,233 @@
+using System;
+using System.Text;
+using ConvertHTML.Controls;
+using PropertyContracts;
+using PropertyStores;
+using RenderContracts;
+
+using ControlType = ConvertHTML.Controls.ControlTypes.ControlType;
+
+namespace Styling
+{
+    partial class CssBuilder
+    {
+        protected static String NewLine = Environment.NewLine;
+        protected IRenderInfo Context;
+        public CssBuilder(IRenderInfo context)
+        {
+            this.Context = context;
+        }
+
+        public static string GetBodyStyle()
+        {
+            StringBuilder result = new StringBuilder();
+            result.Append("body {");
+            result.Append(NewLine);
+            result.Append("    margin-top: 0px;");
+            result.Append(NewLine);
+            result.Append("    margin-left: 0px;");
+            result.Append(NewLine);
+            result.Append("}");
+            result.Append(NewLine);
+            return result.ToString();
+        }
+
+        /// <summary>
+        /// #name {}を作成する
+        /// </summary>
+        public String BuildDefaultStyle()
+        {
+            return BuildDefaultStyle("");
+        }
+
+        public String BuildDefaultStyle(String hookStyle)
+        {
+            return BuildStyle(AbsolutePosition, hookStyle);
+        }
+
+        public String BuildAbsoluteStyle()
+        {
+            return BuildAbsoluteStyle("");
+        }
+
+        public String BuildAbsoluteStyle(String hookStyle)
+        {
+            return BuildStyle(AbsolutePosition, hookStyle);
+        }
+
+        public String BuildPositionedStyle()
+        {
+            return BuildPositionedStyle("");
+        }
+
+        public String BuildPositionedStyle(String hookStyle)
+        {
+            return BuildStyle(AbsolutePosition, hookStyle);
+        }
+
+        public String BuildRule(int top, int left, int height, int width, string hookStyle)
+        {
+            return BuildRule(AbsolutePosition, top, left, height, width, hookStyle);
+        }
+
+        public String BuildRule(String position, int top, int left, int height, int width, String hookStyle)
+        {
+            return BuildRule(Context.GetSource(), Context.GetControl().GetId(), position, top, left, height, width, FontDeclaration(), hookStyle);
+        }
+
+        public String BuildRule(String className, String tag, String position, int top, int left, int height, int width, String mapFont, String hookStyle)
+        {
+            StringBuilder result = new StringBuilder();
+            result.Append(className);
+            result.Append("#");
+            result.Append(tag);
+            result.Append(" { ");
+            result.Append(NewLine);
+
+            result.Append("    position: ");
+            result.Append(position);
+            result.Append("; ");
+            result.Append(NewLine);
+
+            result.Append(mapFont);
+
+            if (top >= 0)
+            {
+                result.Append("    top: ");
+                result.Append(top);
+            }
+            else
+            {
+                result.Append("    top: 0px; ");
+                result.Append(NewLine);
+
+                result.Append("    margin-top: ");
+                result.Append(top);
+            }
+            result.Append("px; ");
+            result.Append(NewLine);
+
+            if (left >= 0)
+            {
+                result.Append("    left: ");
+                result.Append(left);
+            }
+            else
+            {
+                result.Append("    left: 0px; ");
+                result.Append(NewLine);
+
+                result.Append("    margin-left: ");
+                result.Append(left);
+            }
+            result.Append("px; ");
+            result.Append(NewLine);
+
+            result.Append(CreateHW(height));
+
+            result.Append("    width: ");
+            result.Append(width);
+            result.Append("px; ");
+            result.Append(NewLine);
+
+            result.Append(CreateContentPosition());
+            result.Append(BackColorDeclaration());
+            result.Append(ForeColorDeclaration());
+            result.Append(hookStyle);
+            result.Append("}");
+            result.Append(NewLine);
+
+            return result.ToString();
+        }
+
+        public const String AbsolutePosition = "absolute";
+        public const String DefaultPosition = "absolute";
+
+        private String BuildStyle(String position, String hookStyle)
+        {
+            int left = Context.GetControl().GetLeft();
+            int top = Context.GetControl().GetTop();
+            int width = Context.GetControl().GetWidth();
+            int height = Context.GetControl().GetHeight();
+            return BuildRule(position, width, height, top, left, hookStyle);
+        }
+
+        private String CreateHW(int hh)
+        {
+            String result = "";
+           
+            if ("input".Equals(Context.GetSource()) && Context.GetControl().GetControlType() != ControlType.Button) 
+            {
+                hh = hh - 5;
+            }
+            result = String.Format("    height: {0}px; {1}", hh, NewLine);
+            return result;
+        }
+
+        public String ForeColorDeclaration()
+        {
+            String result = "";
+            String color = ColorResolver.ResolveColor(Context.GetControl().GetStringAttribute("ForeColor"));
+            if (color.Length > 0)
+            {
+                result = String.Format("    color: {0}; {1}", color, NewLine);
+            }
+            return result;
+        }
+
+        public String BackColorDeclaration()
+        {
+            String result = "";
+            String color = ColorResolver.ResolveColor(Context.GetControl().GetStringAttribute("BackColor"));
+            if (color.Length > 0)
+            {
+                result = String.Format("    background-color: {0}; {1}", color, NewLine);
+            }
+            return result;
+        }
+
+        public String FontDeclaration()
+        {
+            return FontDeclaration(Context.GetControl().GetPropertyReader());
+        }
+
+        public String FontDeclaration(IPropertyReader font)
+        {
+            if (font == null)
+            {
+                return "";
+            }
+
+            StringBuilder result = new StringBuilder();
+            result.Append(String.Format("    font-family: \"{0}\";", font.GetKey()));
+            result.Append(NewLine);
+            result.Append(String.Format("    font-size: {0}pt;", font.GetText()));
+            result.Append(NewLine);
+
+            if (font.IsValid())
+            {
+                result.Append("    font-style: italic;");
+                result.Append(NewLine);
+            }
+
+            if (!font.GetTag().Equals("400"))
+            {
+                result.Append("    font-weight: bold;");
+                result.Append(NewLine);
+            }
+
+            if (font.HasValue())
+            {
+                result.Append("    text-decoration: underline;");
+                result.Append(NewLine);
+            }
+
+            if (font.IsHidden())
+            {
+                result.Append("    text-decoration: line-through;");
+                result.Append(NewLine);
+            }
+            return result.ToString();
+        }
+    }
+}
