@@ -71,7 +71,7 @@ namespace BinaryResources {
 
             } catch (Exception ex) {
 
-                a.ErrorLogger.WriteError("SparedWidth.ColsWidth", ex, "");
+                a.ErrorLogger.Write("SparedWidth.ColsWidth", ex, "");
                 throw ex;
             }
 

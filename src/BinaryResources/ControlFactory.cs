@@ -54,38 +54,38 @@ namespace BinaryResources
             switch (name)
             {
                 case "AxFPSpread.AxvaSpread":
-                    result = new ControlFPSpread(form, path);
+                    result = new OcxGridControl(form, path);
                     controlType = ControlType.Spread;
                     break;
 
                 case "AximDate6.AximDate":
-                    result = new ActiveXControl(form, path);
-                    controlType = ControlType.Date;
+                    result = new OcxTextControl(form, path);
+                    controlType = ControlType.ImDate;
                     break;
 
                 case "AximMask6.AximMask":
-                    result = new ActiveXControl(form, path);
-                    controlType = ControlType.Mask;
+                    result = new OcxTextControl(form, path);
+                    controlType = ControlType.ImMask;
                     break;
 
                 case "AximNumber6.AximNumber":
-                    result = new ActiveXControl(form, path);
-                    controlType = ControlType.Number;
+                    result = new OcxTextControl(form, path);
+                    controlType = ControlType.ImNumber;
                     break;
 
                 case "AximText6.AximText":
-                    result = new ActiveXControl(form, path);
+                    result = new OcxTextControl(form, path);
                     controlType = ControlType.ImText;
                     break;
 
                 case "AximTime6.AximTime":
-                    result = new ActiveXControl(form, path);
-                    controlType = ControlType.Time;
+                    result = new OcxTextControl(form, path);
+                    controlType = ControlType.ImTime;
                     break;
 
                 case "AximPostal6Ctl.AximPostal":
-                    result = new ActiveXControl(form, path);
-                    controlType = ControlType.Zip;
+                    result = new OcxTextControl(form, path);
+                    controlType = ControlType.ImPostal;
                     break;
 
                 case "System.Windows.Forms.TabControl":
@@ -100,22 +100,22 @@ namespace BinaryResources
 
                 case "System.Windows.Forms.RadioButton":
                     result = new FormControl(form, path);
-                    controlType = ControlType.Radio;
+                    controlType = ControlType.OptionButton;
                     break;
 
                 case "System.Windows.Forms.ComboBox":
                     result = new ListControlNode(form, path);
-                    controlType = ControlType.Combo;
+                    controlType = ControlType.ComboBox;
                     break;
 
                 case "System.Windows.Forms.Button":
                     result = new FormControl(form, path);
-                    controlType = ControlType.Button;
+                    controlType = ControlType.CommandButton;
                     break;
 
                 case "System.Windows.Forms.GroupBox":
                     result = new FormControl(form, path);
-                    controlType = ControlType.Group;
+                    controlType = ControlType.Frame;
                     break;
 
                 case "System.Windows.Forms.Label":
@@ -125,7 +125,7 @@ namespace BinaryResources
 
                 case "System.Windows.Forms.TextBox":
                     result = new FormControl(form, path);
-                    controlType = ControlType.Text;
+                    controlType = ControlType.TextBox;
                     break;
 
                 case "System.Windows.Forms.Form":

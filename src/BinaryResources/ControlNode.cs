@@ -125,7 +125,7 @@ namespace BinaryResources {
 		   this.Kind = kind;
 			if (this.Styles == null)
 			{
-				this.Styles = StyleFactory.ot(this);
+				this.Styles = StyleFactory.CreateElement(this);
 			}
 		}
 
@@ -238,7 +238,7 @@ namespace BinaryResources {
 	    }
 	    catch (Exception exception)
 	    {
-	        a.ErrorLogger.nr("PropertyItemsAddRange", exception, string.Format("name:{0}", (object)this.GetName()));
+	        a.ErrorLogger.Write("PropertyItemsAddRange", exception, string.Format("name:{0}", (object)this.GetName()));
 	    }
 		}
 
@@ -259,7 +259,7 @@ namespace BinaryResources {
 
 		private void AdjustLocation()
 		{
-			if (this.GetControlType() == ControlType.GroupBox)
+			if (this.GetControlType() == ControlType.Frame)
 			{
 				int left = this.GetHeight();
 				if (left > 0)
@@ -274,7 +274,7 @@ namespace BinaryResources {
 
 		private void AdjustForContainer()
 		{
-			if (this.Parent != null && this.Parent.GetControlType() == ControlType.TabPage)
+			if (this.Parent != null && this.Parent.GetControlType() == ControlType.Page)
 			{
 				int top = this.GetWidth();
 				this.SetAttribute("Top", top + 2 * this.Scale);
@@ -301,7 +301,7 @@ namespace BinaryResources {
 		private void AdjustSize()
 		{
 			string text;
-			if (this.GetControlType() == ControlType.TabControl)
+			if (this.GetControlType() == ControlType.Tab)
 			{
 				int width = this.GetLeft();
 				if (width > 0)
@@ -318,7 +318,7 @@ namespace BinaryResources {
 					this.SetAttribute("height", text);
 				}
 			}
-			else if (this.GetControlType() == ControlType.GroupBox)
+			else if (this.GetControlType() == ControlType.Frame)
 			{
 				int width = this.GetLeft();
 				if (width > 0)
@@ -352,12 +352,12 @@ namespace BinaryResources {
 			switch (this.GetControlType())
 			{
 				case ControlType.TextBox:
-				case ControlType.ComboBox:
-				case ControlType.DateTimePicker:
-				case ControlType.NumericUpDown:
-				case ControlType.MaskedTextBox:
-				case ControlType.DomainUpDown:
-				case ControlType.ListView:
+				case ControlType.ImText:
+				case ControlType.ImNumber:
+				case ControlType.ImDate:
+				case ControlType.ImMask:
+				case ControlType.ImTime:
+				case ControlType.ImPostal:
 					return true;
 				default:
 					return false;
@@ -397,12 +397,12 @@ namespace BinaryResources {
 					underline = "True";
 				}
 				FontDescriptor font = new FontDescriptor();
-				font.oy["name"] = (object)fontName;
-				font.oy["size"] = (object)size;
-				font.oy["weight"] = (object)weight;
-				font.oy["underline"] = (object)underline;
-				font.oy["italic"] = (object)italic;
-				font.oy["strikethrough"] = (object)strikethrough;
+				font.Values["name"] = (object)fontName;
+				font.Values["size"] = (object)size;
+				font.Values["weight"] = (object)weight;
+				font.Values["underline"] = (object)underline;
+				font.Values["italic"] = (object)italic;
+				font.Values["strikethrough"] = (object)strikethrough;
 				this.SetAttribute("font", font);
 			}
 		}
@@ -537,10 +537,10 @@ namespace BinaryResources {
 			case ControlType.Form:
 				text = this.GetDefaultText2();
 				break;
-			case ControlType.Panel:
+			case ControlType.UserControl:
 				text = this.GetDefaultText2();
 				break;
-			case ControlType.Frame:
+			case ControlType.PictureBox:
 				text = this.GetDefaultText2();
 				break;
 			case ControlType.Label:
@@ -549,43 +549,43 @@ namespace BinaryResources {
 			case ControlType.TextBox:
 				text = this.GetTextAttribute();
 				break;
-			case ControlType.Button:
+			case ControlType.CommandButton:
 				text = this.GetDefaultText2();
 				break;
-			case ControlType.RichTextBox:
+			case ControlType.ComboBox:
 				text = this.GetTextAttribute();
 				break;
 			case ControlType.CheckBox:
 				text = this.GetDefaultText2();
 				break;
-			case ControlType.RadioButton:
+			case ControlType.OptionButton:
 				text = this.GetDefaultText2();
 				break;
-			case ControlType.GroupBox:
+			case ControlType.Frame:
 				text = this.GetDefaultText2();
 				break;
-			case ControlType.TabControl:
+			case ControlType.Tab:
 				text = this.GetDefaultText2();
 				break;
-			case ControlType.PictureBox:
+			case ControlType.Spread:
 				text = this.GetDefaultText2();
 				break;
-			case ControlType.ComboBox:
+			case ControlType.ImText:
 				text = this.GetAltText();
 				break;
-			case ControlType.DateTimePicker:
+			case ControlType.ImNumber:
 				text = this.GetAltText();
 				break;
-			case ControlType.NumericUpDown:
+			case ControlType.ImDate:
 				text = this.GetAltText();
 				break;
-			case ControlType.MaskedTextBox:
+			case ControlType.ImMask:
 				text = this.GetTextAttribute();
 				break;
-			case ControlType.DomainUpDown:
+			case ControlType.ImTime:
 				text = this.GetAltText();
 				break;
-			case ControlType.ListView:
+			case ControlType.ImPostal:
 				text = this.GetTextAttribute();
 				break;
 			}
@@ -640,17 +640,23 @@ namespace BinaryResources {
 			}
 			catch (Exception exception)
 			{
-				a.ErrorLogger.nr("GetChilds", exception, string.Format("name:{0}", (object)this.GetName()));
+				a.ErrorLogger.Write("GetChilds", exception, string.Format("name:{0}", (object)this.GetName()));
 				throw;
 			}
 		    return sorted;
+		}
+
+		public void ReplaceChild(IControl ctl1, IControl ctl2)
+		{
+			ctl2.SetParent(ctl1);
+			this.Children.Add(ctl2);
 		}
 
 		public virtual IRenderInfo GetRenderer()
 		{
 			if (this.Styles == null)
 			{
-				this.Styles = StyleFactory.ot(this);
+				this.Styles = StyleFactory.CreateElement(this);
 			}
 			return this.Styles;
 		}
@@ -680,7 +686,7 @@ namespace BinaryResources {
 				}
 				catch (Exception exception)
 				{
-					a.ErrorLogger.nr("GetFont", exception, string.Format("name:{0}", (object)this.GetName()));
+					a.ErrorLogger.Write("GetFont", exception, string.Format("name:{0}", (object)this.GetName()));
 				}
 			}
 			return font;
@@ -703,7 +709,7 @@ namespace BinaryResources {
 		public virtual string GetHtml()
 		{
 			StringBuilder stringBuilder = new StringBuilder();
-			if (this.Kind == ControlType.TabControl)
+			if (this.Kind == ControlType.Tab)
 			{
 				stringBuilder.Append(string.Format("    $('#{0} > ul').tabs();{1}", (object)this.Id, (object)Environment.NewLine));
 			}
@@ -765,7 +771,7 @@ namespace BinaryResources {
 			}
 			catch (Exception exception)
 			{
-				a.ErrorLogger.nr("GetPropertyIntValue", exception, this.Attributes[key.ToLower()].ToString());
+				a.ErrorLogger.Write("GetPropertyIntValue", exception, this.Attributes[key.ToLower()].ToString());
 				throw;
 			}
 			return 0;
@@ -822,7 +828,7 @@ namespace BinaryResources {
 			}
 			catch (Exception exception)
 			{ 
-				a.ErrorLogger.nr("GetPropertyPixelValue", exception, this.Attributes[key.ToLower()].ToString());
+				a.ErrorLogger.Write("GetPropertyPixelValue", exception, this.Attributes[key.ToLower()].ToString());
 				throw;
 			}
 			return 0;

@@ -21,13 +21,13 @@ namespace BinaryResources
         /// 特殊な属性を処理する
         /// <param name="vs">属性</param>
         /// </summary>
-        protected override void HandleCustomFunction(string[] vs)
+        protected override void ApplyPropertyParts(string[] vs)
         {
             if ("ocxstate".Equals(vs[0].Trim().ToLower()))
             {
                 ResourceStringReader captionWidthObj = new ResourceStringReader();
 
-                List<string> captionList = captionWidthObj.tj(vs[1].Trim());
+                List<string> captionList = captionWidthObj.ReadCaptions(vs[1].Trim());
 
                 int loop;
                 for (loop = 0; loop < captionList.Count; loop++)

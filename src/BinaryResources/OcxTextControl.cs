@@ -45,7 +45,7 @@ namespace BinaryResources
         /// 特殊な属性を処理する
         /// <param name="vs">属性</param>
         /// </summary>
-        protected override void HandleCustomFunction(string[] vs)
+        protected override void ApplyPropertyParts(string[] vs)
         {
             try
             {
@@ -60,7 +60,7 @@ namespace BinaryResources
             catch (Exception e)
             {
                 // Failures are logged with the control name and passed on.
-                ErrorLogger.nr("ImControl.customFunction", e, "name:" + GetName());
+                ErrorLogger.Write("ImControl.customFunction", e, "name:" + GetName());
                 throw e;
             }
         }
@@ -161,7 +161,7 @@ namespace BinaryResources
             // Spin resources start at 604 when exactly 1071 bytes long and at 595 otherwise;
             // ScrollBar starts at 252, OptionButton2 at 310, and every other kind at 224.
             int pos = 224;
-            if (Kind == ControlTypes.ControlType.Spin)
+            if (Kind == ControlTypes.ControlType.ImDate)
             {
                 if (len == 1071) {
                     pos = 604;
@@ -169,10 +169,10 @@ namespace BinaryResources
                     pos = 595;
                 }
             }
-            else if (Kind == ControlTypes.ControlType.ScrollBar) 
+            else if (Kind == ControlTypes.ControlType.ImNumber) 
             {
                 pos = 252;
-            }else if (Kind == ControlTypes.ControlType.OptionButton2) 
+            }else if (Kind == ControlTypes.ControlType.ImPostal) 
             {
                 pos = 310;
             }

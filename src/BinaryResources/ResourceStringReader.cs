@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Text;
 
@@ -7,6 +8,21 @@ namespace BinaryResources
 {
     class ResourceStringReader
     {
+        public List<string> ReadCaptions(string name)
+        {
+            List<string> captions = new List<string>();
+            byte[] bBuffer = ResxReader.GetResource(name);
+            if (bBuffer == null) return captions;
+
+            int count = BitConverter.ToInt32(bBuffer, bBuffer.Length == 996 ? 394 : 352);
+            if (count < 0 || count > 500) count = 500;
+            foreach (string caption in getSelList(count, bBuffer))
+            {
+                captions.Add(caption == null ? "" : caption);
+            }
+            return captions;
+        }
+
         private int seekOffset(byte[] bBuffer)
         {
             byte[] tmp = new byte[3];

@@ -80,11 +80,11 @@ namespace FileHandling
             String filePath = GetDirectory(SourcePath);
             filePath += "html\\";
             EnsureDirectory(filePath);
-            String name = System.IO.Path.GetFileNameWithoutExtension(SourcePath);
+            String name = ClassName ?? System.IO.Path.GetFileNameWithoutExtension(SourcePath);
             String fileName = filePath + name + ".html";
             String javascript = RootControl.GetHtml();
             String body = RootControl.GetCaption();
-            WriteFile(fileName, BuildHtml(RootControl.GetStringAttribute("Text"), name, javascript, body));
+            WriteFile(fileName, BuildHtml(RootControl.GetTag(), name, javascript, body));
 
             fileName = filePath + name + ".css";
             WriteFile(fileName, BuildCss(RootControl.GetDefaultText()));
@@ -112,7 +112,7 @@ namespace FileHandling
         }
         protected String GetDirectory(String excel)
         {
-            String[] tmp = excel.Split('\\');
+            String[] tmp = excel.Split('\\', '/');
             StringBuilder result = new StringBuilder();
             for (int i = 0, leng = tmp.Length - 1; i < leng; i++)
             {

@@ -17,7 +17,7 @@ namespace FormParsing {
             bool result = true;
             if (this.CurrentLine.IndexOf("Begin ") == 0) {
                 // 行の先頭がBeginの場合
-                this.RootControl = ControlBuilder.CreateControl(this.CurrentLine, this.OutputDirectory);
+                this.RootControl = ControlBuilder.Create(this.CurrentLine, this.OutputDirectory);
                 this.RootControl.LoadProperties(this.Reader, this.CurrentLine);
             }
             else if (this.CurrentLine.IndexOf("Attribute ") == 0) {

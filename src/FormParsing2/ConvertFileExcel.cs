@@ -24,6 +24,7 @@ namespace FormParsing2
             ".Cursor =",
             ".Enabled =",
             ".Font =",
+            ".ForeColor =",
             ".FormattingEnabled =",
             ".ItemHeight =",
             ".Items.AddRange(",
@@ -178,6 +179,12 @@ namespace FormParsing2
             control.ReplaceChild(control, paramControl);
         }
 
+        private String GetPatialClass(String line)
+        {
+            String name = line.Substring(line.IndexOf("Partial Class") + "Partial Class".Length);
+            return name.Trim().Split(' ')[0];
+        }
+
         private Boolean CheckSetKey(String line)
         {
             for (int i = 0; i < basedonStyles.Length; i++)
@@ -276,7 +283,7 @@ namespace BinaryResources
             }
             catch (Exception e)
             {
-                a.ErrorLogger.Error("Resource.Start", e, "");
+                a.ErrorLogger.Write("Resource.Start", e, "");
                 throw e;
             }
         }

@@ -15,7 +15,7 @@ namespace FormResources
         public const int ModeTwips = 15;
 
         public string Key = null;
-        public ControlTypes.ControlType Kind = ControlTypes.ControlType.Panel;
+        public ControlTypes.ControlType Kind = ControlTypes.ControlType.Form;
         public string Name = null;
         public string ClientId = null;
         public int ScaleFactor = 15;
@@ -109,7 +109,7 @@ namespace FormResources
 
         public virtual void LoadProperties(StreamReader reader, string line)
         {
-            Renderer = HtmlWriters.av.ng(this);
+            Renderer = HtmlWriters.RendererFactory.CreateRenderer(this);
             while (line != null)
             {
                 line = reader.ReadLine();
@@ -120,7 +120,7 @@ namespace FormResources
 
                 if (line.TrimStart(new char[0]).IndexOf("Begin ") == 0)
                 {
-                    IControl child = ControlBuilder.nh(line, this);
+                    IControl child = ControlBuilder.Create(line, this);
                     Children.Add(child);
                     child.LoadProperties(reader, line);
                     continue;
@@ -171,7 +171,7 @@ namespace FormResources
             if (line.Trim().IndexOf("BeginProperty Column") == 0)
             {
                 PropertyFiles.CellValue column = new PropertyFiles.CellValue();
-                column.nm(reader, line);
+                column.ReadProperties(reader, line);
                 string[] parts = line.Trim().Split(new char[]{' '});
                 if (parts.Length > 1)
                 {
@@ -210,7 +210,7 @@ namespace FormResources
                 int width = int.Parse(pair[1].Trim());
                 if(width > 0 && IsThreeDimensional())
                 {
-                    if (Kind == ControlTypes.ControlType.FieldSet)
+                    if (Kind == ControlTypes.ControlType.Frame)
                     {
                         width -= (ScaleFactor *16);
                         Properties[key] = string.Format("{0}",width - (ScaleFactor * 6));
@@ -224,7 +224,7 @@ namespace FormResources
 
             if(Parent != null)
             {
-                if (Parent.GetControlType() == ControlTypes.ControlType.TabStrip)
+                if (Parent.GetControlType() == ControlTypes.ControlType.Tab)
                 {
                     if ("top".Equals(key))
                     {
@@ -245,7 +245,7 @@ namespace FormResources
                 if ("height".Equals(key) && IsThreeDimensional())
                 {
                     int height = int.Parse(pair[1].Trim());
-                    if (Kind == ControlTypes.ControlType.FieldSet)
+                    if (Kind == ControlTypes.ControlType.Frame)
                     {
                         height -= (ScaleFactor * 10);
                         Properties[key] = string.Format("{0}", height - (ScaleFactor * 4));
@@ -296,7 +296,7 @@ namespace FormResources
 
         private bool IsContainer()
         {
-            if (Kind == ControlTypes.ControlType.FieldSet || Kind == ControlTypes.ControlType.Group)
+            if (Kind == ControlTypes.ControlType.Frame || Kind == ControlTypes.ControlType.PictureBox)
             {
                 return true;
             }
@@ -308,16 +308,16 @@ namespace FormResources
             bool result = false;
             switch (Kind)
             {
-                case ControlTypes.ControlType.Group:
-                case ControlTypes.ControlType.MultilineText:
-                case ControlTypes.ControlType.FieldSet:
-                case ControlTypes.ControlType.TabStrip:
-                case ControlTypes.ControlType.Grid:
-                case ControlTypes.ControlType.TextInput:
-                case ControlTypes.ControlType.NumberInput:
-                case ControlTypes.ControlType.DateInput:
-                case ControlTypes.ControlType.PasswordInput:
-                case ControlTypes.ControlType.FileInput:
+                case ControlTypes.ControlType.PictureBox:
+                case ControlTypes.ControlType.TextBox:
+                case ControlTypes.ControlType.Frame:
+                case ControlTypes.ControlType.Tab:
+                case ControlTypes.ControlType.Spread:
+                case ControlTypes.ControlType.ImText:
+                case ControlTypes.ControlType.ImNumber:
+                case ControlTypes.ControlType.ImDate:
+                case ControlTypes.ControlType.ImMask:
+                case ControlTypes.ControlType.ImTime:
                     if (!Properties.ContainsKey("appearance") || this.GetIntAttribute("Appearance") == 1)
                     {
                         result = true;
@@ -400,58 +400,58 @@ namespace FormResources
 
             switch (Kind)
             {
-                case ControlTypes.ControlType.Panel:
+                case ControlTypes.ControlType.Form:
                     text = GetCaptionText();
                     break;
-                case ControlTypes.ControlType.Frame:
+                case ControlTypes.ControlType.UserControl:
                     text = GetCaptionText();
                     break;
-                case ControlTypes.ControlType.Group:
+                case ControlTypes.ControlType.PictureBox:
                     text = GetCaptionText();
                     break;
                 case ControlTypes.ControlType.Label:
                     text = GetCaptionText();
                     break;
-                case ControlTypes.ControlType.MultilineText:
+                case ControlTypes.ControlType.TextBox:
                     text = GetTextValue();
                     break;
-                case ControlTypes.ControlType.CheckInput:
+                case ControlTypes.ControlType.CommandButton:
                     text = GetCaptionText();
                     break;
-                case ControlTypes.ControlType.ListBox:
+                case ControlTypes.ControlType.ComboBox:
                     text = GetTextValue();
                     break;
-                case ControlTypes.ControlType.ImageButton:
+                case ControlTypes.ControlType.CheckBox:
                     text = GetCaptionText();
                     break;
-                case ControlTypes.ControlType.RadioInput:
+                case ControlTypes.ControlType.OptionButton:
                     text = GetCaptionText();
                     break;
-                case ControlTypes.ControlType.FieldSet:
+                case ControlTypes.ControlType.Frame:
                     text = GetCaptionText();
                     break;
-                case ControlTypes.ControlType.TabStrip:
+                case ControlTypes.ControlType.Tab:
                     text = GetCaptionText();
                     break;
-                case ControlTypes.ControlType.Grid:
+                case ControlTypes.ControlType.Spread:
                     text = GetCaptionText();
                     break;
-                case ControlTypes.ControlType.TextInput:
+                case ControlTypes.ControlType.ImText:
                     text = GetFormatText();
                     break;
-                case ControlTypes.ControlType.NumberInput:
+                case ControlTypes.ControlType.ImNumber:
                     text = GetFormatText();
                     break;
-                case ControlTypes.ControlType.DateInput:
+                case ControlTypes.ControlType.ImDate:
                     text = GetFormatText();
                     break;
-                case ControlTypes.ControlType.PasswordInput:
+                case ControlTypes.ControlType.ImMask:
                     text = GetTextValue();
                     break;
-                case ControlTypes.ControlType.FileInput:
+                case ControlTypes.ControlType.ImTime:
                     text = GetFormatText();
                     break;
-                case ControlTypes.ControlType.ResetInput:
+                case ControlTypes.ControlType.ImPostal:
                     text = GetTextValue();
                     break; 
             }
@@ -509,10 +509,16 @@ namespace FormResources
             }
             catch (Exception ex)
             {
-                a.ErrorLogger.nr("GetChilds", ex, string.Format("name:{0}",GetName()));
+                a.ErrorLogger.Write("GetChilds", ex, string.Format("name:{0}",GetName()));
                 throw ex;
             }
             return ordered;
+        }
+
+        public void ReplaceChild(IControl ctl1, IControl ctl2)
+        {
+            ctl2.SetParent(ctl1);
+            Children.Add(ctl2);
         }
 
         public virtual RenderContracts.IRenderInfo GetRenderer()
@@ -541,7 +547,7 @@ namespace FormResources
                 }
                 catch (Exception ex)
                 {
-                    a.ErrorLogger.nr("GetFont", ex, string.Format("name:{0}",GetName()));
+                    a.ErrorLogger.Write("GetFont", ex, string.Format("name:{0}",GetName()));
                 }
             }
             return font;
@@ -560,7 +566,7 @@ namespace FormResources
         public virtual string GetHtml()
         {
             StringBuilder builder = new StringBuilder();
-            if (Kind == ControlTypes.ControlType.TabStrip)
+            if (Kind == ControlTypes.ControlType.Tab)
             {
                 builder.Append(string.Format("    $('#{0} > ul').tabs();{1}", ClientId, Environment.NewLine));
             }
@@ -608,7 +614,7 @@ namespace FormResources
             }
             catch (Exception ex)
             {
-                a.ErrorLogger.nr("GetPropertyIntValue", ex, Properties[name.ToLower()].ToString());
+                a.ErrorLogger.Write("GetPropertyIntValue", ex, Properties[name.ToLower()].ToString());
                 throw ex;
             }
             return 0;
@@ -650,7 +656,7 @@ namespace FormResources
             }
             catch (Exception ex)
             {
-                a.ErrorLogger.nr("GetPropertyPixelValue", ex, Properties[name.ToLower()].ToString());
+                a.ErrorLogger.Write("GetPropertyPixelValue", ex, Properties[name.ToLower()].ToString());
                 throw ex;
             }
             return 0;

@@ -47,7 +47,7 @@ namespace FormResources
             catch (Exception e)
             {
                 // Failures are logged with the control name and passed on.
-                ErrorLogger.nr("ListControl.customFunction", e, "name:" + GetName());
+                ErrorLogger.Write("ListControl.customFunction", e, "name:" + GetName());
                 throw e;
             }
         }

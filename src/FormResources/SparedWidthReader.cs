@@ -112,7 +112,7 @@ namespace FormResources
             }
             catch (Exception e)
             {
-                ErrorLogger.nr("SparedWidth.ColsWidth", e, "");
+                ErrorLogger.Write("SparedWidth.ColsWidth", e, "");
                 throw e;
             }
 

@@ -17,8 +17,8 @@ namespace FormResources {
                 if (fontReader != null) {
                     fontSize = fontReader.GetText();
                 }
-                SpreadWidthReader widthReader = new SpreadWidthReader(BasePath, fontSize);
-                System.Collections.Generic.List<string> widths = widthReader.ReadWidths(values[1].Trim());
+                SparedWidthReader widthReader = new SparedWidthReader(BasePath, fontSize);
+                System.Collections.Generic.List<string> widths = widthReader.ReadColumnWidths(values[1].Trim());
                 for (int column = 0; column < widths.Count; column++) {
                     string widthKey = string.Format("width_col{0:000}", column);
                     Properties[widthKey] = widths[column];

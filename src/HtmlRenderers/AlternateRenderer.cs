@@ -37,7 +37,7 @@ namespace HtmlRenderers
             }
 
             builder.Append(BuildOpenTag());
-            builder.Append(dq());
+            builder.Append(Content());
             builder.Append(BuildCloseTag());
 
             if (!Control.IsVisible() || Control.GetLeft() <= 0)
@@ -90,28 +90,37 @@ namespace HtmlRenderers
         {
             return "";
         }
+        protected virtual string Content()
+        {
+            StringBuilder builder = new StringBuilder();
+            foreach (IControl child in Control.GetChildren())
+            {
+                builder.Append(child.GetCaption());
+            }
+            return builder.ToString();
+        }
         public virtual string GetSource()
         {
             string tag = "";
             switch (Control.GetControlType())
             {
-                case ConvertHTML.Controls.ControlTypes.ControlType.Panel:
-                case ConvertHTML.Controls.ControlTypes.ControlType.Frame:
-                case ConvertHTML.Controls.ControlTypes.ControlType.Group:
+                case ConvertHTML.Controls.ControlTypes.ControlType.Form:
+                case ConvertHTML.Controls.ControlTypes.ControlType.UserControl:
+                case ConvertHTML.Controls.ControlTypes.ControlType.PictureBox:
                     tag = "div";
                     break;
                 case ConvertHTML.Controls.ControlTypes.ControlType.Label:
                     tag = "label";
                     break;
-                case ConvertHTML.Controls.ControlTypes.ControlType.TextInput:
-                case ConvertHTML.Controls.ControlTypes.ControlType.NumberInput:
-                case ConvertHTML.Controls.ControlTypes.ControlType.DateInput:
-                case ConvertHTML.Controls.ControlTypes.ControlType.PasswordInput:
-                case ConvertHTML.Controls.ControlTypes.ControlType.FileInput:
-                case ConvertHTML.Controls.ControlTypes.ControlType.ResetInput:
+                case ConvertHTML.Controls.ControlTypes.ControlType.ImText:
+                case ConvertHTML.Controls.ControlTypes.ControlType.ImNumber:
+                case ConvertHTML.Controls.ControlTypes.ControlType.ImDate:
+                case ConvertHTML.Controls.ControlTypes.ControlType.ImMask:
+                case ConvertHTML.Controls.ControlTypes.ControlType.ImTime:
+                case ConvertHTML.Controls.ControlTypes.ControlType.ImPostal:
                     tag = "input";
                     break;
-                case ConvertHTML.Controls.ControlTypes.ControlType.MultilineText:
+                case ConvertHTML.Controls.ControlTypes.ControlType.TextBox:
                     if (Control.HasAttribute("multiline"))
                     {
                         tag = "textarea";
@@ -121,37 +130,37 @@ namespace HtmlRenderers
                         tag = "input";
                     }
                     break;
-                case ConvertHTML.Controls.ControlTypes.ControlType.CheckInput:
+                case ConvertHTML.Controls.ControlTypes.ControlType.CommandButton:
                     tag = "input";
+                    break;
+                case ConvertHTML.Controls.ControlTypes.ControlType.ComboBox:
+                    tag = "select";
+                    break;
+                case ConvertHTML.Controls.ControlTypes.ControlType.CheckBox:
+                    tag = "input";
+                    break;
+                case ConvertHTML.Controls.ControlTypes.ControlType.OptionButton:
+                    tag = "input";
+                    break;
+                case ConvertHTML.Controls.ControlTypes.ControlType.Frame:
+                    tag = "fieldset";
+                    break;
+                case ConvertHTML.Controls.ControlTypes.ControlType.Tab:
+                    tag = "div";
+                    break;
+                case ConvertHTML.Controls.ControlTypes.ControlType.Spread:
+                    tag = "table";
                     break;
                 case ConvertHTML.Controls.ControlTypes.ControlType.ListBox:
                     tag = "select";
                     break;
-                case ConvertHTML.Controls.ControlTypes.ControlType.ImageButton:
-                    tag = "input";
-                    break;
-                case ConvertHTML.Controls.ControlTypes.ControlType.RadioInput:
-                    tag = "input";
-                    break;
-                case ConvertHTML.Controls.ControlTypes.ControlType.FieldSet:
-                    tag = "fieldset";
-                    break;
-                case ConvertHTML.Controls.ControlTypes.ControlType.TabStrip:
-                    tag = "div";
-                    break;
-                case ConvertHTML.Controls.ControlTypes.ControlType.Grid:
+                case ConvertHTML.Controls.ControlTypes.ControlType.DataGrid:
                     tag = "table";
                     break;
-                case ConvertHTML.Controls.ControlTypes.ControlType.DropDown:
-                    tag = "select";
-                    break;
-                case ConvertHTML.Controls.ControlTypes.ControlType.DataTable:
+                case ConvertHTML.Controls.ControlTypes.ControlType.FlexGrid:
                     tag = "table";
                     break;
-                case ConvertHTML.Controls.ControlTypes.ControlType.SummaryTable:
-                    tag = "table";
-                    break;
-                case ConvertHTML.Controls.ControlTypes.ControlType.ExtensionC:
+                case ConvertHTML.Controls.ControlTypes.ControlType.MaskText:
                     tag = "input";
                     break;
                 default:

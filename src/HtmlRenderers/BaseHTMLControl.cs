@@ -72,16 +72,16 @@ namespace HtmlRenderers
             String result = "";
             switch (Control.GetControlType())
             {
-                case ControlType.Text:
+                case ControlType.TextBox:
                     result = "text";
                     break;
-                case ControlType.Button:
+                case ControlType.CommandButton:
                     result = "button";
                     break;
                 case ControlType.CheckBox:
                     result = "checkbox";
                     break;
-                case ControlType.Radio:
+                case ControlType.OptionButton:
                     result = "radio";
                     break;
             }

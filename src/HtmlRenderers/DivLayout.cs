@@ -31,7 +31,7 @@ namespace HtmlRenderers {
             string ebaCss = "";
             ebaCss = "    border: solid 1px;" + AlternateRenderer.LineBreak;
 
-            return Styles.GetBlockCss(ebaCss);
+            return Styles.BuildPositionedStyle(ebaCss);
         }
     }
 }

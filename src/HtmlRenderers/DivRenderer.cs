@@ -37,7 +37,7 @@ namespace HtmlRenderers
 
         protected override string BuildStyleBlock()
         {
-            string style = this.Styles.hq();
+            string style = this.Styles.BuildDefaultStyle();
 
             return style;
         }

@@ -11,7 +11,7 @@ namespace HtmlRenderers {
             return string.Format("</div>{0}</form>{0}", LineBreak);
         }
         protected override string BuildStyleBlock() {
-            return Styles.BuildStyleSheet();
+            return Styles.BuildDefaultStyle();
         }
     }
 }

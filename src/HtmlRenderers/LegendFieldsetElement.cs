@@ -55,7 +55,7 @@ namespace HtmlRenderers
 
         protected override string BuildStyleBlock()
         {
-            return Styles.hq();
+            return Styles.BuildDefaultStyle();
         }
     }
 }

@@ -49,7 +49,7 @@ namespace HtmlRenderers
         /// タグ入れ子始め部に入れるタグ
         /// <returns>タグ</returns>
         /// </summary>
-        protected override string BuildBody()
+        protected override string Content()
         {
             string title = "";
             StringBuilder html = new StringBuilder();
@@ -81,12 +81,12 @@ namespace HtmlRenderers
             int top = Control.GetTop();
             int width = Control.GetWidth();
             int height = Control.GetHeight();
-            string display = Styles._();
+            string display = Styles.FontDeclaration();
             string style = "";
 
             // The style is keyed to id plus "-body" so that it targets the div written by
             // BuildOpenTag.
-            return Styles.ht("div", Control.GetId() + "-body", "absolute", width, height, top,
+            return Styles.BuildRule("div", Control.GetId() + "-body", "absolute", width, height, top,
                                    left, display, style);
         }
     }

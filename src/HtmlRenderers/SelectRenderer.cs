@@ -35,7 +35,7 @@ namespace HtmlRenderers
 
             return html;
         }
-        protected override string BuildOptions()
+        protected override string Content()
         {
             StringBuilder stringBuilder = new StringBuilder();
             ListControlNode list = (ListControlNode)this.Control;
@@ -67,7 +67,7 @@ namespace HtmlRenderers
 
         protected override string BuildStyleBlock()
         {
-            string style = this.Styles.hs();
+            string style = this.Styles.BuildAbsoluteStyle();
 
             return style;
         }

@@ -25,92 +25,92 @@ namespace HtmlRenderers
             // UnknownElement.
             switch (control.GetControlType())
             {
-                case ControlTypes.ControlType.CommandButton:
-                    factory = new TextElement(control);
+                case ControlTypes.ControlType.Form:
+                    factory = new FormRenderer(control);
                     break;
-                case ControlTypes.ControlType.CheckBox:
+                case ControlTypes.ControlType.UserControl:
                     factory = new DivRenderer(control);
                     break;
-                case ControlTypes.ControlType.TextBox:
+                case ControlTypes.ControlType.PictureBox:
                     factory = new DivLayout(control);
                     break;
                 case ControlTypes.ControlType.Label:
                     factory = new LabelRenderer(control);
                     break;
-                case ControlTypes.ControlType.Spin:
+                case ControlTypes.ControlType.ImDate:
                     factory = new ListLayout(control);
                     break;
-                case ControlTypes.ControlType.Picture:
+                case ControlTypes.ControlType.ImMask:
                     factory = new LabeledTextBoxRenderer(control);
                     break;
-                case ControlTypes.ControlType.ScrollBar:
+                case ControlTypes.ControlType.ImNumber:
                     factory = new BasicLayout(control);
                     break;
-                case ControlTypes.ControlType.ToggleButton:
+                case ControlTypes.ControlType.ImText:
                     factory = new PanelLayout(control);
                     break;
                 // Both option button types produce the same RadioElement output.
-                case ControlTypes.ControlType.OptionButton:
-                    factory = new RadioElement(control);
+                case ControlTypes.ControlType.ImTime:
+                    factory = new PlainTextBoxRenderer(control);
                     break;
-                case ControlTypes.ControlType.OptionButton2:
-                    factory = new RadioElement(control);
+                case ControlTypes.ControlType.ImPostal:
+                    factory = new PlainTextBoxRenderer(control);
                     break;
                 // Both image area types share InputRenderer.
-                case ControlTypes.ControlType.ImageArea:
+                case ControlTypes.ControlType.TextBox:
                     factory = new InputRenderer(control);
                     break;
-                case ControlTypes.ControlType.ImageArea2:
+                case ControlTypes.ControlType.CommandButton:
                     factory = new InputRenderer(control);
                     break;
-                case ControlTypes.ControlType.InputForm:
+                case ControlTypes.ControlType.ComboBox:
                     factory = new SelectRenderer(control);
                     break;
                 // Both tab types use DivBodyElement, which writes an input and its label inside a
                 // div whose id ends in "-body".
-                case ControlTypes.ControlType.TabControlTab:
+                case ControlTypes.ControlType.CheckBox:
                     factory = new DivBodyElement(control);
                     break;
-                case ControlTypes.ControlType.TabstripTab:
+                case ControlTypes.ControlType.OptionButton:
                     factory = new DivBodyElement(control);
                     break;
                 // PaddingArea uses LegendFieldsetElement, which writes a fieldset and adds a
                 // legend only for a non-empty caption.
-                case ControlTypes.ControlType.PaddingArea:
+                case ControlTypes.ControlType.Frame:
                     factory = new LegendFieldsetElement(control);
                     break;
-                case ControlTypes.ControlType.ImagePopArea:
+                case ControlTypes.ControlType.Tab:
                     factory = new TabLayout(control);
                     break;
-                case ControlTypes.ControlType.SideMenu:
+                case ControlTypes.ControlType.Spread:
                     factory = new GridLayout(control);
                     break;
                 // The rotated input form is rendered exactly like InputForm.
-                case ControlTypes.ControlType.InputFormRotate:
+                case ControlTypes.ControlType.ListBox:
                     factory = new SelectRenderer(control);
                     break;
-                case ControlTypes.ControlType.PageNumberButton:
+                case ControlTypes.ControlType.DataGrid:
                     factory = new TableLayout(control);
                     break;
-                case ControlTypes.ControlType.NextPageButton:
+                case ControlTypes.ControlType.FlexGrid:
                     factory = new PlaceholderTableLayout(control);
                     break;
                 // CounterArea shares DivLayout with TextBox.
-                case ControlTypes.ControlType.CounterArea:
+                case ControlTypes.ControlType.ListView:
                     factory = new DivLayout(control);
                     break;
                 // UserForm uses AnchorElement, which writes a link whose href and text both come
                 // from the Text attribute.
-                case ControlTypes.ControlType.UserForm:
+                case ControlTypes.ControlType.Link:
                     factory = new AnchorElement(control);
                     break;
-                case ControlTypes.ControlType.ListBox:
-                    factory = new HiddenElement(control);
+                case ControlTypes.ControlType.MaskText:
+                    factory = new MaskRenderer(control);
                     break;
 
                 // Unmapped types still get a renderer, so callers need no null check.
                 default:
-                    factory = new UnknownElement(control);
+                    factory = new NoStyleRenderer(control);
                     break;
             }
             return factory;

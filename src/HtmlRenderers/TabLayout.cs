@@ -139,7 +139,7 @@ namespace HtmlRenderers {
 
             StringBuilder b = new StringBuilder();
 
-            b.Append(Styles.GetBlockCss(ebaCss));
+            b.Append(Styles.BuildPositionedStyle(ebaCss));
 
             b.Append(string.Format("div#{0}-body ", Control.GetId()));
             b.Append("{");
@@ -174,7 +174,7 @@ namespace HtmlRenderers {
             b.Append("}");
             b.Append(AlternateRenderer.LineBreak);
 
-            string b1pcss = Styles.GetBackgroundCss();
+            string b1pcss = Styles.BackColorDeclaration();
             if (b1pcss.Length > 0) {
 
                 b.Append(string.Format("#{0} .ui-tabs-panel", Control.GetId()));

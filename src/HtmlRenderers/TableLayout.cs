@@ -127,7 +127,7 @@ namespace HtmlRenderers {
 
             // Grid2化共通　終わり
 
-            return Styles.GetElementCss(ebaCss).Replace("table#", "div#");
+            return Styles.BuildAbsoluteStyle(ebaCss).Replace("table#", "div#");
         }
     }
 }

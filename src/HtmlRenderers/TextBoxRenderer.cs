@@ -75,7 +75,7 @@ namespace HtmlRenderers
               label.Attributes["height"] = height * this.Control.GetDepth();
               stringBuilder.Append(label.GetDefaultText());
           }
-            stringBuilder.Append(this.Styles.ht(top, left + labelWidth, height, width - labelWidth, style));
+            stringBuilder.Append(this.Styles.BuildRule(top, left + labelWidth, height, width - labelWidth, style));
 
             return stringBuilder.ToString();
          }

@@ -21,7 +21,7 @@ namespace HtmlWriters
         {
             string style = "";
             style = "    border: solid 1px;" + LineBreak;
-            return Styles.Build(style);
+            return Styles.GetDefaultStyleWith(style);
         }
     }
 }

@@ -62,7 +62,7 @@ namespace HtmlWriters
         /// <summary>スタイルを出力する</summary>
         protected override string RenderStyleBlock()
         {
-            return Styles.ew();
+            return Styles.GetDefaultStyle();
         }
     }
 }

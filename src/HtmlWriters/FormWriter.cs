@@ -17,6 +17,6 @@ namespace HtmlWriters
         {
             return string.Format("</div>{0}</form>{0}", LineBreak);
         }
-        protected override string RenderStyleBlock() { return Styles.Build(); }
+        protected override string RenderStyleBlock() { return Styles.GetDefaultStyle(); }
     }
 }

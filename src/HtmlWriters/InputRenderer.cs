@@ -67,13 +67,13 @@ namespace HtmlWriters
                 case ControlType.TextBox:
                     inputType = "text";
                     break;
-                case ControlType.Button:
+                case ControlType.CommandButton:
                     inputType = "button";
                     break;
                 case ControlType.CheckBox:
                     inputType = "checkbox";
                     break;
-                case ControlType.RadioButton:
+                case ControlType.OptionButton:
                     inputType = "radio";
                     break;
             }

@@ -35,7 +35,7 @@ namespace HtmlWriters
         {
             string style = "    white-space: nowrap; " + ControlRenderer.LineBreak;
 
-            return this.Styles.ey(style);
+            return this.Styles.GetPositionStyleWith(style);
         }
     }
 }

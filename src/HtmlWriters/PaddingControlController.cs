@@ -41,7 +41,7 @@ namespace HtmlWriters
         }
 
         /** PaddingでHTMLタグを入れ子始め部に入れるタグ */
-        protected override string BuildBody()
+        protected override string Content()
         {
             string title = "";
             StringBuilder html = new StringBuilder();
@@ -73,10 +73,10 @@ namespace HtmlWriters
             int width = Control.GetWidth();
             int height = Control.GetHeight();
 
-            string display = Styles._();
+            string display = Styles.GetFontStyle();
             string style = "";
             // The selector uses id plus "-body" to target the wrapper div, not the input.
-            return Styles.ez("div", Control.GetId() + "-body", "absolute", width, height, top,
+            return Styles.BuildRule("div", Control.GetId() + "-body", "absolute", width, height, top,
                                    left, display, style);
         }
     }
@@ -121,7 +121,7 @@ namespace HtmlWriters
 
         protected override string RenderStyleBlock()
         {
-            return Styles.ew();
+            return Styles.GetDefaultStyle();
         }    
     }
 }

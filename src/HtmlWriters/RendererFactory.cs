@@ -9,7 +9,7 @@ namespace HtmlWriters {
                     renderer = new FormWriter(control);
                     break;
                 case ConvertHTML.Controls.ControlTypes.ControlType.UserControl:
-                    renderer = new UserControlWriter(control);
+                    renderer = new DivElement(control);
                     break;
                 case ConvertHTML.Controls.ControlTypes.ControlType.PictureBox:
                     renderer = new DivWriter(control);
@@ -24,7 +24,7 @@ namespace HtmlWriters {
                     renderer = new TextBoxRenderer(control);
                     break;
                 case ConvertHTML.Controls.ControlTypes.ControlType.ImNumber:
-                    renderer = new NumberRenderer(control);
+                    renderer = new SimpleTextRenderer(control);
                     break;
                 case ConvertHTML.Controls.ControlTypes.ControlType.ImText:
                     renderer = new TextRenderer(control);
@@ -45,13 +45,13 @@ namespace HtmlWriters {
                     renderer = new SelectRenderer(control);
                     break;
                 case ConvertHTML.Controls.ControlTypes.ControlType.CheckBox:
-                    renderer = new OptionRenderer(control);
+                    renderer = new DivWrapperElement(control);
                     break;
                 case ConvertHTML.Controls.ControlTypes.ControlType.OptionButton:
-                    renderer = new OptionRenderer(control);
+                    renderer = new DivWrapperElement(control);
                     break;
                 case ConvertHTML.Controls.ControlTypes.ControlType.Frame:
-                    renderer = new FrameWriter(control);
+                    renderer = new FieldsetElement(control);
                     break;
                 case ConvertHTML.Controls.ControlTypes.ControlType.Tab:
                     renderer = new TabStripRenderer(control);
@@ -69,7 +69,7 @@ namespace HtmlWriters {
                     renderer = new TableWriter(control);
                     break;
                 default:
-                    renderer = new DefaultRenderer(control);
+                    renderer = new EmptyElement(control);
                     break;
             }
             return renderer;

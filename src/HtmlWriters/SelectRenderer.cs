@@ -32,7 +32,7 @@ namespace HtmlWriters {
             StringBuilder fb = new StringBuilder();
 
             SelectControl g = (SelectControl)Control;
-            foreach (string item in g.Items) {
+            foreach (string item in g.Columns) {
 
                 fb.Append("<option>");
                 fb.Append(item);
@@ -59,7 +59,7 @@ namespace HtmlWriters {
 
         protected override string RenderStyleBlock() {
 
-            return Styles.GetElementCss();
+            return Styles.GetAbsoluteStyle();
         }
     }
 }

@@ -154,7 +154,7 @@ namespace HtmlWriters {
 
             StringBuilder b = new StringBuilder();
 
-            b.Append(Styles.GetBlockCss(ebaCss));
+            b.Append(Styles.GetPositionStyleWith(ebaCss));
 
             b.Append(string.Format("div#{0}-body ", Control.GetId()));
             b.Append("{");
@@ -189,7 +189,7 @@ namespace HtmlWriters {
             b.Append("}");
             b.Append(ControlRenderer.LineBreak);
 
-            string b1pcss = Styles.GetBackgroundCss();
+            string b1pcss = Styles.BuildBackColorStyle();
             if (b1pcss.Length > 0) {
 
                 b.Append(string.Format("#{0} .ui-tabs-panel", Control.GetId()));

@@ -64,7 +64,7 @@ namespace HtmlWriters {
                 string Caption = "";
                 PropertyFiles.CellValue col = (PropertyFiles.CellValue)Control.GetObjectAttribute(searchKey);
                 if (col != null) {
-                    Caption = col.GetText();
+                    Caption = col.GetCaption();
                 }
 
                 sb.Append("<td>");
@@ -127,7 +127,7 @@ namespace HtmlWriters {
 
             // Grid2化共通　終わり
 
-            return Styles.GetElementCss(ebaCss).Replace("table#", "div#");
+            return Styles.GetAbsoluteStyleWith(ebaCss).Replace("table#", "div#");
         }
     }
 }

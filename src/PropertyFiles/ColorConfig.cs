@@ -1,7 +1,7 @@
 /*
  * Maps legacy colour values to HTML hex colours using a table read once from ConvertHTML.config
  * beside the entry assembly. GetVb6Color loads the table on first use and then converts through
- * ql. LoadColorMap reads only the [color.vb6] section, where each line has the form key=r,g,b.
+ * LookupColor. LoadColorMap reads only the [color.vb6] section, where each line has the form key=r,g,b.
  */
 namespace PropertyFiles
 {
@@ -19,7 +19,17 @@ namespace PropertyFiles
         {
             // The table is loaded on the first call only; later calls reuse the static map.
             if (ColorMap == null) { LoadColorMap(); }
-            return ql(forecolor);
+            return LookupColor(forecolor);
+        }
+
+        /** &H00BBGGRR&を#RRGGBBに、システムカラーは辞書から変換する */
+        private static string LookupColor(string forecolor)
+        {
+            int key;
+            string hex = forecolor.Replace("&H", "").Replace("&", "").Trim();
+            if (!int.TryParse(hex, NumberStyles.HexNumber, null, out key)) { return ""; }
+            if (ColorMap.ContainsKey(key)) { return (string)ColorMap[key]; }
+            return string.Format("#{0:X2}{1:X2}{2:X2}", key & 0xFF, (key >> 8) & 0xFF, (key >> 16) & 0xFF);
         }
 
         /** カラー辞書を作成 */

@@ -5,6 +5,7 @@ using System.Globalization;
 using System.IO;
 using System.Reflection;
 using System.Text;
+using System.Text.RegularExpressions;
 
 namespace PropertyStores
 {
@@ -19,6 +20,39 @@ namespace PropertyStores
                 LoadColors();
             }
             return LookupColor(value);
+        }
+
+        private static String LookupColor(String value)
+        {
+            String text = value.Trim();
+            if (text.StartsWith("#"))
+            {
+                return text;
+            }
+            if (text.StartsWith("System.Drawing.SystemColors."))
+            {
+                return String.Format("#{0:X6}", ToSystemColorValue(text));
+            }
+            if (text.StartsWith("System.Drawing.Color.FromArgb("))
+            {
+                MatchCollection rgb = Regex.Matches(text, "[0-9]+");
+                if (rgb.Count != 3)
+                {
+                    return "";
+                }
+                return "#" + ToHex(String.Format("{0},{1},{2}", rgb[0].Value, rgb[1].Value, rgb[2].Value));
+            }
+            if (text.StartsWith("System.Drawing.Color."))
+            {
+                String name = text.Substring("System.Drawing.Color.".Length).ToLower();
+                return Colors.ContainsKey(name) ? "#" + Colors[name] : "";
+            }
+            if (IsNumeric(text))
+            {
+                int ole = int.Parse(text);
+                return String.Format("#{0:X2}{1:X2}{2:X2}", ole & 0xFF, (ole >> 8) & 0xFF, (ole >> 16) & 0xFF);
+            }
+            return "";
         }
 
         private static int ToSystemColorValue(String name)

@@ -152,11 +152,27 @@ namespace Styling
             return BuildRule(position, width, height, top, left, hookStyle);
         }
 
+        private String CreateContentPosition()
+        {
+            IControl control = Context.GetControl();
+            String textAlign = control.GetStringAttribute("TextAlign");
+            int alignment = control.GetIntAttribute("alignment");
+            if (alignment == 1 || textAlign.EndsWith("Right"))
+            {
+                return String.Format("    text-align: right; {0}", NewLine);
+            }
+            if (alignment == 2 || textAlign.EndsWith("Center"))
+            {
+                return String.Format("    text-align: center; {0}", NewLine);
+            }
+            return "";
+        }
+
         private String CreateHW(int hh)
         {
             String result = "";
            
-            if ("input".Equals(Context.GetSource()) && Context.GetControl().GetControlType() != ControlType.Button) 
+            if ("input".Equals(Context.GetSource()) && Context.GetControl().GetControlType() != ControlType.CommandButton) 
             {
                 hh = hh - 5;
             }

@@ -178,7 +178,7 @@ namespace Styling
         private string BuildHeightStyle(int height)
         {
             string style = "";
-            if ("input".Equals(Renderer.GetSource()) && Renderer.GetControl().GetControlType() != ConvertHTML.Controls.ControlTypes.ControlType.CheckInput)
+            if ("input".Equals(Renderer.GetSource()) && Renderer.GetControl().GetControlType() != ConvertHTML.Controls.ControlTypes.ControlType.CommandButton)
             {
                 height -= 5;
             }
@@ -189,7 +189,7 @@ namespace Styling
         public string BuildForeColorStyle()
         {
             string style = "";
-            string color = PropertyFiles.bt.qk(Renderer.GetControl().GetStringAttribute("ForeColor"));
+            string color = PropertyFiles.ColorConfig.GetVb6Color(Renderer.GetControl().GetStringAttribute("ForeColor"));
             if (color.Length > 0)
             {
                 style = string.Format("    color: {0}; {1}", color, NewLine);
@@ -200,7 +200,7 @@ namespace Styling
         public string BuildBackColorStyle()
         {
             string style = "";
-            string color = PropertyFiles.bt.qk(Renderer.GetControl().GetStringAttribute("BackColor"));
+            string color = PropertyFiles.ColorConfig.GetVb6Color(Renderer.GetControl().GetStringAttribute("BackColor"));
             if (color.Length > 0)
             {
                 style = string.Format("    background-color: {0}; {1}", color, NewLine);
@@ -244,7 +244,7 @@ namespace Styling
             }
             if (font.IsHidden())
             {
-                builder.Append("    text-decoration: text-decoration;");
+                builder.Append("    text-decoration: line-through;");
                 builder.Append(NewLine);
             }
 

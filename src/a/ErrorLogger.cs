@@ -6,6 +6,9 @@ namespace a {
             object[] args = new object[] { System.DateTime.Now.ToString(), functionName, exception.Message, detail, System.Environment.NewLine };
             WriteToFile(string.Format(format, args));
         }
+        public static void Reset() {
+            WriteToFile("");
+        }
         protected static void WriteToFile(string text) {
             System.IO.StreamWriter writer = new System.IO.StreamWriter(LogFilePath, false, System.Text.Encoding.GetEncoding("utf-8"));
             writer.Write(text);

@@ -1,0 +1,11 @@
+namespace ConvertHTML
+{
+    static class Program
+    {
+        [System.STAThread]
+        static void Main()
+        {
+            System.Windows.Forms.Application.Run(new MainForm());
+        }
+    }
+}
