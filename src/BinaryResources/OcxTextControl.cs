@@ -158,8 +158,8 @@ namespace BinaryResources
         /// </summary>
         private int f_start_pos(int len)
         {
-            // Spin resources start at 604 when exactly 1071 bytes long and at 595 otherwise;
-            // ScrollBar starts at 252, OptionButton2 at 310, and every other kind at 224.
+            // ImDate resources start at 604 when exactly 1071 bytes long and at 595 otherwise;
+            // ImNumber starts at 252, ImPostal at 310, and every other kind at 224.
             int pos = 224;
             if (Kind == ControlTypes.ControlType.ImDate)
             {
@@ -228,7 +228,7 @@ namespace BinaryResources
 
         private string f_convert_unicode(byte[] bs, int pos, int length)
         {
-            // Throws when fewer than length bytes remain after pos; HandleCustomFunction logs the
+            // Throws when fewer than length bytes remain after pos; ApplyPropertyParts logs the
             // exception and passes it on.
             if (length > bs.Length - pos)
             {

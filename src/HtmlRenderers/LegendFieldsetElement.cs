@@ -1,7 +1,7 @@
 /*
  * Writes a fieldset with an optional legend in the same form as FieldsetElement, but through the
- * BuildOpenTag and BuildCloseTag methods of AlternateRenderer and with its style from Styles.hq.
- * StyleFactory selects it for the PaddingArea type.
+ * BuildOpenTag and BuildCloseTag methods of AlternateRenderer and with its style from Styles.BuildDefaultStyle.
+ * StyleFactory selects it for the Frame type.
  */
 namespace HtmlRenderers
 {

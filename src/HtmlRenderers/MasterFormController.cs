@@ -15,7 +15,7 @@ namespace HtmlRenderers
     using PropertyContracts;
     using BinaryResources;
 
-    /// <summary>TabControlTab、TabstripTabのHTML変換クラス</summary>
+    /// <summary>CheckBox、OptionButtonのHTML変換クラス</summary>
     class DivBodyElement : InputRenderer
     {
         /// <summary>

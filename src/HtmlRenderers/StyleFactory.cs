@@ -1,7 +1,7 @@
 /*
  * Picks the renderer for one control from its reported control type and returns it through the
  * IRenderInfo interface. Each case builds a new renderer around the same control, several types
- * share one renderer class, and any type without a case falls to UnknownElement.
+ * share one renderer class, and any type without a case falls to NoStyleRenderer.
  */
 namespace HtmlRenderers
 {
@@ -22,7 +22,7 @@ namespace HtmlRenderers
             // Every branch assigns, so the method never returns null.
             IRenderInfo factory = null;
             // Only GetControlType decides the renderer; a type without its own case gets
-            // UnknownElement.
+            // NoStyleRenderer.
             switch (control.GetControlType())
             {
                 case ControlTypes.ControlType.Form:
@@ -49,14 +49,14 @@ namespace HtmlRenderers
                 case ControlTypes.ControlType.ImText:
                     factory = new PanelLayout(control);
                     break;
-                // Both option button types produce the same RadioElement output.
+                // Both InputMan time and postal types produce the same PlainTextBoxRenderer output.
                 case ControlTypes.ControlType.ImTime:
                     factory = new PlainTextBoxRenderer(control);
                     break;
                 case ControlTypes.ControlType.ImPostal:
                     factory = new PlainTextBoxRenderer(control);
                     break;
-                // Both image area types share InputRenderer.
+                // TextBox and CommandButton share InputRenderer.
                 case ControlTypes.ControlType.TextBox:
                     factory = new InputRenderer(control);
                     break;
@@ -66,7 +66,7 @@ namespace HtmlRenderers
                 case ControlTypes.ControlType.ComboBox:
                     factory = new SelectRenderer(control);
                     break;
-                // Both tab types use DivBodyElement, which writes an input and its label inside a
+                // CheckBox and OptionButton use DivBodyElement, which writes an input and its label inside a
                 // div whose id ends in "-body".
                 case ControlTypes.ControlType.CheckBox:
                     factory = new DivBodyElement(control);
@@ -74,7 +74,7 @@ namespace HtmlRenderers
                 case ControlTypes.ControlType.OptionButton:
                     factory = new DivBodyElement(control);
                     break;
-                // PaddingArea uses LegendFieldsetElement, which writes a fieldset and adds a
+                // Frame uses LegendFieldsetElement, which writes a fieldset and adds a
                 // legend only for a non-empty caption.
                 case ControlTypes.ControlType.Frame:
                     factory = new LegendFieldsetElement(control);
@@ -85,7 +85,7 @@ namespace HtmlRenderers
                 case ControlTypes.ControlType.Spread:
                     factory = new GridLayout(control);
                     break;
-                // The rotated input form is rendered exactly like InputForm.
+                // ListBox is rendered exactly like ComboBox.
                 case ControlTypes.ControlType.ListBox:
                     factory = new SelectRenderer(control);
                     break;
@@ -95,11 +95,11 @@ namespace HtmlRenderers
                 case ControlTypes.ControlType.FlexGrid:
                     factory = new PlaceholderTableLayout(control);
                     break;
-                // CounterArea shares DivLayout with TextBox.
+                // ListView shares DivLayout with PictureBox.
                 case ControlTypes.ControlType.ListView:
                     factory = new DivLayout(control);
                     break;
-                // UserForm uses AnchorElement, which writes a link whose href and text both come
+                // Link uses AnchorElement, which writes a link whose href and text both come
                 // from the Text attribute.
                 case ControlTypes.ControlType.Link:
                     factory = new AnchorElement(control);

@@ -1,6 +1,6 @@
 /*
  * Writes a group box as a fieldset carrying the control's id and name, with a legend for its
- * caption, closed in RenderFooter; its style comes from Styles.ew.
+ * caption, closed in RenderFooter; its style comes from Styles.GetDefaultStyle.
  */
 namespace HtmlWriters
 {
