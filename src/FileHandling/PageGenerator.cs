@@ -80,7 +80,7 @@ namespace FileHandling
             String filePath = GetDirectory(SourcePath);
             filePath += "html\\";
             EnsureDirectory(filePath);
-            String name = ClassName ?? System.IO.Path.GetFileNameWithoutExtension(SourcePath);
+            String name = System.IO.Path.GetFileNameWithoutExtension(SourcePath);
             String fileName = filePath + name + ".html";
             String javascript = RootControl.GetHtml();
             String body = RootControl.GetCaption();
