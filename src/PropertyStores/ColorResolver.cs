@@ -49,12 +49,7 @@ namespace PropertyStores
             }
             if (IsNumeric(text))
             {
-                int ole = int.Parse(text);
-                if (ole < 0)
-                {
-                    return PropertyFiles.ColorConfig.GetVb6Color(String.Format("&H{0:X8}&", ole));
-                }
-                return String.Format("#{0:X2}{1:X2}{2:X2}", ole & 0xFF, (ole >> 8) & 0xFF, (ole >> 16) & 0xFF);
+                return PropertyFiles.ColorConfig.GetVb6Color(String.Format("&H{0:X8}&", int.Parse(text)));
             }
             return "";
         }
