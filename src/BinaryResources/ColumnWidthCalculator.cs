@@ -38,7 +38,6 @@ namespace BinaryResources {
         public List<string> ReadColumnWidths(string offn) {
 
             List<string> myResult = new List<string>();
-            Byte[] bufValue = new Byte[4];
 
             try {
 
@@ -46,19 +45,7 @@ namespace BinaryResources {
 
                 if (blResult != null) {
 
-                    if (blResult.Length == 996) {
-
-                        Array.Copy(blResult, ExtendedCountOffset, bufValue, 0, 4);
-                    }
-                    else {
-
-                        Array.Copy(blResult, 352, bufValue, 0, 4);
-                    }
-
-                    int colmaxnum = BitConverter.ToInt32(bufValue, 0);  // 列数
-                    if ((colmaxnum < 0) || (colmaxnum > 500)) {
-                        colmaxnum = 500;  // 最大500
-                    }
+                    int colmaxnum = ReadColumnCount(blResult);
 
                     // 列幅の取得
                     string[] retList = this.ReadWidths(colmaxnum, blResult);
@@ -76,6 +63,27 @@ namespace BinaryResources {
             }
 
             return myResult;
+        }
+
+        /// <summary>
+        /// OcxStateの列数（最大500）.
+        /// </summary>
+        public static int ReadColumnCount(byte[] blResult) {
+            Byte[] bufValue = new Byte[4];
+            if (blResult.Length == 996) {
+
+                Array.Copy(blResult, ExtendedCountOffset, bufValue, 0, 4);
+            }
+            else {
+
+                Array.Copy(blResult, 352, bufValue, 0, 4);
+            }
+
+            int colmaxnum = BitConverter.ToInt32(bufValue, 0);  // 列数
+            if ((colmaxnum < 0) || (colmaxnum > 500)) {
+                colmaxnum = 500;  // 最大500
+            }
+            return colmaxnum;
         }
 
         /// <summary>

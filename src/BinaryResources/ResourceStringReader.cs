@@ -14,9 +14,7 @@ namespace BinaryResources
             byte[] bBuffer = ResxReader.GetResource(name);
             if (bBuffer == null) return captions;
 
-            int count = BitConverter.ToInt32(bBuffer, bBuffer.Length == 996 ? 394 : 352);
-            if (count < 0 || count > 500) count = 500;
-            foreach (string caption in getSelList(count, bBuffer))
+            foreach (string caption in getSelList(ColumnWidthCalculator.ReadColumnCount(bBuffer), bBuffer))
             {
                 captions.Add(caption == null ? "" : caption);
             }
