@@ -62,7 +62,7 @@ public class MainFormTests
     {
         string folder = Sources.NewFolder();
         Sources.Write(folder, "Good.frm", "Begin VB.Form Good\n   Caption = \"Good\"\n   ClientWidth = 3000\nEnd\n");
-        string bad = Sources.Write(folder, "Bad.frm", "Begin VB.Form Bad\n   Width = wide\nEnd\n");
+        string bad = Sources.Write(folder, "Bad.frm", "Begin VB.Form Bad\n   Left = wide\nEnd\n");
 
         using (ConvertHTML.MainForm form = new ConvertHTML.MainForm())
         {
@@ -77,6 +77,7 @@ public class MainFormTests
 
             list.Items.Cast<ListViewItem>().First(item => item.Text == bad).Checked = true;
             Assert.Equal("[エラー]", Start(form));
+            Assert.Contains("function:GetPropertyPixelValue", File.ReadAllText(a.ErrorLogger.LogFilePath));
             Assert.Contains("ファイル名：" + bad, File.ReadAllText(a.ErrorLogger.LogFilePath));
         }
     }

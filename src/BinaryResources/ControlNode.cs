@@ -148,7 +148,7 @@ namespace BinaryResources {
         {
             char[] separators = new char[1];
             separators[0] = '=';
-            string[] parts = line.Split(separators);
+            string[] parts = line.Split(separators, 2);
             if (parts.Length == 2)
             {
                 this.PreparePropertyParts(parts);

@@ -257,8 +257,9 @@ namespace ConvertHTML {
             this.Close();
         }
         private void AboutMenuItem_Click(object sender, System.EventArgs e) {
-            AboutForm aboutForm = new AboutForm();
-            aboutForm.ShowDialog();
+            using (AboutForm aboutForm = new AboutForm()) {
+                aboutForm.ShowDialog();
+            }
         }
         private void SourceDragEnter(object sender, System.Windows.Forms.DragEventArgs e) {
             if (e.Data.GetDataPresent(System.Windows.Forms.DataFormats.FileDrop)) {

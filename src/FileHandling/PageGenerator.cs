@@ -40,16 +40,22 @@ namespace FileHandling
             OutputDirectory = GetDirectory(source);
 
             Reader = new StreamReader(source, System.Text.Encoding.GetEncoding("shift_jis"));
-            CurrentLine = Reader.ReadLine();
-            while (CurrentLine != null)
+            try
             {
-                if (!ProcessLine())
-                {
-                    break;
-                }
                 CurrentLine = Reader.ReadLine();
+                while (CurrentLine != null)
+                {
+                    if (!ProcessLine())
+                    {
+                        break;
+                    }
+                    CurrentLine = Reader.ReadLine();
+                }
             }
-            Reader.Close();
+            finally
+            {
+                Reader.Close();
+            }
             CurrentLine = "";
 
             WriteOutputFiles();

@@ -202,7 +202,7 @@ namespace FormParsing2
             List<String> result = new List<String>();
             String work = line.Replace(".Add(", "_Add = ");
             work = work.Replace(".AddRange(", "_AddRange = ");
-            String[] vals = work.Split('=');
+            String[] vals = work.Split(new char[] { '=' }, 2);
             String[] val1s = vals[0].Split('.');
             if (val1s.Length == 2)
             {
@@ -229,6 +229,7 @@ namespace BinaryResources
 
         public static void LoadResources(String excel)
         {
+            Resources.Clear();
             String fileName = ReplaceExcel(excel);
             if (!File.Exists(fileName))
             {
@@ -259,7 +260,8 @@ namespace BinaryResources
                     {
                         if (wk.IndexOf("<data name=") == 0)
                         {
-                            store = true;
+                            // Only base64 data is stored; a string or typed value is not binary.
+                            store = wk.IndexOf(".base64\"") >= 0;
                             sb.Clear();
                             name = GetResourcesName(wk);
                         }
@@ -279,12 +281,18 @@ namespace BinaryResources
                     }
                     wk = reader.ReadLine();
                 }
-                reader.Close();
             }
             catch (Exception e)
             {
                 a.ErrorLogger.Write("Resource.Start", e, "");
                 throw e;
+            }
+            finally
+            {
+                if (reader != null)
+                {
+                    reader.Close();
+                }
             }
         }
 

@@ -137,7 +137,7 @@ namespace FormResources
                     continue;
                 }
 
-                string[] pair = line.Split(new Char[] { '=' });
+                string[] pair = line.Split(new Char[] { '=' }, 2);
                 if (pair.Length == 2)
                 {
                     Properties[pair[0].Trim().ToLower()] = pair[1].Trim().ToString();
@@ -278,20 +278,26 @@ namespace FormResources
             }
             int offset = System.Convert.ToInt32(parts[1], 16);
             FileStream stream = File.OpenRead(path);
-            stream.Seek(offset, SeekOrigin.Begin);
-            BinaryReader reader = new BinaryReader(stream);
-            int length = reader.ReadInt32();
-            string caption = "";
-            if (length > 0)
+            try
             {
-                caption = Encoding.GetEncoding("shift_jis").GetString(reader.ReadBytes(length));
-                if (caption.IndexOf("\r\n") >= 0)
+                stream.Seek(offset, SeekOrigin.Begin);
+                BinaryReader reader = new BinaryReader(stream);
+                int length = reader.ReadInt32();
+                string caption = "";
+                if (length > 0)
                 {
-                    caption = caption.Replace("\r\n", "<br>");
+                    caption = Encoding.GetEncoding("shift_jis").GetString(reader.ReadBytes(length));
+                    if (caption.IndexOf("\r\n") >= 0)
+                    {
+                        caption = caption.Replace("\r\n", "<br>");
+                    }
+                    Properties["caption"] = caption;
                 }
-                Properties["caption"] = caption;
             }
-            stream.Close();
+            finally
+            {
+                stream.Close();
+            }
         }
 
         private bool IsContainer()

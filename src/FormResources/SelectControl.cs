@@ -74,30 +74,36 @@ namespace FormResources
             // The offset is hexadecimal, so "20" means byte 32.
             int pos = Convert.ToInt32(av[1], 16);
             FileStream fs = System.IO.File.OpenRead(path);
-            fs.Seek(pos, System.IO.SeekOrigin.Begin);
-            BinaryReader reader = new BinaryReader(fs);
-
-            // A count of 0 or less reads no items.
-            Int16 count = reader.ReadInt16();  // 行数
-            //リストの行数が0より大きい場合
-            if (count > 0)
+            try
             {
+                fs.Seek(pos, System.IO.SeekOrigin.Begin);
+                BinaryReader reader = new BinaryReader(fs);
 
-                Int16 len;
-                // This Int16 follows the count and is skipped; each item then carries its own
-                // Int16 byte length.
-                len = reader.ReadInt16();
-
-                for (int index = 0; index < count; index++)
+                // A count of 0 or less reads no items.
+                Int16 count = reader.ReadInt16();  // 行数
+                //リストの行数が0より大きい場合
+                if (count > 0)
                 {
+
+                    Int16 len;
+                    // This Int16 follows the count and is skipped; each item then carries its own
+                    // Int16 byte length.
                     len = reader.ReadInt16();
-                    // Items are Shift JIS text: a count of 2 followed by lengths 3 and 2 yields
-                    // two items of 3 and 2 bytes.
-                    string p_str = Encoding.GetEncoding("shift_jis").GetString(reader.ReadBytes(len));
-                    Columns.Add(p_str);
+
+                    for (int index = 0; index < count; index++)
+                    {
+                        len = reader.ReadInt16();
+                        // Items are Shift JIS text: a count of 2 followed by lengths 3 and 2 yields
+                        // two items of 3 and 2 bytes.
+                        string p_str = Encoding.GetEncoding("shift_jis").GetString(reader.ReadBytes(len));
+                        Columns.Add(p_str);
+                    }
                 }
             }
-            fs.Close();
+            finally
+            {
+                fs.Close();
+            }
         }
     }
 }

@@ -70,11 +70,12 @@ namespace FormResources
             string path = basePath + av[0].Replace("\"", "");
             if (!File.Exists(path)) { return ret; }
 
+            FileStream fs = null;
             try
             {
                 // The offset is hexadecimal, so "1A0" means byte 416.
                 int pos = Convert.ToInt32(av[1], 16);
-                FileStream fs = System.IO.File.OpenRead(path);
+                fs = System.IO.File.OpenRead(path);
                 fs.Seek(pos, System.IO.SeekOrigin.Begin);
                 BinaryReader reader = new BinaryReader(fs);
 
@@ -101,8 +102,6 @@ namespace FormResources
                 }
                 byte[] data = reader.ReadBytes((int)readLength);
 
-                fs.Close();
-
                 string[] list = ColsWidth(count, data);
                 foreach (string v1 in list)
                 {
@@ -114,6 +113,13 @@ namespace FormResources
             {
                 ErrorLogger.Write("SparedWidth.ColsWidth", e, "");
                 throw e;
+            }
+            finally
+            {
+                if (fs != null)
+                {
+                    fs.Close();
+                }
             }
 
             return ret;

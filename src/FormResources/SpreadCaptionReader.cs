@@ -15,7 +15,7 @@ namespace FormResources {
             string[] parts;
             string filePath;
             int offset;
-            System.IO.FileStream stream;
+            System.IO.FileStream stream = null;
             System.IO.BinaryReader reader;
             int columnCount, dataLength;
             byte[] data;
@@ -40,8 +40,11 @@ namespace FormResources {
                 stream.Seek(offset + DataLengthOffset, System.IO.SeekOrigin.Begin);
                 dataLength = reader.ReadInt32();
                 stream.Seek(0, System.IO.SeekOrigin.Begin);
-                data = reader.ReadBytes(dataLength + 30);
-                stream.Close();
+                long readLength = (long)dataLength + 30;
+                if (readLength > stream.Length) {
+                    readLength = stream.Length;
+                }
+                data = reader.ReadBytes((int)readLength);
                 captionArray = ParseCaptions(columnCount, data);
                 foreach (string caption in captionArray) {
                     captions.Add(caption == null ? "" : caption);
@@ -50,6 +53,11 @@ namespace FormResources {
             catch (System.Exception ex) {
                 a.ErrorLogger.Write("SpreadCaption.Caption", ex, "");
                 throw ex;
+            }
+            finally {
+                if (stream != null) {
+                    stream.Close();
+                }
             }
             return captions;
         }

@@ -4,7 +4,7 @@ namespace PropertyFiles {
         public void ReadProperties(System.IO.StreamReader reader, string line) {
             while (line != null) {
                 line = reader.ReadLine();
-                if (line.Trim().Equals("EndProperty")) {
+                if (line == null || line.Trim().Equals("EndProperty")) {
                     return;
                 }
                 if (line.Trim().IndexOf("BeginProperty DataFormat") == 0) {
@@ -15,7 +15,7 @@ namespace PropertyFiles {
                     string text = line;
                     string[] parts;
                     char[] separators = new char[] { '=' };
-                    parts = text.Split(separators);
+                    parts = text.Split(separators, 2);
                     Values[parts[0].Trim().ToLower()] = parts[1].Trim();
                 }
             }

@@ -42,46 +42,52 @@ namespace PropertyFiles
             // 設定取得先のファイルをストリームに渡し、変数に設定を代入
             string configpath = Path.GetDirectoryName(System.Reflection.Assembly.GetEntryAssembly().Location) + "\\ConvertHTML.config";
             StreamReader sr = new System.IO.StreamReader(configpath, System.Text.Encoding.GetEncoding("utf-8"));
-            string text = sr.ReadLine();
-            while (text != null)
+            try
             {
-                if (IsSkipLine(text) != true)
+                string text = sr.ReadLine();
+                while (text != null)
                 {
-                    // Section names are compared after trimming and lowercasing, so [Color.VB6]
-                    // also matches.
-                    if ("[color.vb6]".Equals(text.Trim().ToLower()))
+                    if (IsSkipLine(text) != true)
                     {
-                        setting_sec = true;
-                    }
-                    else
-                    {
-                        // The next section header ends reading, so the rest of the file is never
-                        // read.
-                        if (setting_sec == true && text.Trim().IndexOf("[") == 0)
+                        // Section names are compared after trimming and lowercasing, so [Color.VB6]
+                        // also matches.
+                        if ("[color.vb6]".Equals(text.Trim().ToLower()))
                         {
-                            break;
+                            setting_sec = true;
                         }
-                        if (setting_sec == true)
+                        else
                         {
-                            string data = text.Trim();
-                            string[] arr = data.Split('=');
-                            // Lines without exactly one '=' are ignored.
-                            if (arr.Length == 2)
+                            // The next section header ends reading, so the rest of the file is never
+                            // read.
+                            if (setting_sec == true && text.Trim().IndexOf("[") == 0)
                             {
-                                string str_key = arr[0].Replace("&H", "");
-                                str_key = str_key.Replace("&", "");
-                                // The key is hexadecimal once &H and & are removed, so
-                                // "&HFF&=255,0,0" stores key 255 with value "#FF0000"; a repeated
-                                // key overwrites the earlier one.
-                                int key = Convert.ToInt32(str_key, 16);
-                                ColorMap[key] = ToHexColor(arr[1].Trim());
+                                break;
+                            }
+                            if (setting_sec == true)
+                            {
+                                string data = text.Trim();
+                                string[] arr = data.Split('=');
+                                // Lines without exactly one '=' are ignored.
+                                if (arr.Length == 2)
+                                {
+                                    string str_key = arr[0].Replace("&H", "");
+                                    str_key = str_key.Replace("&", "");
+                                    // The key is hexadecimal once &H and & are removed, so
+                                    // "&HFF&=255,0,0" stores key 255 with value "#FF0000"; a repeated
+                                    // key overwrites the earlier one.
+                                    int key = Convert.ToInt32(str_key, 16);
+                                    ColorMap[key] = ToHexColor(arr[1].Trim());
+                                }
                             }
                         }
                     }
+                    text = sr.ReadLine();
                 }
-                text = sr.ReadLine();
             }
-            sr.Close();
+            finally
+            {
+                sr.Close();
+            }
         }
 
         /** 空彙行、コメントを除去 */

@@ -4,7 +4,7 @@ namespace PropertyFiles {
         public void ReadProperties(System.IO.StreamReader reader, string line) {
             while (line != null) {
                 line = reader.ReadLine();
-                if (line.Trim().Equals("EndProperty")) {
+                if (line == null || line.Trim().Equals("EndProperty")) {
                     return;
                 }
                 string text = line;

@@ -104,34 +104,40 @@ namespace PropertyStores
             Boolean inSection = false;
             String fileName = Path.GetDirectoryName(Assembly.GetEntryAssembly().Location) + "\\ConvertHTML.config";
             StreamReader reader = new StreamReader(fileName, Encoding.GetEncoding("utf-8"));
-            String line = reader.ReadLine();
-            while (line != null)
+            try
             {
-                if (!IsComment(line))
+                String line = reader.ReadLine();
+                while (line != null)
                 {
-                    if ("[color.net]".Equals(line.Trim().ToLower()))
+                    if (!IsComment(line))
                     {
-                        inSection = true;
-                    }
-                    else
-                    {
-                        if (inSection && line.Trim().IndexOf("[") == 0)
+                        if ("[color.net]".Equals(line.Trim().ToLower()))
                         {
-                            break;
+                            inSection = true;
                         }
-                        if (inSection)
+                        else
                         {
-                            String[] parts = line.Trim().Split('=');
-                            if (parts.Length == 2)
+                            if (inSection && line.Trim().IndexOf("[") == 0)
                             {
-                                Colors[parts[0].Trim().ToLower()] = ToHex(parts[1].Trim());
+                                break;
+                            }
+                            if (inSection)
+                            {
+                                String[] parts = line.Trim().Split('=');
+                                if (parts.Length == 2)
+                                {
+                                    Colors[parts[0].Trim().ToLower()] = ToHex(parts[1].Trim());
+                                }
                             }
                         }
                     }
+                    line = reader.ReadLine();
                 }
-                line = reader.ReadLine();
             }
-            reader.Close();
+            finally
+            {
+                reader.Close();
+            }
         }
 
         private static Boolean IsComment(String line)

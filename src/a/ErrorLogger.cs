@@ -7,10 +7,10 @@ namespace a {
             WriteToFile(string.Format(format, args));
         }
         public static void Reset() {
-            WriteToFile("");
+            System.IO.File.WriteAllText(LogFilePath, "");
         }
         protected static void WriteToFile(string text) {
-            System.IO.StreamWriter writer = new System.IO.StreamWriter(LogFilePath, false, System.Text.Encoding.GetEncoding("utf-8"));
+            System.IO.StreamWriter writer = new System.IO.StreamWriter(LogFilePath, true, System.Text.Encoding.GetEncoding("utf-8"));
             writer.Write(text);
             writer.Close();
         }
