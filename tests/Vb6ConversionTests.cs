@@ -49,6 +49,14 @@ Begin VB.Form Form1
          Width           =   900
       End
    End
+   Begin FPSpread.vaSpread vaSpread1 
+      Height          =   1500
+      Left            =   3000
+      Top             =   750
+      Width           =   2400
+      DisplayRowHeaders=   0   'False
+      MaxCols         =   1
+   End
 End
 Attribute VB_Name = ""Form1""
 ";
@@ -84,6 +92,7 @@ Attribute VB_Name = ""Form1""
         Assert.Contains("<title>受注入力</title>", page[0]);
         Assert.Contains("<label id=\"lblName\" name=\"lblName\" >氏名</label>", page[0]);
         Assert.Contains("<option>新規</option>\n<option>変更</option>", page[0]);
+        Assert.Contains("<thead>\n<tr>\n<td>&nbsp;</td>\n</tr>\n</thead>\n<tbody>\n<tr>\n<td>\u3000</td>\n</tr>", page[0]);
         Assert.Matches("<fieldset id=\"fraKind\"[^>]*>\\s*<legend>区分</legend>\\s*<div id=\"optA-body\"[^>]*>\\s*<input type=\"radio\" id=\"optA\"[^<]*/>\\s*<label for=\"optA\">法人</label>\\s*</div>\\s*</fieldset>", page[0]);
         Assert.Contains("label#lblName { \n    position: absolute; \n    font-family: \"MS UI Gothic\";\n    font-size: 12pt;\n    font-weight: bold;\n    text-decoration: line-through;\n    top: 20px; \n    left: 10px; \n    height: 20px; \n    width: 100px; \n    color: #FF0000;", page[1]);
         Assert.Contains("background-color: #F0F0F0;", page[1]);
@@ -125,6 +134,7 @@ End
    ClientWidth     =   6000
    Begin TabDlg.SSTab SSTab1 
       Height          =   1500
+      Index           =   1
       Width           =   3000
       TabCaption(0)   =   ""基本""
       TabCaption(1)   =   ""詳細""
@@ -140,8 +150,10 @@ End
 End
 "), "Tabs");
 
-        Assert.Contains("$('#SSTab1 > ul').tabs();", page[0]);
-        Assert.Matches("<div id=\"SSTab1-tab1\" name=\"SSTab1-tab1\">\\s*<div id=\"chkDone-body\"", page[0]);
+        Assert.Contains("$('#SSTab1_1 > ul').tabs();", page[0]);
+        Assert.Contains("<div id=\"SSTab1_1\"", page[0]);
+        Assert.Contains("<li><a href=\"#SSTab1_1-tab1\"><span>詳細</span></a></li>", page[0]);
+        Assert.Matches("<div id=\"SSTab1_1-tab1\" name=\"SSTab1-tab1\">\\s*<div id=\"chkDone-body\"", page[0]);
         Assert.Contains("div#chkDone-body { \n    position: absolute; \n    top: 30px; \n    left: 10px;", page[1]);
     }
 }

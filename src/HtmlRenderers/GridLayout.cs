@@ -39,7 +39,7 @@ namespace HtmlRenderers {
                 this.displayColHeaders = Control.HasAttribute("DisplayColHeaders");
             }
         
-            if (this.displayRowHeaders) {
+            if (this.displayColHeaders) {
                 // ヘッダ行の出力
                 fb.Append(this.BuildHeader(colnum));
             }
@@ -56,8 +56,11 @@ namespace HtmlRenderers {
             sb.Append("<thead>");
             sb.Append(AlternateRenderer.LineBreak);
 
+            sb.Append("<tr>");
+            sb.Append(AlternateRenderer.LineBreak);
+
             // 行出力の場合
-            if (displayColHeaders) {
+            if (displayRowHeaders) {
                 sb.Append("<td class=\"MsDataGrid_Col1\">");
                 sb.Append("&nbsp;");
                 sb.Append("</td>");
@@ -109,10 +112,10 @@ namespace HtmlRenderers {
             sb.Append("<tbody>");
             sb.Append(AlternateRenderer.LineBreak);
 
-            if (displayColHeaders) {
+            sb.Append("<tr>");
+            sb.Append(AlternateRenderer.LineBreak);
 
-                sb.Append("<tr>");
-                sb.Append(AlternateRenderer.LineBreak);
+            if (displayRowHeaders) {
 
                 sb.Append("<td>");
                 sb.Append("&nbsp;");

@@ -32,6 +32,9 @@ namespace HtmlRenderers {
             sb.Append("<thead>");
             sb.Append(AlternateRenderer.LineBreak);
 
+            sb.Append("<tr>");
+            sb.Append(AlternateRenderer.LineBreak);
+
             for (int i = 0; i < colnum; i++) {
 
                 string Caption = "&nbsp;";

@@ -31,7 +31,7 @@ namespace HtmlRenderers {
             // スタイルの指定
             string style = "";
 
-            return string.Format(this.divFormat, Control.GetName(), style, AlternateRenderer.LineBreak);
+            return string.Format(this.divFormat, Control.GetId(), style, AlternateRenderer.LineBreak);
         }
 
         protected override string Content() {
@@ -66,7 +66,7 @@ namespace HtmlRenderers {
 
                 /* tab list */
                 d.Append(string.Format(this.tabItemFormat
-                        , Control.GetName(), tabnum, tabCaption, AlternateRenderer.LineBreak));
+                        , Control.GetId(), tabnum, tabCaption, AlternateRenderer.LineBreak));
 
                 /* start tab */
                 h.Append(string.Format(@"<div id=""{0}-tab{2}"" name=""{1}-tab{2}"">{3}"

@@ -52,6 +52,9 @@ namespace HtmlRenderers {
             sb.Append("<thead>");
             sb.Append(AlternateRenderer.LineBreak);
 
+            sb.Append("<tr>");
+            sb.Append(AlternateRenderer.LineBreak);
+
             sb.Append("<td class=\"MsDataGrid_Col1\">");
             sb.Append("&nbsp;");
             sb.Append("</td>");

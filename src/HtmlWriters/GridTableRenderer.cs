@@ -39,7 +39,7 @@ namespace HtmlWriters {
                 this.displayColHeaders = Control.HasAttribute("DisplayColHeaders");
             }
 
-            if (this.displayRowHeaders) {
+            if (this.displayColHeaders) {
                 // ヘッダ行の出力
                 fb.Append(this.BuildHeader(colnum));
             }
@@ -56,8 +56,11 @@ namespace HtmlWriters {
             sb.Append("<thead>");
             sb.Append(ControlRenderer.LineBreak);
 
+            sb.Append("<tr>");
+            sb.Append(ControlRenderer.LineBreak);
+
             // 行出力の場合
-            if (displayColHeaders) {
+            if (displayRowHeaders) {
                 sb.Append("<td class=\"MsDataGrid_Col1\">");
                 sb.Append("&nbsp;");
                 sb.Append("</td>");
@@ -109,10 +112,10 @@ namespace HtmlWriters {
             sb.Append("<tbody>");
             sb.Append(ControlRenderer.LineBreak);
 
-            if (displayColHeaders) {
+            sb.Append("<tr>");
+            sb.Append(ControlRenderer.LineBreak);
 
-                sb.Append("<tr>");
-                sb.Append(ControlRenderer.LineBreak);
+            if (displayRowHeaders) {
 
                 sb.Append("<td>");
                 sb.Append("&nbsp;");

@@ -25,7 +25,7 @@ namespace HtmlWriters {
             // スタイルの指定
             string style = "";
 
-            return string.Format(this.divFormat, Control.GetName(), style, ControlRenderer.LineBreak);
+            return string.Format(this.divFormat, Control.GetId(), style, ControlRenderer.LineBreak);
         }
 
         protected override string Content() {
@@ -61,7 +61,7 @@ namespace HtmlWriters {
                 }
 
                 /* tab list */
-                d.Append(string.Format(this.tabItemFormat, Control.GetName(), tabnum, tabCaption, ControlRenderer.LineBreak));
+                d.Append(string.Format(this.tabItemFormat, Control.GetId(), tabnum, tabCaption, ControlRenderer.LineBreak));
 
                 /* start tab */
                 h.Append(string.Format(@"<div id=""{0}-tab{2}"" name=""{1}-tab{2}"">{3}"

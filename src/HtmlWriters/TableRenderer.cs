@@ -52,6 +52,9 @@ namespace HtmlWriters {
             sb.Append("<thead>");
             sb.Append(ControlRenderer.LineBreak);
 
+            sb.Append("<tr>");
+            sb.Append(ControlRenderer.LineBreak);
+
             sb.Append("<td class=\"MsDataGrid_Col1\">");
             sb.Append("&nbsp;");
             sb.Append("</td>");

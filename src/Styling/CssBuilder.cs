@@ -232,7 +232,7 @@ namespace Styling
                 result.Append(NewLine);
             }
 
-            if (font.HasValue())
+            if (font.HasValue() && !font.IsHidden())
             {
                 result.Append("    text-decoration: underline;");
                 result.Append(NewLine);
@@ -240,7 +240,7 @@ namespace Styling
 
             if (font.IsHidden())
             {
-                result.Append("    text-decoration: line-through;");
+                result.Append(font.HasValue() ? "    text-decoration: underline line-through;" : "    text-decoration: line-through;");
                 result.Append(NewLine);
             }
             return result.ToString();

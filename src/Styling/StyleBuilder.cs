@@ -237,14 +237,14 @@ namespace Styling
                 builder.Append("    font-weight: bold;");
                 builder.Append(NewLine);
             }
-            if (font.HasValue())
+            if (font.HasValue() && !font.IsHidden())
             {
                 builder.Append("    text-decoration: underline;");
                 builder.Append(NewLine);
             }
             if (font.IsHidden())
             {
-                builder.Append("    text-decoration: line-through;");
+                builder.Append(font.HasValue() ? "    text-decoration: underline line-through;" : "    text-decoration: line-through;");
                 builder.Append(NewLine);
             }
 
