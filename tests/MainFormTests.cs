@@ -73,12 +73,12 @@ public class MainFormTests
 
             Assert.Equal("[]", Start(form));
             Assert.True(File.Exists(Path.Combine(folder, "html", "Good.html")));
-            Assert.Equal("", File.ReadAllText(a.ErrorLogger.LogFilePath));
+            Assert.Equal("", File.ReadAllText(Logging.ErrorLogger.LogFilePath));
 
             list.Items.Cast<ListViewItem>().First(item => item.Text == bad).Checked = true;
             Assert.Equal("[エラー]", Start(form));
-            Assert.Contains("function:GetPropertyPixelValue", File.ReadAllText(a.ErrorLogger.LogFilePath));
-            Assert.Contains("ファイル名：" + bad, File.ReadAllText(a.ErrorLogger.LogFilePath));
+            Assert.Contains("function:GetPropertyPixelValue", File.ReadAllText(Logging.ErrorLogger.LogFilePath));
+            Assert.Contains("ファイル名：" + bad, File.ReadAllText(Logging.ErrorLogger.LogFilePath));
         }
     }
 }

@@ -58,7 +58,7 @@ namespace BinaryResources {
 
             } catch (Exception ex) {
 
-                a.ErrorLogger.Write("SparedWidth.ColsWidth", ex, "");
+                Logging.ErrorLogger.Write("SparedWidth.ColsWidth", ex, "");
                 throw ex;
             }
 

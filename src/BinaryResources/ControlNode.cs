@@ -238,7 +238,7 @@ namespace BinaryResources {
 	    }
 	    catch (Exception exception)
 	    {
-	        a.ErrorLogger.Write("PropertyItemsAddRange", exception, string.Format("name:{0}", (object)this.GetName()));
+	        Logging.ErrorLogger.Write("PropertyItemsAddRange", exception, string.Format("name:{0}", (object)this.GetName()));
 	    }
 		}
 
@@ -640,7 +640,7 @@ namespace BinaryResources {
 			}
 			catch (Exception exception)
 			{
-				a.ErrorLogger.Write("GetChilds", exception, string.Format("name:{0}", (object)this.GetName()));
+				Logging.ErrorLogger.Write("GetChilds", exception, string.Format("name:{0}", (object)this.GetName()));
 				throw;
 			}
 		    return sorted;
@@ -686,7 +686,7 @@ namespace BinaryResources {
 				}
 				catch (Exception exception)
 				{
-					a.ErrorLogger.Write("GetFont", exception, string.Format("name:{0}", (object)this.GetName()));
+					Logging.ErrorLogger.Write("GetFont", exception, string.Format("name:{0}", (object)this.GetName()));
 				}
 			}
 			return font;
@@ -771,7 +771,7 @@ namespace BinaryResources {
 			}
 			catch (Exception exception)
 			{
-				a.ErrorLogger.Write("GetPropertyIntValue", exception, this.Attributes[key.ToLower()].ToString());
+				Logging.ErrorLogger.Write("GetPropertyIntValue", exception, this.Attributes[key.ToLower()].ToString());
 				throw;
 			}
 			return 0;
@@ -828,7 +828,7 @@ namespace BinaryResources {
 			}
 			catch (Exception exception)
 			{ 
-				a.ErrorLogger.Write("GetPropertyPixelValue", exception, this.Attributes[key.ToLower()].ToString());
+				Logging.ErrorLogger.Write("GetPropertyPixelValue", exception, this.Attributes[key.ToLower()].ToString());
 				throw;
 			}
 			return 0;

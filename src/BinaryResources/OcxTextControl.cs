@@ -11,7 +11,7 @@ namespace BinaryResources
     using HtmlRenderers;
     using PropertyContracts;
     using PropertyStores;
-    using a;
+    using Logging;
     using ConvertHTML.Controls;
 
     using System;

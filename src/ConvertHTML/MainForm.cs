@@ -146,7 +146,7 @@ namespace ConvertHTML {
             string message;
             try {
                 converted = false;
-                a.ErrorLogger.Reset();
+                Logging.ErrorLogger.Reset();
                 System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.WaitCursor;
                 this.Enabled = false;
                 this.Refresh();
@@ -169,8 +169,8 @@ namespace ConvertHTML {
                 if (source != null) {
                     source.GetSource();
                 }
-                message = string.Format("システムエラーが発生しました。\n\nファイル名：\n[{0}]\n\nメッセージ:\n{1}\n\nログファイルを参照してください。:{2}", statusLabel.Text, ex.Message, a.ErrorLogger.LogFilePath);
-                a.ErrorLogger.Write("ConvertHTML", ex, string.Format("ファイル名：{0}", statusLabel.Text));
+                message = string.Format("システムエラーが発生しました。\n\nファイル名：\n[{0}]\n\nメッセージ:\n{1}\n\nログファイルを参照してください。:{2}", statusLabel.Text, ex.Message, Logging.ErrorLogger.LogFilePath);
+                Logging.ErrorLogger.Write("ConvertHTML", ex, string.Format("ファイル名：{0}", statusLabel.Text));
                 System.Windows.Forms.MessageBox.Show(message, "エラー", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Hand);
             }
             this.Enabled = true;

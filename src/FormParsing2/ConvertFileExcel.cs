@@ -284,7 +284,7 @@ namespace BinaryResources
             }
             catch (Exception e)
             {
-                a.ErrorLogger.Write("Resource.Start", e, "");
+                Logging.ErrorLogger.Write("Resource.Start", e, "");
                 throw e;
             }
             finally

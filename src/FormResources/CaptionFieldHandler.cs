@@ -27,7 +27,7 @@ namespace FormResources
             }
             catch (Exception loEx)
             {
-                a.ErrorLogger.Write("ImControl.customFunction", loEx, string.Format("name:{0}", GetName()));
+                Logging.ErrorLogger.Write("ImControl.customFunction", loEx, string.Format("name:{0}", GetName()));
                 throw loEx;
             }
         }

@@ -515,7 +515,7 @@ namespace FormResources
             }
             catch (Exception ex)
             {
-                a.ErrorLogger.Write("GetChilds", ex, string.Format("name:{0}",GetName()));
+                Logging.ErrorLogger.Write("GetChilds", ex, string.Format("name:{0}",GetName()));
                 throw ex;
             }
             return ordered;
@@ -553,7 +553,7 @@ namespace FormResources
                 }
                 catch (Exception ex)
                 {
-                    a.ErrorLogger.Write("GetFont", ex, string.Format("name:{0}",GetName()));
+                    Logging.ErrorLogger.Write("GetFont", ex, string.Format("name:{0}",GetName()));
                 }
             }
             return font;
@@ -620,7 +620,7 @@ namespace FormResources
             }
             catch (Exception ex)
             {
-                a.ErrorLogger.Write("GetPropertyIntValue", ex, Properties[name.ToLower()].ToString());
+                Logging.ErrorLogger.Write("GetPropertyIntValue", ex, Properties[name.ToLower()].ToString());
                 throw ex;
             }
             return 0;
@@ -662,7 +662,7 @@ namespace FormResources
             }
             catch (Exception ex)
             {
-                a.ErrorLogger.Write("GetPropertyPixelValue", ex, Properties[name.ToLower()].ToString());
+                Logging.ErrorLogger.Write("GetPropertyPixelValue", ex, Properties[name.ToLower()].ToString());
                 throw ex;
             }
             return 0;

@@ -13,7 +13,7 @@ namespace FormResources
     using RenderContracts;
     using HtmlRenderers;
     using PropertyContracts;
-    using a;
+    using Logging;
 
     /** <summary>ListBoxControlのリスト定義を読み込むクラス</summary> */
     class SelectControl : ControlModel

@@ -12,7 +12,7 @@ namespace FormResources
     using System;
     using System.Collections.Generic;
     using System.IO;
-    using a;
+    using Logging;
 
     class SparedWidthReader
     {

@@ -51,7 +51,7 @@ namespace FormResources {
                 }
             }
             catch (System.Exception ex) {
-                a.ErrorLogger.Write("SpreadCaption.Caption", ex, "");
+                Logging.ErrorLogger.Write("SpreadCaption.Caption", ex, "");
                 throw ex;
             }
             finally {

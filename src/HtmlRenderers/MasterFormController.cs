@@ -9,7 +9,7 @@ namespace HtmlRenderers
     using System.Text;
     using ConvertHTML.Controls;
 
-    using a;
+    using Logging;
     using PropertyStores;
     using RenderContracts;
     using PropertyContracts;

@@ -5,7 +5,7 @@
 namespace HtmlWriters
 {
     using System.Text;
-    using a;
+    using Logging;
     using RenderContracts;
     using HtmlRenderers;
     using BinaryResources;

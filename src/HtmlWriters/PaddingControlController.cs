@@ -8,7 +8,7 @@ namespace HtmlWriters
 {
     using System.Text;
 
-    using a;
+    using Logging;
     using RenderContracts;
     using HtmlRenderers;
     using PropertyContracts;

@@ -1,4 +1,4 @@
-namespace a {
+namespace Logging {
     class ErrorLogger {
         public static void Write(string functionName, System.Exception exception, string detail) {
             string format;
