@@ -17,7 +17,7 @@ namespace FormResources {
                 if (fontReader != null) {
                     fontSize = fontReader.GetText();
                 }
-                SparedWidthReader widthReader = new SparedWidthReader(BasePath, fontSize);
+                SpreadWidthReader widthReader = new SpreadWidthReader(BasePath, fontSize);
                 System.Collections.Generic.List<string> widths = widthReader.ReadColumnWidths(values[1].Trim());
                 for (int column = 0; column < widths.Count; column++) {
                     string widthKey = string.Format("width_col{0:000}", column);

@@ -1,8 +1,6 @@
 /*
- * Three renderers for container-like controls. DivWrapperElement writes an input and its label
- * inside a div whose id is the control id plus "-body" and places that div 5 pixels right of the
- * control. EmptyElement contributes no style. DivElement writes a plain div with id and name,
- * opened in RenderBody and closed in RenderFooter.
+ * Writes an input and its label inside a div whose id is the control id plus "-body" and places
+ * that div 5 pixels right of the control.
  */
 namespace HtmlWriters
 {
@@ -79,49 +77,5 @@ namespace HtmlWriters
             return Styles.BuildRule("div", Control.GetId() + "-body", "absolute", width, height, top,
                                    left, display, style);
         }
-    }
-
-    /** PaddingControlのHTML変換クラス */
-    class EmptyElement : ControlRenderer
-    {
-        public EmptyElement(ConvertHTML.Controls.IControl control) : base(control) {        }
-
-        /** Paddingは上下左右に間隔をあける機能なので、スタイルを定義しない */
-        protected override string RenderStyleBlock()
-        {
-            return "";
-        }
-    }
-
-    /** MultiPageControlのHTML変換クラス */
-    class DivElement : ControlRenderer
-    {
-        /// <summary>
-        /// {2} holds event attributes, always empty in RenderBody, and {3} the line break.
-        /// </summary>
-        string divTag = "<div id=\"{0}\" name=\"{1}\" {2}>{3}";
-
-
-        public DivElement(ConvertHTML.Controls.IControl control) : base(control){}
-
-        /** 開始タグを取得 */
-        protected override string RenderBody()
-        {
-            string event_str = "";
-
-            return string.Format(divTag, Control.GetId(), Control.GetName(), event_str, LineBreak);
-        }
-
-        /** 終了タグを取得 */
-        protected override string RenderFooter()
-        {
-            // Closes the div opened in RenderBody; the two are emitted as a pair.
-            return string.Format("</div>{0}", LineBreak);
-        }
-
-        protected override string RenderStyleBlock()
-        {
-            return Styles.GetDefaultStyle();
-        }    
     }
 }

@@ -14,7 +14,7 @@ namespace FormResources
     using System.IO;
     using Logging;
 
-    class SparedWidthReader
+    class SpreadWidthReader
     {
         const double PointsPerInch = 72.0;  // インチ当たりのポイント
         const double PixelsPerInch = 96.0;  // インチ当たりのピクセル
@@ -32,7 +32,7 @@ namespace FormResources
         string fontSize;  // 指定された高さ
         double heightPixels;  // 計算された高さのピクセル数
 
-        public SparedWidthReader(string path, string size)
+        public SpreadWidthReader(string path, string size)
         {
             basePath = path;
             fontSize = size;
