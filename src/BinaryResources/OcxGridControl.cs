@@ -39,13 +39,13 @@ namespace BinaryResources
                 }
 
                 IPropertyReader fontObj = GetPropertyReader();
-                string fontName = "";
+                string fontSize = "";
                 // Without a property reader, an empty string is passed to the width calculator.
                 if (fontObj != null)
                 {
-                    fontName = fontObj.GetText();
+                    fontSize = fontObj.GetSize();
                 }
-                ColumnWidthCalculator swcObj = new ColumnWidthCalculator(fontName);
+                ColumnWidthCalculator swcObj = new ColumnWidthCalculator(fontSize);
                 // The widths use the same trimmed reference as the captions, so both lists
                 // describe the same resource.
                 List<string> widthList = swcObj.ReadColumnWidths(vs[1].Trim());

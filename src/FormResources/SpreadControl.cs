@@ -15,7 +15,7 @@ namespace FormResources {
                 PropertyContracts.IPropertyReader fontReader = GetPropertyReader();
                 string fontSize = "";
                 if (fontReader != null) {
-                    fontSize = fontReader.GetText();
+                    fontSize = fontReader.GetSize();
                 }
                 SpreadWidthReader widthReader = new SpreadWidthReader(BasePath, fontSize);
                 System.Collections.Generic.List<string> widths = widthReader.ReadColumnWidths(values[1].Trim());

@@ -6,11 +6,11 @@ namespace PropertyContracts
     interface IPropertyReader
     {
         void ReadProperties(System.IO.StreamReader sr, string name);
-        string GetKey();
-        string GetText();
-        string GetTag();
-        bool HasValue();
-        bool IsValid();
-        bool IsHidden();
+        string GetName();
+        string GetSize();
+        string GetWeight();
+        bool IsUnderline();
+        bool IsItalic();
+        bool IsStrikethrough();
     }
 }

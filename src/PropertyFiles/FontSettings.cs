@@ -14,23 +14,23 @@ namespace PropertyFiles {
                 Values[parts[0].Trim().ToLower()] = parts[1].Trim();
             }
         }
-        public string GetKey() {
+        public string GetName() {
             return GetValue("name");
         }
-        public string GetText() {
+        public string GetSize() {
             string size = GetValue("size");
             return size;
         }
-        public string GetTag() {
+        public string GetWeight() {
             return GetValue("weight");
         }
-        public bool HasValue() {
+        public bool IsUnderline() {
             return GetFlag("underline");
         }
-        public bool IsValid() {
+        public bool IsItalic() {
             return GetFlag("italic");
         }
-        public bool IsHidden() {
+        public bool IsStrikethrough() {
             return GetFlag("strikethrough");
         }
         string GetValue(string key) {

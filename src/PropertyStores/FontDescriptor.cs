@@ -1,7 +1,7 @@
 /*
  * Holds font settings as raw values keyed by name and exposes them through the IPropertyReader
- * methods: the key is the name, the text is the size, the tag is the weight, and three flags give
- * underline, italic and strikethrough. Callers such as OcxTextControl fill Values directly.
+ * methods: the name, the size, the weight, and three flags for underline, italic and
+ * strikethrough. Callers such as OcxTextControl fill Values directly.
  */
 namespace PropertyStores
 {
@@ -23,35 +23,35 @@ namespace PropertyStores
         {
         }
 
-        public string GetKey()
+        public string GetName()
         {
             return getAttribute("name");
         }
 
-        public string GetText()
+        public string GetSize()
         {
             string val = getAttribute("size");
             return val;
         }
-        public string GetTag()
+        public string GetWeight()
         {
             return getAttribute("weight");
         }
 
         /** 下線付き */
-        public bool HasValue()
+        public bool IsUnderline()
         {
             return getBoolean("underline");
         }
 
         /** 斜線付き */
-        public bool IsValid()
+        public bool IsItalic()
         {
             return getBoolean("italic");
         }
 
         /** 取消之線付き */
-        public bool IsHidden()
+        public bool IsStrikethrough()
         {
             return getBoolean("strikethrough");
         }

@@ -215,32 +215,32 @@ namespace Styling
             }
 
             StringBuilder result = new StringBuilder();
-            result.Append(String.Format("    font-family: \"{0}\";", font.GetKey()));
+            result.Append(String.Format("    font-family: \"{0}\";", font.GetName()));
             result.Append(NewLine);
-            result.Append(String.Format("    font-size: {0}pt;", font.GetText()));
+            result.Append(String.Format("    font-size: {0}pt;", font.GetSize()));
             result.Append(NewLine);
 
-            if (font.IsValid())
+            if (font.IsItalic())
             {
                 result.Append("    font-style: italic;");
                 result.Append(NewLine);
             }
 
-            if (!font.GetTag().Equals("400"))
+            if (!font.GetWeight().Equals("400"))
             {
                 result.Append("    font-weight: bold;");
                 result.Append(NewLine);
             }
 
-            if (font.HasValue() && !font.IsHidden())
+            if (font.IsUnderline() && !font.IsStrikethrough())
             {
                 result.Append("    text-decoration: underline;");
                 result.Append(NewLine);
             }
 
-            if (font.IsHidden())
+            if (font.IsStrikethrough())
             {
-                result.Append(font.HasValue() ? "    text-decoration: underline line-through;" : "    text-decoration: line-through;");
+                result.Append(font.IsUnderline() ? "    text-decoration: underline line-through;" : "    text-decoration: line-through;");
                 result.Append(NewLine);
             }
             return result.ToString();

@@ -222,29 +222,29 @@ namespace Styling
 
             StringBuilder builder = new StringBuilder();
 
-            builder.Append(string.Format("    font-family: \"{0}\";", font.GetKey()));
+            builder.Append(string.Format("    font-family: \"{0}\";", font.GetName()));
             builder.Append(NewLine);
-            builder.Append(string.Format("    font-size: {0}pt;", font.GetText()));
+            builder.Append(string.Format("    font-size: {0}pt;", font.GetSize()));
             builder.Append(NewLine);
 
-            if (font.IsValid())
+            if (font.IsItalic())
             {
                 builder.Append("    font-style: italic;");
                 builder.Append(NewLine);
             }
-            if (!font.GetTag().Equals("400"))
+            if (!font.GetWeight().Equals("400"))
             {
                 builder.Append("    font-weight: bold;");
                 builder.Append(NewLine);
             }
-            if (font.HasValue() && !font.IsHidden())
+            if (font.IsUnderline() && !font.IsStrikethrough())
             {
                 builder.Append("    text-decoration: underline;");
                 builder.Append(NewLine);
             }
-            if (font.IsHidden())
+            if (font.IsStrikethrough())
             {
-                builder.Append(font.HasValue() ? "    text-decoration: underline line-through;" : "    text-decoration: line-through;");
+                builder.Append(font.IsUnderline() ? "    text-decoration: underline line-through;" : "    text-decoration: line-through;");
                 builder.Append(NewLine);
             }
 
