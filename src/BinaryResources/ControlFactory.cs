@@ -46,10 +46,10 @@ namespace BinaryResources
             IControl result = null;
             ControlType controlType = ControlType.Form;
 
-            int topLevel = 1;
+            int scale = 1;
             if (form != null)
             {
-                topLevel = form.GetDepth();
+                scale = form.GetScale();
             }
             switch (name)
             {
@@ -174,11 +174,11 @@ namespace BinaryResources
                     break;
             }
 
-            result.SetPath(name);
+            result.SetTypeName(name);
             result.SetId(val1);
             result.SetName(val1);
             result.SetControlType(controlType);
-            result.SetIndex(topLevel);
+            result.SetScale(scale);
 
             return result;
         }

@@ -38,7 +38,7 @@ namespace BinaryResources {
 		/// </summary>
 		public List<IControl> Children = new List<IControl>();
 
-		public string Caption;
+		public string TypeName;
 
 		public ControlType Kind;
 
@@ -52,26 +52,26 @@ namespace BinaryResources {
 
 		public IRenderInfo Styles;
 
-		public string Tag;
+		public string BasePath;
 
 		public IControl AssociatedLabel;
 
 		#endregion
 
 		#region Constructor               
-		public ControlNode( IControl parent, string tag)
+		public ControlNode( IControl parent, string basePath)
 		{
 		   this.Parent = parent;
-		   this.Tag = tag;
+		   this.BasePath = basePath;
 		   if(parent!=null)
 		   {
-		      this.Depth = parent.GetIndex()+1;
+		      this.Depth = parent.GetDepth()+1;
 		   }
 		}
 		#endregion
 
 		#region Public Properties                             
-		public IControl GetRoot()
+		public IControl GetParent()
 		{
 		   return this.Parent; 
 		}
@@ -81,18 +81,18 @@ namespace BinaryResources {
 		   this.Parent = parent;
 		   if(parent!=null)
 		   {
-		     this.Depth = parent.GetIndex()+1;
+		     this.Depth = parent.GetDepth()+1;
 		   }
 		}
 
 		public string GetPath()
 		{
-		   return this.Tag; 
+		   return this.BasePath; 
 		}
 
-		public void SetPath(string caption)
+		public void SetTypeName(string typeName)
 		{
-			this.Caption = caption;
+			this.TypeName = typeName;
 		}
 
 		public string GetId()
@@ -129,17 +129,17 @@ namespace BinaryResources {
 			}
 		}
 
-		public int GetIndex()
+		public int GetDepth()
 		{
 		   return this.Depth; 
 		}
 
-		public void SetIndex(int scale)
+		public void SetScale(int scale)
 		{
 		   this.Scale = scale;
 		}
 
-		public int GetDepth()
+		public int GetScale()
 		{
 		   return this.Scale; 
 		}
@@ -261,7 +261,7 @@ namespace BinaryResources {
 		{
 			if (this.GetControlType() == ControlType.Frame)
 			{
-				int left = this.GetHeight();
+				int left = this.GetLeft();
 				if (left > 0)
 				{
 					left -= 2 * this.Scale;
@@ -276,9 +276,9 @@ namespace BinaryResources {
 		{
 			if (this.Parent != null && this.Parent.GetControlType() == ControlType.Page)
 			{
-				int top = this.GetWidth();
+				int top = this.GetTop();
 				this.SetAttribute("Top", top + 2 * this.Scale);
-				int left = this.GetHeight();
+				int left = this.GetLeft();
 				this.SetAttribute("Left", left + 2 * this.Scale);
 			}
 		}
@@ -303,14 +303,14 @@ namespace BinaryResources {
 			string text;
 			if (this.GetControlType() == ControlType.Tab)
 			{
-				int width = this.GetLeft();
+				int width = this.GetWidth();
 				if (width > 0)
 				{
 					width -= 6 * this.Scale;
 					text = string.Format("{0}", (object)width);
 					this.SetAttribute("width", text);
 				}
-				int height = this.GetTop();
+				int height = this.GetHeight();
 				if (height > 0)
 				{
 					height -= 6 * this.Scale;
@@ -320,14 +320,14 @@ namespace BinaryResources {
 			}
 			else if (this.GetControlType() == ControlType.Frame)
 			{
-				int width = this.GetLeft();
+				int width = this.GetWidth();
 				if (width > 0)
 				{
 					width -= 6 * this.Scale;
 					text = string.Format("{0}", (object)width);
 					this.SetAttribute("width", text);
 				}
-				int height = this.GetTop();
+				int height = this.GetHeight();
 				if (height > 0)
 				{
 					height -= 6 * this.Scale;
@@ -337,7 +337,7 @@ namespace BinaryResources {
 			}
 			else if (this.IsWidthAdjusted())
 			{
-				int width = this.GetLeft();
+				int width = this.GetWidth();
 				if (width > 0)
 				{
 					width -= 6 * this.Scale;
@@ -459,37 +459,37 @@ namespace BinaryResources {
 		/// Get the Width
 		/// </summary>
 		/// <returns>The Width value</returns>
-		public virtual int GetLeft()
+		public virtual int GetWidth()
 		{
 			if (this.Attributes.ContainsKey("width"))
 			{
-				return this.GetNumericAttribute("width");
+				return this.GetPixelAttribute("width");
 			}
-			return this.GetNumericAttribute("clientwidth");
+			return this.GetPixelAttribute("clientwidth");
 		}
 
 		/// <summary>
 		/// Get the Height
 		/// </summary>
 		/// <returns>The Height value</returns>
-		public virtual int GetTop()
+		public virtual int GetHeight()
 		{
 			if (this.Attributes.ContainsKey("height"))
 			{
-				return this.GetNumericAttribute("height");
+				return this.GetPixelAttribute("height");
 			}
-			return this.GetNumericAttribute("clientheight");
+			return this.GetPixelAttribute("clientheight");
 		}
 
 		/// <summary>
 		/// Get the Top
 		/// </summary>
 		/// <returns>The Top value</returns>
-		public virtual int GetWidth()
+		public virtual int GetTop()
 		{
 			if (this.Attributes.ContainsKey("top"))
 			{
-				return this.GetNumericAttribute("top");
+				return this.GetPixelAttribute("top");
 			}
 			return 0;
 		}
@@ -498,11 +498,11 @@ namespace BinaryResources {
 		/// Get the Left
 		/// </summary>
 		/// <returns>The Left value</returns>
-		public virtual int GetHeight()
+		public virtual int GetLeft()
 		{
 			if (this.Attributes.ContainsKey("left"))
 			{
-				return this.GetNumericAttribute("left");
+				return this.GetPixelAttribute("left");
 			}
 			return 0;
 		}
@@ -529,7 +529,7 @@ namespace BinaryResources {
 		/// Get the displayed text
 		/// </summary>
 		/// <returns>The text value</returns>
-		public virtual string GetTag()
+		public virtual string GetText()
 		{
 			string text = "";
 			switch (this.Kind)
@@ -646,10 +646,10 @@ namespace BinaryResources {
 		    return sorted;
 		}
 
-		public void ReplaceChild(IControl ctl1, IControl ctl2)
+		public void AddChild(IControl parent, IControl child)
 		{
-			ctl2.SetParent(ctl1);
-			this.Children.Add(ctl2);
+			child.SetParent(parent);
+			this.Children.Add(child);
 		}
 
 		public virtual IRenderInfo GetRenderer()
@@ -661,7 +661,7 @@ namespace BinaryResources {
 			return this.Styles;
 		}
 
-		public virtual IControl GetNext()
+		public virtual IControl GetLabel()
 		{
 			return this.AssociatedLabel;
 		}
@@ -675,7 +675,7 @@ namespace BinaryResources {
 		/// Gets Font
 		/// </summary>
 		/// <returns>The Font</returns>
-		public virtual IPropertyReader GetPropertyReader()
+		public virtual IPropertyReader GetFont()
 		{
 			FontDescriptor font = null;
 			if (this.Attributes.ContainsKey("font"))
@@ -692,21 +692,21 @@ namespace BinaryResources {
 			return font;
 		}
 
-		public virtual string GetCaption()
+		public virtual string GetHtml()
 		{
-			return this.GetRenderer().GetTitle();
+			return this.GetRenderer().GetHtml();
 		}
 
-		public virtual string GetDefaultText()
+		public virtual string GetCss()
 		{
-			return this.Styles.GetKind();
+			return this.Styles.GetCss();
 		}
 
 		/// <summary>
 		/// This method returns the script of the control and its children
 		/// </summary>
 		/// <returns>The String</returns>
-		public virtual string GetHtml()
+		public virtual string GetScript()
 		{
 			StringBuilder stringBuilder = new StringBuilder();
 			if (this.Kind == ControlType.Tab)
@@ -715,7 +715,7 @@ namespace BinaryResources {
 			}
 			foreach (IControl child in this.Children)
 				{
-					stringBuilder.Append(child.GetHtml());
+					stringBuilder.Append(child.GetScript());
 				}
 		    return stringBuilder.ToString();
 		}
@@ -816,7 +816,7 @@ namespace BinaryResources {
 		/// </summary>
 		/// <param name = "key">The attribute key.</param>
 		/// <returns>The PixelValue value</returns>
-		public virtual int GetNumericAttribute( string key)
+		public virtual int GetPixelAttribute( string key)
 		{
 			try
 			{
@@ -839,7 +839,7 @@ namespace BinaryResources {
 		/// </summary>
 		/// <param name = "key">The attribute key.</param>
 		/// <returns>The value indicating whether True</returns>
-		public virtual bool HasAttribute( string key)
+		public virtual bool GetBoolAttribute( string key)
 		{
 			string text = "";
 			if (this.Attributes.ContainsKey(key.ToLower()))

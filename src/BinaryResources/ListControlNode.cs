@@ -18,9 +18,9 @@ namespace BinaryResources
         /// The ListControlNode constructor
         /// </summary>
         /// <param name="parent">The parent parameter</param>
-        /// <param name="tag">The tag parameter</param>
-        public ListControlNode(IControl parent, string tag)
-            : base(parent, tag)
+        /// <param name="basePath">The basePath parameter</param>
+        public ListControlNode(IControl parent, string basePath)
+            : base(parent, basePath)
         {
         }
 

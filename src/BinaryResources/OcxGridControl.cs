@@ -38,9 +38,9 @@ namespace BinaryResources
                     Attributes[cap_value] = captionList[loop];
                 }
 
-                IPropertyReader fontObj = GetPropertyReader();
+                IPropertyReader fontObj = GetFont();
                 string fontSize = "";
-                // Without a property reader, an empty string is passed to the width calculator.
+                // Without a font, an empty size is passed to the width calculator.
                 if (fontObj != null)
                 {
                     fontSize = fontObj.GetSize();

@@ -167,7 +167,7 @@ namespace ConvertHTML {
                 }
             } catch (System.Exception ex) {
                 if (source != null) {
-                    source.GetSource();
+                    source.GetCurrentLine();
                 }
                 message = string.Format("システムエラーが発生しました。\n\nファイル名：\n[{0}]\n\nメッセージ:\n{1}\n\nログファイルを参照してください。:{2}", statusLabel.Text, ex.Message, Logging.ErrorLogger.LogFilePath);
                 Logging.ErrorLogger.Write("ConvertHTML", ex, string.Format("ファイル名：{0}", statusLabel.Text));

@@ -6,6 +6,6 @@ namespace FileHandling
     interface IContentSource
     {
         void LoadSource(string text);
-        string GetSource();
+        string GetCurrentLine();
     }
 }

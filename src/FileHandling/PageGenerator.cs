@@ -73,7 +73,7 @@ namespace FileHandling
             }
         }
 
-        public String GetSource()
+        public String GetCurrentLine()
         {
             return CurrentLine;
         }
@@ -88,12 +88,12 @@ namespace FileHandling
             EnsureDirectory(filePath);
             String name = System.IO.Path.GetFileNameWithoutExtension(SourcePath);
             String fileName = filePath + name + ".html";
-            String javascript = RootControl.GetHtml();
-            String body = RootControl.GetCaption();
-            WriteFile(fileName, BuildHtml(RootControl.GetTag(), name, javascript, body));
+            String javascript = RootControl.GetScript();
+            String body = RootControl.GetHtml();
+            WriteFile(fileName, BuildHtml(RootControl.GetText(), name, javascript, body));
 
             fileName = filePath + name + ".css";
-            WriteFile(fileName, BuildCss(RootControl.GetDefaultText()));
+            WriteFile(fileName, BuildCss(RootControl.GetCss()));
         }
 
         protected virtual String BuildHtml(String title, String name, String javascript,

@@ -63,7 +63,7 @@ namespace FormParsing2
             {
                 ClassName = GetPatialClass(CurrentLine);
                 RootControl = new FormControl(null, OutputDirectory);
-                RootControl.SetPath("System.Windows.Forms.Form");
+                RootControl.SetTypeName("System.Windows.Forms.Form");
                 RootControl.SetId(ClassName);
                 RootControl.SetName(ClassName);
                 RootControl.SetControlType(ControlType.Form);
@@ -73,7 +73,7 @@ namespace FormParsing2
             {
                 if (RootControl != null)
                 {
-                    RootControl.SetPath("System.Windows.Forms.UserControl");
+                    RootControl.SetTypeName("System.Windows.Forms.UserControl");
                     RootControl.SetControlType(ControlType.UserControl);
                 }
             }
@@ -176,7 +176,7 @@ namespace FormParsing2
             String param = val3.Replace(")", "");
             param = param.Replace("Me.", "");
             IControl paramControl = (IControl)Controls[param];
-            control.ReplaceChild(control, paramControl);
+            control.AddChild(control, paramControl);
         }
 
         private String GetPatialClass(String line)

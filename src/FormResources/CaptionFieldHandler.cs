@@ -19,7 +19,7 @@ namespace FormResources
         {
             try
             {
-                if (Link == null)
+                if (AssociatedLabel == null)
                 {
                     if (!"caption".Equals(arrSrc[0].Trim().ToLower())) return;
                     ReadLabelData(arrSrc[1].Trim());
@@ -45,7 +45,7 @@ namespace FormResources
             lblOutput.SetControlType(ControlTypes.ControlType.Label);
             lblOutput.SetId("lbl_" + GetId());
             lblOutput.Renderer = new LabelRenderer(lblOutput);
-            Link = lblOutput;
+            AssociatedLabel = lblOutput;
 
             int DataPosition = Convert.ToInt32(s_fname[1], 16);
             FileStream fst;

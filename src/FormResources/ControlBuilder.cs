@@ -20,15 +20,15 @@ namespace FormResources {
             string typeName, controlName;
             ConvertHTML.Controls.IControl control;
             ConvertHTML.Controls.ControlTypes.ControlType controlType;
-            int depth;
+            int scale;
             char[] separators = new char[] { ' ' };
             parts = text.Split(separators);
             typeName = parts[1].Trim();
             controlName = parts[2].Trim();
             control = null;
-            depth = 15;
+            scale = 15;
             if (parent != null) {
-                depth = parent.GetDepth();
+                scale = parent.GetScale();
             }
             string key = typeName;
             switch (key) {
@@ -85,7 +85,7 @@ namespace FormResources {
                 case "VB.Frame":
                     control = new ControlNode(parent, basePath);
                     controlType = ConvertHTML.Controls.ControlTypes.ControlType.Frame;
-                    depth = 15;
+                    scale = 15;
                     break;
                 case "VB.Label":
                     control = new ControlNode(parent, basePath);
@@ -98,17 +98,17 @@ namespace FormResources {
                 case "VB.Form":
                     control = new ControlNode(parent, basePath);
                     controlType = ConvertHTML.Controls.ControlTypes.ControlType.Form;
-                    depth = 15;
+                    scale = 15;
                     break;
                 case "VB.UserControl":
                     control = new ControlNode(parent, basePath);
                     controlType = ConvertHTML.Controls.ControlTypes.ControlType.UserControl;
-                    depth = 15;
+                    scale = 15;
                     break;
                 case "VB.PictureBox":
                     control = new ControlNode(parent, basePath);
                     controlType = ConvertHTML.Controls.ControlTypes.ControlType.PictureBox;
-                    depth = 15;
+                    scale = 15;
                     break;
                 case "MSDBCtls.DBList":
                 case "VB.ListBox":
@@ -128,11 +128,11 @@ namespace FormResources {
                     controlType = ConvertHTML.Controls.ControlTypes.ControlType.PictureBox;
                     break;
             }
-            control.SetPath(typeName);
+            control.SetTypeName(typeName);
             control.SetId(controlName);
             control.SetName(controlName);
             control.SetControlType(controlType);
-            control.SetIndex(depth);
+            control.SetScale(scale);
             return control;
         }
     }

@@ -14,7 +14,7 @@ namespace FormResources
         public const int ModeStart = 1;
         public const int ModeTwips = 15;
 
-        public string Key = null;
+        public string TypeName = null;
         public ControlTypes.ControlType Kind = ControlTypes.ControlType.Form;
         public string Name = null;
         public string ClientId = null;
@@ -25,7 +25,7 @@ namespace FormResources
         public List<IControl> Children = new List<IControl>();
         public RenderContracts.IRenderInfo Renderer = null;
         public string BasePath = null;
-        public IControl Link = null;
+        public IControl AssociatedLabel = null;
 
         public ControlModel(IControl parent,string basePath)
         {
@@ -33,11 +33,11 @@ namespace FormResources
             BasePath = basePath;
             if (parent != null)
             {
-                Depth = parent.GetIndex() + 1;
+                Depth = parent.GetDepth() + 1;
             }
         }
 
-        public IControl GetRoot()
+        public IControl GetParent()
         {
             return Parent;
         }
@@ -47,7 +47,7 @@ namespace FormResources
             Parent = parent;
             if (parent != null)
             {
-                Depth = parent.GetIndex() + 1;
+                Depth = parent.GetDepth() + 1;
             }
         }
 
@@ -56,9 +56,9 @@ namespace FormResources
             return BasePath;
         }
 
-        public void SetPath(string key)
+        public void SetTypeName(string typeName)
         {
-            Key = key;
+            TypeName = typeName;
         }
 
         public string GetId()
@@ -92,17 +92,17 @@ namespace FormResources
             Kind = kind;
         }
 
-        public int GetIndex()
+        public int GetDepth()
         {
             return Depth;
         }
 
-        public void SetIndex(int scale)
+        public void SetScale(int scale)
         {
             ScaleFactor = scale;
         }
 
-        public int GetDepth()
+        public int GetScale()
         {
             return ScaleFactor;
         }
@@ -334,35 +334,35 @@ namespace FormResources
             return result;
         }
 
-        public virtual int GetLeft()
+        public virtual int GetWidth()
         {
             if (Properties.ContainsKey("width"))
             {
-                return GetNumericAttribute("width");
+                return GetPixelAttribute("width");
             }
             else
             {
-                return GetNumericAttribute("clientwidth");
+                return GetPixelAttribute("clientwidth");
+            }
+        }
+
+        public virtual int GetHeight()
+        {
+           if (Properties.ContainsKey("height"))
+            {
+                return GetPixelAttribute("height");
+            }
+            else
+            {
+                return GetPixelAttribute("clientheight");
             }
         }
 
         public virtual int GetTop()
         {
-           if (Properties.ContainsKey("height"))
-            {
-                return GetNumericAttribute("height");
-            }
-            else
-            {
-                return GetNumericAttribute("clientheight");
-            }
-        }
-
-        public virtual int GetWidth()
-        {
            if (Properties.ContainsKey("top"))
             {
-                return GetNumericAttribute("top");
+                return GetPixelAttribute("top");
             }
             else
             {
@@ -370,11 +370,11 @@ namespace FormResources
             }
         }
 
-        public virtual int GetHeight()
+        public virtual int GetLeft()
         {
            if (Properties.ContainsKey("left"))
             {
-                return GetNumericAttribute("left");
+                return GetPixelAttribute("left");
             }
             else
             {
@@ -400,7 +400,7 @@ namespace FormResources
             return false;
         }
 
-        public virtual string GetTag()
+        public virtual string GetText()
         {
             string text = "";
 
@@ -521,10 +521,10 @@ namespace FormResources
             return ordered;
         }
 
-        public void ReplaceChild(IControl ctl1, IControl ctl2)
+        public void AddChild(IControl parent, IControl child)
         {
-            ctl2.SetParent(ctl1);
-            Children.Add(ctl2);
+            child.SetParent(parent);
+            Children.Add(child);
         }
 
         public virtual RenderContracts.IRenderInfo GetRenderer()
@@ -532,9 +532,9 @@ namespace FormResources
             return Renderer;
         }
 
-        public virtual IControl GetNext()
+        public virtual IControl GetLabel()
         {
-            return Link;
+            return AssociatedLabel;
         }
 
         public virtual string GetExtraText()
@@ -542,7 +542,7 @@ namespace FormResources
             return "";
         }        
 
-        public virtual PropertyContracts.IPropertyReader GetPropertyReader()
+        public virtual PropertyContracts.IPropertyReader GetFont()
         {
             PropertyFiles.FontSettings font = null;
             if (Properties.ContainsKey("font"))
@@ -559,17 +559,17 @@ namespace FormResources
             return font;
         }
 
-        public virtual string GetCaption()
-        {
-            return Renderer.GetTitle();
-        }
-
-        public virtual string GetDefaultText()
-        {
-            return Renderer.GetKind();
-        }
-
         public virtual string GetHtml()
+        {
+            return Renderer.GetHtml();
+        }
+
+        public virtual string GetCss()
+        {
+            return Renderer.GetCss();
+        }
+
+        public virtual string GetScript()
         {
             StringBuilder builder = new StringBuilder();
             if (Kind == ControlTypes.ControlType.Tab)
@@ -578,7 +578,7 @@ namespace FormResources
             }
             foreach (IControl child in Children)
             {
-                builder.Append(child.GetHtml());
+                builder.Append(child.GetScript());
             }
             return builder.ToString();
         }
@@ -650,7 +650,7 @@ namespace FormResources
             return Double.TryParse(text, System.Globalization.NumberStyles.Any, null, out number);
         }
 
-        public virtual int GetNumericAttribute(string name)
+        public virtual int GetPixelAttribute(string name)
         {
             try
             {
@@ -668,7 +668,7 @@ namespace FormResources
             return 0;
         }
 
-        public virtual bool HasAttribute(string name)
+        public virtual bool GetBoolAttribute(string name)
         { 
             string value = "";
             if (Properties.ContainsKey(name.ToLower()))

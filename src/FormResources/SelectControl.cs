@@ -1,7 +1,7 @@
 /*
  * Loads the items of a list control from a binary resource referenced as "file":hexoffset.
- * OnPropertyParsed reacts to the "list" property only while Link is null and hands the trimmed
- * reference to LoadList, which appends each decoded item to Columns.
+ * OnPropertyParsed reacts to the "list" property only while AssociatedLabel is null and hands the
+ * trimmed reference to LoadList, which appends each decoded item to Items.
  */
 namespace FormResources
 {
@@ -21,7 +21,7 @@ namespace FormResources
         /// <summary>
         /// Items are appended in file order and are never cleared here.
         /// </summary>
-        public List<string> Columns = new List<string>(); //リスト属性
+        public List<string> Items = new List<string>(); //リスト属性
 
         /** コンストラクタ */
         public SelectControl(ConvertHTML.Controls.IControl control, string path)
@@ -38,7 +38,7 @@ namespace FormResources
         {
             try
             {
-                if (Link == null && "list".Equals(ags[0].Trim().ToLower()))
+                if (AssociatedLabel == null && "list".Equals(ags[0].Trim().ToLower()))
                 {
 
                     LoadList(ags[1].Trim());
@@ -58,7 +58,7 @@ namespace FormResources
 
 
             // A reference without a quote followed by a colon, or one naming a missing file,
-            // leaves Columns unchanged.
+            // leaves Items unchanged.
             if (ele.IndexOf("\":") < 0)
             {
                 return;
@@ -96,7 +96,7 @@ namespace FormResources
                         // Items are Shift JIS text: a count of 2 followed by lengths 3 and 2 yields
                         // two items of 3 and 2 bytes.
                         string p_str = Encoding.GetEncoding("shift_jis").GetString(reader.ReadBytes(len));
-                        Columns.Add(p_str);
+                        Items.Add(p_str);
                     }
                 }
             }

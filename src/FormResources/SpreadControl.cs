@@ -12,7 +12,7 @@ namespace FormResources {
                     captionKey = string.Format("caption_col{0:000}", index);
                     Properties[captionKey] = captions[index];
                 }
-                PropertyContracts.IPropertyReader fontReader = GetPropertyReader();
+                PropertyContracts.IPropertyReader fontReader = GetFont();
                 string fontSize = "";
                 if (fontReader != null) {
                     fontSize = fontReader.GetSize();

@@ -22,7 +22,7 @@ namespace HtmlRenderers
             Control = control;
             Styles = new Styling.CssBuilder(this);
         }
-        public virtual string GetTitle()
+        public virtual string GetHtml()
         {
             StringBuilder builder = new StringBuilder();
             if (!Control.IsVisible())
@@ -30,7 +30,7 @@ namespace HtmlRenderers
                 builder.Append(string.Format("<!-- {0} Visible: False ",Control.GetName()));
                 builder.Append(LineBreak);
             }
-            else if (Control.GetLeft() <= 0)
+            else if (Control.GetWidth() <= 0)
             {
                 builder.Append(string.Format("<!-- {0} Width: 0 ",Control.GetName()));
                 builder.Append(LineBreak);
@@ -40,7 +40,7 @@ namespace HtmlRenderers
             builder.Append(Content());
             builder.Append(BuildCloseTag());
 
-            if (!Control.IsVisible() || Control.GetLeft() <= 0)
+            if (!Control.IsVisible() || Control.GetWidth() <= 0)
             {
                 builder.Append(string.Format("-->"));
                 builder.Append(LineBreak);
@@ -48,7 +48,7 @@ namespace HtmlRenderers
                 bool allVisible = true;
                 string hiddenName = "";
                 IControl ancestor = null;
-                for (ancestor = Control.GetRoot(); ancestor != null;ancestor = ancestor.GetRoot())
+                for (ancestor = Control.GetParent(); ancestor != null;ancestor = ancestor.GetParent())
                 {
                     if (ancestor.IsVisible() == false)
                     {
@@ -67,13 +67,13 @@ namespace HtmlRenderers
             return builder.ToString();
         }
 
-        public virtual string GetKind()
+        public virtual string GetCss()
         {
             StringBuilder builder = new StringBuilder();
             builder.Append(this.BuildStyleBlock());
             foreach (IControl child in Control.GetChildren())
             {
-                builder.Append(child.GetRenderer().GetKind());
+                builder.Append(child.GetRenderer().GetCss());
             }
             return builder.ToString();
         }
@@ -95,11 +95,11 @@ namespace HtmlRenderers
             StringBuilder builder = new StringBuilder();
             foreach (IControl child in Control.GetChildren())
             {
-                builder.Append(child.GetCaption());
+                builder.Append(child.GetHtml());
             }
             return builder.ToString();
         }
-        public virtual string GetSource()
+        public virtual string GetTagName()
         {
             string tag = "";
             switch (Control.GetControlType())
@@ -121,7 +121,7 @@ namespace HtmlRenderers
                     tag = "input";
                     break;
                 case ConvertHTML.Controls.ControlTypes.ControlType.TextBox:
-                    if (Control.HasAttribute("multiline"))
+                    if (Control.GetBoolAttribute("multiline"))
                     {
                         tag = "textarea";
                     }

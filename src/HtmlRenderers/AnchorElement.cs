@@ -44,7 +44,7 @@ namespace HtmlRenderers
         }
 
         /// <summary>タグ名を返す</summary>
-        public override string GetSource()
+        public override string GetTagName()
         {
             // Reports the element name this renderer writes.
             return "a";

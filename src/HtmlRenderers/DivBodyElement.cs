@@ -1,6 +1,7 @@
 /*
  * Writes a control's HTML as an opening tag, a body, a closing tag and a style block: an input and
- * its label wrapped in a div whose id is the control id plus "-body", shifted 5 pixels right.
+ * its label wrapped in a div whose id is the control id plus "-body", 5 pixels wider than the
+ * control.
  */
 namespace HtmlRenderers
 {
@@ -56,8 +57,8 @@ namespace HtmlRenderers
             // label's for attribute below still matches the input.
             html.Append(string.Format(InputTemplate, InputType(), Control.GetId(), Control.GetName(), "", title, LineBreak));
 
-            string caption = Control.GetTag();
-            // The caption comes from GetTag, not from a Text attribute.
+            string caption = Control.GetText();
+            // The caption is the control's displayed text from GetText, not its Text attribute.
             html.Append(string.Format(labelTag, Control.GetId(), caption, LineBreak));
             return html.ToString();
         }
@@ -74,18 +75,18 @@ namespace HtmlRenderers
         /// <summary>スタイルを出力する</summary>
         protected override string BuildStyleBlock()
         {
-            // Left is moved 5 pixels right, so a control at left 100 is placed at 105.
-            int left = Control.GetLeft() + 5;
-            int top = Control.GetTop();
-            int width = Control.GetWidth();
+            // The div is 5 pixels wider than the control, so a control 60 wide gives a div 65 wide.
+            int width = Control.GetWidth() + 5;
             int height = Control.GetHeight();
+            int top = Control.GetTop();
+            int left = Control.GetLeft();
             string display = Styles.FontDeclaration();
             string style = "";
 
             // The style is keyed to id plus "-body" so that it targets the div written by
             // BuildOpenTag.
-            return Styles.BuildRule("div", Control.GetId() + "-body", "absolute", width, height, top,
-                                   left, display, style);
+            return Styles.BuildRule("div", Control.GetId() + "-body", "absolute", top, left, height,
+                                   width, display, style);
         }
     }
 }

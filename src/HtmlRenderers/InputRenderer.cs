@@ -18,8 +18,8 @@ namespace HtmlRenderers
         {
             String result = "";
             String hookStyle = "";
-            String baseStr = Control.GetTag();
-            if (Control.HasAttribute("multiline"))
+            String baseStr = Control.GetText();
+            if (Control.GetBoolAttribute("multiline"))
             {
                 baseStr = Control.GetName();
                 result = String.Format(TextareaTemplate, Control.GetId(), Control.GetName(), hookStyle, baseStr, LineBreak);

@@ -14,7 +14,7 @@ namespace HtmlRenderers
         protected override String BuildOpenTag()
         {
             String hookStyle = "";
-            String baseStr = Control.GetTag();
+            String baseStr = Control.GetText();
             String result = String.Format(template, Control.GetId(),
                 Control.GetName(), hookStyle, baseStr);
             return result;

@@ -32,10 +32,10 @@ namespace HtmlRenderers
         {
             string event_str = "";
 
-            string caption = Control.GetTag();
+            string caption = Control.GetText();
             StringBuilder style = new StringBuilder();
             style.Append(string.Format(fieldsetTag, Control.GetId(), Control.GetName(), event_str, LineBreak));
-            // The legend is added only for a non-empty GetTag caption.
+            // The legend is added only for a non-empty caption from GetText.
             if (caption.Length > 0)
             {
                 style.Append("<legend>");

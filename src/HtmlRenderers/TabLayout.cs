@@ -97,9 +97,9 @@ namespace HtmlRenderers {
 
             foreach (IControl control in page.GetChildren()) {
 
-                control.SetAttribute("top", control.GetWidth() + TabLayout.BA_TABS_HIGH_HEADER);
+                control.SetAttribute("top", control.GetTop() + TabLayout.BA_TABS_HIGH_HEADER);
 
-                sb.Append(control.GetCaption());
+                sb.Append(control.GetHtml());
             }
             return sb.ToString();
         }
@@ -113,8 +113,8 @@ namespace HtmlRenderers {
 
             string ebaCss = "";
 
-            int h1 = Control.GetTop() - 18;
-            int w1 = Control.GetLeft();
+            int h1 = Control.GetHeight() - 18;
+            int w1 = Control.GetWidth();
 
             int tabCsount = Control.GetChildren().Count;
 

@@ -39,15 +39,15 @@ namespace HtmlRenderers
              StringBuilder stringBuilder = new StringBuilder();
              string empty = "";
              string text = "";
-             IControl label = this.Control.GetNext();
+             IControl label = this.Control.GetLabel();
              if (label != null)
              {
-                 text = label.GetTag();
+                 text = label.GetText();
              }
 
 
           stringBuilder.Append(string.Format(this.LabelTemplate, this.Control.GetId(), empty, text, AlternateRenderer.LineBreak));
-          text = this.Control.GetTag();
+          text = this.Control.GetText();
           stringBuilder.Append(string.Format(this.TextBoxTemplate, this.Control.GetId(), this.Control.GetName(), text, empty, AlternateRenderer.LineBreak));
           return stringBuilder.ToString();
          }
@@ -58,22 +58,22 @@ namespace HtmlRenderers
         /// <returns>The String</returns>
         protected override string BuildStyleBlock()
         {
-          int top = this.Control.GetWidth();
-          int left = this.Control.GetHeight();
-          int height = this.Control.GetTop();
-          int width = this.Control.GetLeft();
+          int top = this.Control.GetTop();
+          int left = this.Control.GetLeft();
+          int height = this.Control.GetHeight();
+          int width = this.Control.GetWidth();
           int labelWidth = 0;
           string style = "";
 
           StringBuilder stringBuilder = new StringBuilder();
-          FormControl label = (FormControl)this.Control.GetNext();
+          FormControl label = (FormControl)this.Control.GetLabel();
           if (label != null)
           {
-              labelWidth = label.GetLeft();
-              label.Attributes["top"] = top * this.Control.GetDepth();
-              label.Attributes["left"] = left * this.Control.GetDepth();
-              label.Attributes["height"] = height * this.Control.GetDepth();
-              stringBuilder.Append(label.GetDefaultText());
+              labelWidth = label.GetWidth();
+              label.Attributes["top"] = top * this.Control.GetScale();
+              label.Attributes["left"] = left * this.Control.GetScale();
+              label.Attributes["height"] = height * this.Control.GetScale();
+              stringBuilder.Append(label.GetCss());
           }
             stringBuilder.Append(this.Styles.BuildRule(top, left + labelWidth, height, width - labelWidth, style));
 

@@ -21,7 +21,7 @@ namespace HtmlWriters
             Control = control;
             Styles = new Styling.StyleBuilder(this);
         }
-        public virtual string GetTitle()
+        public virtual string GetHtml()
         {
             StringBuilder builder = new StringBuilder();
             if (!Control.IsVisible())
@@ -29,7 +29,7 @@ namespace HtmlWriters
                 builder.Append(string.Format("<!-- {0} Visible: False ",Control.GetName()));
                 builder.Append(LineBreak);
             }
-            else if (Control.GetLeft() <= 0)
+            else if (Control.GetWidth() <= 0)
             {
                 builder.Append(string.Format("<!-- {0} Width: 0 ",Control.GetName()));
                 builder.Append(LineBreak);
@@ -39,7 +39,7 @@ namespace HtmlWriters
             builder.Append(Content());
             builder.Append(RenderFooter());
 
-            if (!Control.IsVisible() || Control.GetLeft() <= 0)
+            if (!Control.IsVisible() || Control.GetWidth() <= 0)
             {
                 builder.Append(string.Format("-->"));
                 builder.Append(LineBreak);
@@ -47,7 +47,7 @@ namespace HtmlWriters
                 bool allVisible = true;
                 string hiddenName = "";
                 IControl ancestor = null;
-                for (ancestor = Control.GetRoot(); ancestor != null; ancestor = ancestor.GetRoot())
+                for (ancestor = Control.GetParent(); ancestor != null; ancestor = ancestor.GetParent())
                 {
                     if (ancestor.IsVisible() == false)
                     {
@@ -66,13 +66,13 @@ namespace HtmlWriters
             return builder.ToString();
         }
 
-        public virtual string GetKind()
+        public virtual string GetCss()
         {
             StringBuilder builder = new StringBuilder();
             builder.Append(this.RenderStyleBlock());
             foreach (IControl child in Control.GetChildren())
             {
-                builder.Append(child.GetRenderer().GetKind());
+                builder.Append(child.GetRenderer().GetCss());
             }
             return builder.ToString();
         }
@@ -95,12 +95,12 @@ namespace HtmlWriters
             StringBuilder builder = new StringBuilder();
             foreach (IControl child in Control.GetChildren())
             {
-                builder.Append(child.GetCaption());
+                builder.Append(child.GetHtml());
             }
             return builder.ToString();
         }
 
-        public virtual string GetSource()
+        public virtual string GetTagName()
         {
             string tag = "";
             switch (Control.GetControlType())
@@ -122,7 +122,7 @@ namespace HtmlWriters
                     tag = "input";
                     break;
                 case ConvertHTML.Controls.ControlTypes.ControlType.TextBox:
-                    if(Control.HasAttribute("multiline"))
+                    if(Control.GetBoolAttribute("multiline"))
                     {
                         tag = "textarea";
                     }

@@ -1,6 +1,6 @@
 /*
- * Writes an input and its label inside a div whose id is the control id plus "-body" and places
- * that div 5 pixels right of the control.
+ * Writes an input and its label inside a div whose id is the control id plus "-body", placed where
+ * the control is and 5 pixels wider.
  */
 namespace HtmlWriters
 {
@@ -49,7 +49,7 @@ namespace HtmlWriters
             // than the wrapper div.
             html.Append(string.Format(InputTemplate, GetInputType(), Control.GetId(), Control.GetName(), "", title, LineBreak));
 
-            string caption = Control.GetTag();
+            string caption = Control.GetText();
             html.Append(string.Format(labelTag, Control.GetId(), caption, LineBreak));
             return html.ToString();
         }
@@ -64,18 +64,18 @@ namespace HtmlWriters
         protected override string RenderStyleBlock()
         {
             // 位置、大きさをスタイルにする
-            int left = Control.GetLeft() + 5;
-            // A control at left 100 and top 40 gives a div at left 105 and top 40, with width and
-            // height unchanged.
-            int top = Control.GetTop();
-            int width = Control.GetWidth();
+            int width = Control.GetWidth() + 5;
+            // A control 60 wide at left 100 and top 40 gives a div 65 wide at left 100 and top 40,
+            // with the height unchanged.
             int height = Control.GetHeight();
+            int top = Control.GetTop();
+            int left = Control.GetLeft();
 
             string display = Styles.GetFontStyle();
             string style = "";
             // The selector uses id plus "-body" to target the wrapper div, not the input.
-            return Styles.BuildRule("div", Control.GetId() + "-body", "absolute", width, height, top,
-                                   left, display, style);
+            return Styles.BuildRule("div", Control.GetId() + "-body", "absolute", top, left, height,
+                                   width, display, style);
         }
     }
 }

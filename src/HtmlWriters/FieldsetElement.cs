@@ -31,7 +31,7 @@ namespace HtmlWriters
             StringBuilder style = new StringBuilder();
             string event_str = "";
 
-            string caption = Control.GetTag();
+            string caption = Control.GetText();
 
             // The event text is always empty, so the fieldset carries only id and name before the
             // line break.

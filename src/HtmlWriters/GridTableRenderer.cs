@@ -32,11 +32,11 @@ namespace HtmlWriters {
             // 行、列固定のプロパティが設定されていれば取得しておく
             string tc = (string)Control.GetObjectAttribute("DisplayRowHeaders");
             if (tc != null) {
-                this.displayRowHeaders = Control.HasAttribute("DisplayRowHeaders");
+                this.displayRowHeaders = Control.GetBoolAttribute("DisplayRowHeaders");
             }
             tc = (string)Control.GetObjectAttribute("DisplayColHeaders");
             if (tc != null) {
-                this.displayColHeaders = Control.HasAttribute("DisplayColHeaders");
+                this.displayColHeaders = Control.GetBoolAttribute("DisplayColHeaders");
             }
 
             if (this.displayColHeaders) {

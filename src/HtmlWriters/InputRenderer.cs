@@ -19,9 +19,9 @@ namespace HtmlWriters
             string html = "";
             string attributes = "";
 
-            string text = this.Control.GetTag();
+            string text = this.Control.GetText();
 
-            if (this.Control.HasAttribute("multiline"))
+            if (this.Control.GetBoolAttribute("multiline"))
             {
                 text = this.Control.GetName();
                 string template = this.TextAreaTemplate;

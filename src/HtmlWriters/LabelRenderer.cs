@@ -14,7 +14,7 @@ namespace HtmlWriters
         {
             string attributes = "";
 
-            string text = this.Control.GetTag();
+            string text = this.Control.GetText();
             string template = this.labelTemplate;
             object[] args = new object[4];
             args[0] = this.Control.GetId();

@@ -32,7 +32,7 @@ namespace HtmlWriters {
             StringBuilder fb = new StringBuilder();
 
             SelectControl g = (SelectControl)Control;
-            foreach (string item in g.Columns) {
+            foreach (string item in g.Items) {
 
                 fb.Append("<option>");
                 fb.Append(item);

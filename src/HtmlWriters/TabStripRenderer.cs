@@ -109,7 +109,7 @@ namespace HtmlWriters {
 
                     if (contName.Equals(target.GetName())) {
 
-                        sb.Append(target.GetCaption());
+                        sb.Append(target.GetHtml());
                         break;
                     }
                 }
@@ -129,8 +129,8 @@ namespace HtmlWriters {
 
             string ebaCss = "";
 
-            int h1 = Control.GetTop() - 18;
-            int w1 = Control.GetLeft();
+            int h1 = Control.GetHeight() - 18;
+            int w1 = Control.GetWidth();
 
             int title_width = 0;
             int maxtab = Control.GetIntAttribute("tabs");

@@ -20,36 +20,36 @@ namespace HtmlWriters
             StringBuilder builder = new StringBuilder();
             string attributes = "";
             string text = "";
-            IControl label = Control.GetNext();
+            IControl label = Control.GetLabel();
             if (label != null)
             {
-                text = label.GetTag();
+                text = label.GetText();
             }
 
             builder.Append(string.Format(LabelFormat, Control.GetId(),attributes, text, ControlRenderer.LineBreak));
             
-            text = Control.GetTag();
+            text = Control.GetText();
             builder.Append(string.Format(InputFormat, Control.GetId(), Control.GetName(), text, attributes, ControlRenderer.LineBreak));
             return builder.ToString();
         }
 
         protected override string RenderStyleBlock()
         {
-            int top = Control.GetWidth();
-            int left = Control.GetHeight();
-            int height = Control.GetTop();
-            int width = Control.GetLeft();
+            int top = Control.GetTop();
+            int left = Control.GetLeft();
+            int height = Control.GetHeight();
+            int width = Control.GetWidth();
             int labelWidth = 0;
             string extra = "";
             StringBuilder builder = new StringBuilder();
-            FormResources.ControlNode label = (FormResources.ControlNode) Control.GetNext();
+            FormResources.ControlNode label = (FormResources.ControlNode) Control.GetLabel();
             if (label != null)
             {
-                labelWidth = label.GetLeft();
-                label.Properties["top"] = top * Control.GetDepth();
-                label.Properties["left"] = left * Control.GetDepth();
-                label.Properties["height"] = height * Control.GetDepth();
-                builder.Append(label.GetDefaultText());
+                labelWidth = label.GetWidth();
+                label.Properties["top"] = top * Control.GetScale();
+                label.Properties["left"] = left * Control.GetScale();
+                label.Properties["height"] = height * Control.GetScale();
+                builder.Append(label.GetCss());
             }
             extra = "";
             builder.Append(Styles.BuildRuleAt(top,left + labelWidth,height,(width - labelWidth),extra));

@@ -2,9 +2,9 @@ namespace RenderContracts
 {
     interface IRenderInfo
     {
-        string GetTitle();
-        string GetKind();
-        string GetSource();
+        string GetHtml();
+        string GetCss();
+        string GetTagName();
         ConvertHTML.Controls.IControl GetControl();
     }
 }

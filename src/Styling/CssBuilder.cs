@@ -72,7 +72,7 @@ namespace Styling
 
         public String BuildRule(String position, int top, int left, int height, int width, String hookStyle)
         {
-            return BuildRule(Context.GetSource(), Context.GetControl().GetId(), position, top, left, height, width, FontDeclaration(), hookStyle);
+            return BuildRule(Context.GetTagName(), Context.GetControl().GetId(), position, top, left, height, width, FontDeclaration(), hookStyle);
         }
 
         public String BuildRule(String className, String tag, String position, int top, int left, int height, int width, String mapFont, String hookStyle)
@@ -145,11 +145,11 @@ namespace Styling
 
         private String BuildStyle(String position, String hookStyle)
         {
-            int left = Context.GetControl().GetLeft();
-            int top = Context.GetControl().GetTop();
             int width = Context.GetControl().GetWidth();
             int height = Context.GetControl().GetHeight();
-            return BuildRule(position, width, height, top, left, hookStyle);
+            int top = Context.GetControl().GetTop();
+            int left = Context.GetControl().GetLeft();
+            return BuildRule(position, top, left, height, width, hookStyle);
         }
 
         private String CreateContentPosition()
@@ -172,7 +172,7 @@ namespace Styling
         {
             String result = "";
            
-            if ("input".Equals(Context.GetSource()) && Context.GetControl().GetControlType() != ControlType.CommandButton) 
+            if ("input".Equals(Context.GetTagName()) && Context.GetControl().GetControlType() != ControlType.CommandButton) 
             {
                 hh = hh - 5;
             }
@@ -204,7 +204,7 @@ namespace Styling
 
         public String FontDeclaration()
         {
-            return FontDeclaration(Context.GetControl().GetPropertyReader());
+            return FontDeclaration(Context.GetControl().GetFont());
         }
 
         public String FontDeclaration(IPropertyReader font)

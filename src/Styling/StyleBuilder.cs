@@ -67,7 +67,7 @@ namespace Styling
 
         public string BuildRuleWithOffsets(string position, int top, int left, int height, int width, string extra)
         {
-            return BuildRule(Renderer.GetSource(), Renderer.GetControl().GetId(), position, top, left, height, width, this.GetFontStyle(), extra);
+            return BuildRule(Renderer.GetTagName(), Renderer.GetControl().GetId(), position, top, left, height, width, this.GetFontStyle(), extra);
         }
 
         public string BuildRule(string tag,string id, string position, int top, int left, int height, int width, string fontStyle, string extra)
@@ -136,10 +136,10 @@ namespace Styling
 
         private string BuildStyle(string position,string extra)
         {
-            int width = Renderer.GetControl().GetLeft();
-            int height = Renderer.GetControl().GetTop();
-            int top = Renderer.GetControl().GetWidth();
-            int left = Renderer.GetControl().GetHeight();
+            int width = Renderer.GetControl().GetWidth();
+            int height = Renderer.GetControl().GetHeight();
+            int top = Renderer.GetControl().GetTop();
+            int left = Renderer.GetControl().GetLeft();
             return BuildRuleWithOffsets(position, top, left, height, width, extra);
         }
 
@@ -178,7 +178,7 @@ namespace Styling
         private string BuildHeightStyle(int height)
         {
             string style = "";
-            if ("input".Equals(Renderer.GetSource()) && Renderer.GetControl().GetControlType() != ConvertHTML.Controls.ControlTypes.ControlType.CommandButton)
+            if ("input".Equals(Renderer.GetTagName()) && Renderer.GetControl().GetControlType() != ConvertHTML.Controls.ControlTypes.ControlType.CommandButton)
             {
                 height -= 5;
             }
@@ -210,7 +210,7 @@ namespace Styling
 
         public string GetFontStyle()
         {
-             return this.BuildFontStyle(Renderer.GetControl().GetPropertyReader());
+             return this.BuildFontStyle(Renderer.GetControl().GetFont());
         }
 
         public string BuildFontStyle(PropertyContracts.IPropertyReader font)

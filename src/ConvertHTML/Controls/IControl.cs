@@ -7,11 +7,11 @@ namespace ConvertHTML.Controls
 {
     interface IControl
     {
-        IControl GetRoot();
+        IControl GetParent();
         void SetParent(IControl parent);
         string GetPath();
 
-        void SetPath(string path);
+        void SetTypeName(string typeName);
         string GetId();
         void SetId(string id);
         string GetName();
@@ -19,30 +19,30 @@ namespace ConvertHTML.Controls
 
         ControlTypes.ControlType GetControlType();
         void SetControlType(ControlTypes.ControlType type);
-        int GetIndex();
-        void SetIndex(int index);
         int GetDepth();
+        void SetScale(int scale);
+        int GetScale();
 
-        void LoadProperties(StreamReader sr, string path);
+        void LoadProperties(StreamReader sr, string line);
         List<IControl> GetChildren();
-        void ReplaceChild(IControl ctl1, IControl ctl2);
+        void AddChild(IControl parent, IControl child);
         RenderContracts.IRenderInfo GetRenderer();
-        int GetLeft();
-        int GetTop();
         int GetWidth();
         int GetHeight();
+        int GetTop();
+        int GetLeft();
         bool IsVisible();
-        string GetTag();
-        string GetCaption();
-        string GetDefaultText();
+        string GetText();
         string GetHtml();
+        string GetCss();
+        string GetScript();
 
-        PropertyContracts.IPropertyReader GetPropertyReader();
-        IControl GetNext();
+        PropertyContracts.IPropertyReader GetFont();
+        IControl GetLabel();
         string GetStringAttribute(string key);
         int GetIntAttribute(string key);
-        int GetNumericAttribute(string key);
-        bool HasAttribute(string key);
+        int GetPixelAttribute(string key);
+        bool GetBoolAttribute(string key);
         object GetObjectAttribute(string key);
         void SetAttribute(string key, object value);
     }
