@@ -28,8 +28,8 @@ namespace BinaryResources {
             }
             double fs = double.Parse(ofw);  // 文字サイズ
             double ppi = (fs) * 0.013888888888888888;
-            double pp = (double)ppi * PointsPerInch;
-            double wp = (double)pp / PixelsPerInch;   // 幅調整
+            double pp = ppi * PointsPerInch;
+            double wp = pp / PixelsPerInch;   // 幅調整
             double fp = fs * 0.17; // 全体文字調整
 
             this.ratio = (int)(Math.Floor((wp) * (PointsPerInch) + fp));
@@ -112,11 +112,11 @@ namespace BinaryResources {
                 Array.Copy(blResult, i, buf, 0, 3);
 
                 //00 06 00を発見したら、最も近い座標で返す
-                if ((buf[0] == (Byte)0)
+                if ((buf[0] == 0)
                     &&
-                    (buf[1] == (Byte)6)
+                    (buf[1] == 6)
                     &&
-                    (buf[2] == (Byte)0)) {
+                    (buf[2] == 0)) {
                     return (i + 1);
                 }
             }

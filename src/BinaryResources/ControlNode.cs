@@ -212,7 +212,7 @@ namespace BinaryResources {
 	        string[] columns = text.Split(separators);
 	        for (int i = 0; i < columns.Length; i++)
 	        {
-	            string key = string.Format("Columns{0}", (object)i);
+	            string key = string.Format("Columns{0}", i);
 	            this.SetAttribute(key, columns[i].Trim());
 	        }
 		}
@@ -238,7 +238,7 @@ namespace BinaryResources {
 	    }
 	    catch (Exception exception)
 	    {
-	        Logging.ErrorLogger.Write("PropertyItemsAddRange", exception, string.Format("name:{0}", (object)this.GetName()));
+	        Logging.ErrorLogger.Write("PropertyItemsAddRange", exception, string.Format("name:{0}", this.GetName()));
 	    }
 		}
 
@@ -265,7 +265,7 @@ namespace BinaryResources {
 				if (left > 0)
 				{
 					left -= 2 * this.Scale;
-					string text = string.Format("{0}", (object)left);
+					string text = string.Format("{0}", left);
 					this.SetAttribute("Left", text);
 				}
 			}
@@ -307,14 +307,14 @@ namespace BinaryResources {
 				if (width > 0)
 				{
 					width -= 6 * this.Scale;
-					text = string.Format("{0}", (object)width);
+					text = string.Format("{0}", width);
 					this.SetAttribute("width", text);
 				}
 				int height = this.GetHeight();
 				if (height > 0)
 				{
 					height -= 6 * this.Scale;
-					text = string.Format("{0}", (object)height);
+					text = string.Format("{0}", height);
 					this.SetAttribute("height", text);
 				}
 			}
@@ -324,14 +324,14 @@ namespace BinaryResources {
 				if (width > 0)
 				{
 					width -= 6 * this.Scale;
-					text = string.Format("{0}", (object)width);
+					text = string.Format("{0}", width);
 					this.SetAttribute("width", text);
 				}
 				int height = this.GetHeight();
 				if (height > 0)
 				{
 					height -= 6 * this.Scale;
-					text = string.Format("{0}", (object)height);
+					text = string.Format("{0}", height);
 					this.SetAttribute("height", text);
 				}
 			}
@@ -341,7 +341,7 @@ namespace BinaryResources {
 				if (width > 0)
 				{
 					width -= 6 * this.Scale;
-					text = string.Format("{0}", (object)width);
+					text = string.Format("{0}", width);
 					this.SetAttribute("width", text);
 				}
 			}
@@ -397,12 +397,12 @@ namespace BinaryResources {
 					underline = "True";
 				}
 				FontDescriptor font = new FontDescriptor();
-				font.Values["name"] = (object)fontName;
-				font.Values["size"] = (object)size;
-				font.Values["weight"] = (object)weight;
-				font.Values["underline"] = (object)underline;
-				font.Values["italic"] = (object)italic;
-				font.Values["strikethrough"] = (object)strikethrough;
+				font.Values["name"] = fontName;
+				font.Values["size"] = size;
+				font.Values["weight"] = weight;
+				font.Values["underline"] = underline;
+				font.Values["italic"] = italic;
+				font.Values["strikethrough"] = strikethrough;
 				this.SetAttribute("font", font);
 			}
 		}
@@ -422,7 +422,7 @@ namespace BinaryResources {
 		           {
 		               start += 11;
 		               string state = parts[0].Substring(start, end - start) + ".OcxState";
-		               this.LoadProperties(null, string.Format("{0} = {1}", (object)name, (object)state));
+		               this.LoadProperties(null, string.Format("{0} = {1}", name, state));
 		           }
 		       }
 		   }
@@ -535,55 +535,55 @@ namespace BinaryResources {
 			switch (this.Kind)
 			{
 			case ControlType.Form:
-				text = this.GetDefaultText2();
+				text = this.GetCaptionText();
 				break;
 			case ControlType.UserControl:
-				text = this.GetDefaultText2();
+				text = this.GetCaptionText();
 				break;
 			case ControlType.PictureBox:
-				text = this.GetDefaultText2();
+				text = this.GetCaptionText();
 				break;
 			case ControlType.Label:
-				text = this.GetDefaultText2();
+				text = this.GetCaptionText();
 				break;
 			case ControlType.TextBox:
 				text = this.GetTextAttribute();
 				break;
 			case ControlType.CommandButton:
-				text = this.GetDefaultText2();
+				text = this.GetCaptionText();
 				break;
 			case ControlType.ComboBox:
 				text = this.GetTextAttribute();
 				break;
 			case ControlType.CheckBox:
-				text = this.GetDefaultText2();
+				text = this.GetCaptionText();
 				break;
 			case ControlType.OptionButton:
-				text = this.GetDefaultText2();
+				text = this.GetCaptionText();
 				break;
 			case ControlType.Frame:
-				text = this.GetDefaultText2();
+				text = this.GetCaptionText();
 				break;
 			case ControlType.Tab:
-				text = this.GetDefaultText2();
+				text = this.GetCaptionText();
 				break;
 			case ControlType.Spread:
-				text = this.GetDefaultText2();
+				text = this.GetCaptionText();
 				break;
 			case ControlType.ImText:
-				text = this.GetAltText();
+				text = this.GetFormatText();
 				break;
 			case ControlType.ImNumber:
-				text = this.GetAltText();
+				text = this.GetFormatText();
 				break;
 			case ControlType.ImDate:
-				text = this.GetAltText();
+				text = this.GetFormatText();
 				break;
 			case ControlType.ImMask:
 				text = this.GetTextAttribute();
 				break;
 			case ControlType.ImTime:
-				text = this.GetAltText();
+				text = this.GetFormatText();
 				break;
 			case ControlType.ImPostal:
 				text = this.GetTextAttribute();
@@ -640,7 +640,7 @@ namespace BinaryResources {
 			}
 			catch (Exception exception)
 			{
-				Logging.ErrorLogger.Write("GetChilds", exception, string.Format("name:{0}", (object)this.GetName()));
+				Logging.ErrorLogger.Write("GetChilds", exception, string.Format("name:{0}", this.GetName()));
 				throw;
 			}
 		    return sorted;
@@ -686,7 +686,7 @@ namespace BinaryResources {
 				}
 				catch (Exception exception)
 				{
-					Logging.ErrorLogger.Write("GetFont", exception, string.Format("name:{0}", (object)this.GetName()));
+					Logging.ErrorLogger.Write("GetFont", exception, string.Format("name:{0}", this.GetName()));
 				}
 			}
 			return font;
@@ -711,7 +711,7 @@ namespace BinaryResources {
 			StringBuilder stringBuilder = new StringBuilder();
 			if (this.Kind == ControlType.Tab)
 			{
-				stringBuilder.Append(string.Format("    $('#{0} > ul').tabs();{1}", (object)this.Id, (object)Environment.NewLine));
+				stringBuilder.Append(string.Format("    $('#{0} > ul').tabs();{1}", this.Id, Environment.NewLine));
 			}
 			foreach (IControl child in this.Children)
 				{
@@ -720,12 +720,12 @@ namespace BinaryResources {
 		    return stringBuilder.ToString();
 		}
 
-		protected virtual string GetDefaultText2()
+		protected virtual string GetCaptionText()
 		{
 			return this.GetTextAttribute();
 		}
 
-		protected virtual string GetAltText()
+		protected virtual string GetFormatText()
 		{
 			return this.GetTextAttribute();
 		}

@@ -1,8 +1,8 @@
 /*
  * Decodes a binary state resource for a control into a separate label control. When the "ocxstate"
- * property arrives and no label is attached yet, f_line_data creates the label and fetches the
+ * property arrives and no label is attached yet, ReadLabelData creates the label and fetches the
  * bytes from ResxReader. It then reads alignment, font, colour, position, width, spacing and text
- * at offsets counted from a start position chosen by control kind. Each f_convert helper copies a
+ * at offsets counted from a start position chosen by control kind. Each Read helper copies a
  * slice of the array and decodes it, and the results are stored as attributes of the new label.
  */
 namespace BinaryResources
@@ -22,7 +22,7 @@ namespace BinaryResources
     {
         private const int DefaultStartPos = 224;   // 開始位置
         /// <summary>
-        /// These offsets are byte distances from the start position returned by f_start_pos.
+        /// These offsets are byte distances from the start position returned by GetStartPosition.
         /// </summary>
         private const int AlignmentOffset = 24;   // alignment pos=24
         private const int AlignVOffset = 26;   // alignv pos=26
@@ -54,7 +54,7 @@ namespace BinaryResources
                 // case-insensitively.
                 if (AssociatedLabel == null && "ocxstate".Equals(vs[0].Trim().ToLower()))
                 {
-                    f_line_data(vs[1].Trim());
+                    ReadLabelData(vs[1].Trim());
                 }
             }
             catch (Exception e)
@@ -68,7 +68,7 @@ namespace BinaryResources
         /// <summary>
         /// 入力を受取った時に、取得する
         /// </summary>
-        private void f_line_data(string v)
+        private void ReadLabelData(string v)
         {
             
             // The label is created under the same parent and path as this control, with id "lbl_"
@@ -88,42 +88,42 @@ namespace BinaryResources
             {
                 return;
             };
-            int start = f_start_pos(arrByte.Length);
+            int start = GetStartPosition(arrByte.Length);
             int pos = start;
 
             // Each += moves pos before the read: with start 224, alignment is read at 248, alignv
             // at 250 and an Int32 at 252.
-            Int16 alignment = f_convert_int16(arrByte, pos += AlignmentOffset);
-            Int16 alignv = f_convert_int16(arrByte, pos += 2);
-            f_convert_int(arrByte, pos += 2);
+            Int16 alignment = ReadInt16(arrByte, pos += AlignmentOffset);
+            Int16 alignv = ReadInt16(arrByte, pos += 2);
+            ReadInt32(arrByte, pos += 2);
 
             //フォント情報
             pos = start + FontAttributeOffset;
             // Tracing start 224: font attributes at 274, weight at 276, size at 278, the name
             // length byte at 282 and the name from 283.
-            Int16 font_att = f_convert_int16(arrByte, pos);
-            Int16 font_weight = f_convert_int16(arrByte, pos += 2);
-            Int32 fontSize = f_convert_int(arrByte, pos += 2);
+            Int16 font_att = ReadInt16(arrByte, pos);
+            Int16 font_weight = ReadInt16(arrByte, pos += 2);
+            Int32 fontSize = ReadInt32(arrByte, pos += 2);
             // The stored size is divided by 10000, so 90000 gives 9.
             float float_fontSize = fontSize / 10000f;
-            int len_fontName = f_convert_byte(arrByte, pos += 4);
-            string fontName = f_convert_byte_req(arrByte, pos += 1, len_fontName);
+            int len_fontName = ReadByte(arrByte, pos += 4);
+            string fontName = ReadShiftJis(arrByte, pos += 1, len_fontName);
             // Everything after the name shifts with its length: a length of 8 puts font3d at 291,
             // colour at 293, position at 297, width at 299, spacing at 301, text length at 303 and
             // text at 307.
             pos += len_fontName;
-            Int16 font3d = f_convert_int16(arrByte, pos);
-            Int32 forColor = f_convert_int(arrByte, pos += 2);
-            Int16 position = f_convert_int16(arrByte, pos += 4);
-            Int16 width = f_convert_int16(arrByte, pos += 2);
-            Int16 spacing = f_convert_int16(arrByte, pos += 2);
-            Int32 textlength = f_convert_int(arrByte, pos += 2);
+            Int16 font3d = ReadInt16(arrByte, pos);
+            Int32 forColor = ReadInt32(arrByte, pos += 2);
+            Int16 position = ReadInt16(arrByte, pos += 4);
+            Int16 width = ReadInt16(arrByte, pos += 2);
+            Int16 spacing = ReadInt16(arrByte, pos += 2);
+            Int32 textlength = ReadInt32(arrByte, pos += 2);
 
             string text = "";
             // Text is read only for a positive width and a length above 2; 2 is subtracted from
             // the length, so 12 gives 10 bytes, or 5 UTF-16 characters.
             if (width > 0 && textlength > 2) {
-                text = f_convert_unicode(arrByte, pos += 4, textlength - 2);
+                text = ReadUnicode(arrByte, pos += 4, textlength - 2);
             }
 
             newCtrl.Attributes["alignment"] = alignment.ToString();
@@ -156,11 +156,11 @@ namespace BinaryResources
         /// <param name="len">バイト長</param>
         /// <returns>切り出し開始値</returns>
         /// </summary>
-        private int f_start_pos(int len)
+        private int GetStartPosition(int len)
         {
             // ImDate resources start at 604 when exactly 1071 bytes long and at 595 otherwise;
             // ImNumber starts at 252, ImPostal at 310, and every other kind at 224.
-            int pos = 224;
+            int pos = DefaultStartPos;
             if (Kind == ControlTypes.ControlType.ImDate)
             {
                 if (len == 1071) {
@@ -195,7 +195,7 @@ namespace BinaryResources
         /// <param name="pos">切り出し開始位置</param>
         /// <returns>変換した値</returns>
         /// </summary>
-        private int f_convert_byte(byte[] arrByte, int pos)
+        private int ReadByte(byte[] arrByte, int pos)
         {
             // One byte is copied into a zeroed 4-byte buffer, so the result is always 0 to 255.
             byte[] num = new byte[4];
@@ -203,7 +203,7 @@ namespace BinaryResources
             return System.BitConverter.ToInt32(num, 0);
         }
 
-        private int f_convert_int(byte[] arrByte, int pos)
+        private int ReadInt32(byte[] arrByte, int pos)
         {
             // BitConverter reads the bytes in the machine's byte order.
             byte[] num = new byte[4];
@@ -211,14 +211,14 @@ namespace BinaryResources
             return System.BitConverter.ToInt32(num, 0);
         }
 
-        private short f_convert_int16(byte[] arrByte, int pos)
+        private short ReadInt16(byte[] arrByte, int pos)
         {
             byte[] num = new byte[2];
             System.Array.Copy(arrByte, pos, num, 0, 2);
             return System.BitConverter.ToInt16(num, 0);
         }
 
-        private string f_convert_byte_req(byte[] bs, int pos, int length)
+        private string ReadShiftJis(byte[] bs, int pos, int length)
         {
             byte[] newbs = new byte[length];
             System.Array.Copy(bs, pos, newbs, 0, length);
@@ -226,7 +226,7 @@ namespace BinaryResources
             return Encoding.GetEncoding("shift_jis").GetString(newbs);
         }
 
-        private string f_convert_unicode(byte[] bs, int pos, int length)
+        private string ReadUnicode(byte[] bs, int pos, int length)
         {
             // Throws when fewer than length bytes remain after pos; ApplyPropertyParts logs the
             // exception and passes it on.

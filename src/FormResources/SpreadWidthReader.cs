@@ -2,8 +2,8 @@
  * Turns a "file":hexoffset reference into a list of grid column widths in pixels, read from a
  * binary resource file. The constructor fixes a row-height scale from the font size.
  * ReadColumnWidths reads the column count and data size at fixed distances from the referenced
- * record, loads the leading bytes of the file and hands them to ColsWidth. ColsWidth finds the
- * first marker with the one-argument f_start_adr_col, then finds each column's record with the
+ * record, loads the leading bytes of the file and hands them to ReadWidths. ReadWidths finds the
+ * first marker with the one-argument FindPosition, then finds each column's record with the
  * three-argument overload, scaling the stored factor by heightPixels or falling back to a default
  * factor.
  */
@@ -45,16 +45,16 @@ namespace FormResources
 
             //文字数による調整係数
             double point = double.Parse(size);
-            double ratio_len = point * 1 / 72;
+            double ratio_len = point * 1 / PointsPerInch;
             //文字数による調整係数高さ
-            double height = ratio_len * 72;
+            double height = ratio_len * PointsPerInch;
             //文字数による調整ピクセル
-            double res = height / 96;
+            double res = height / PixelsPerInch;
             //理論上のピクセル数
             double logicalH = point * 0.17;
             // For size 9: 9/72 = 0.125, times 72 = 9, divided by 96 = 0.09375, times 72 = 6.75,
             // plus 9 × 0.17 = 1.53 gives 8.28, floored to 8.
-            heightPixels = (int)Math.Floor(res * 72 + logicalH);
+            heightPixels = (int)Math.Floor(res * PointsPerInch + logicalH);
         }
 
         /**
@@ -79,7 +79,7 @@ namespace FormResources
                 fs.Seek(pos, System.IO.SeekOrigin.Begin);
                 BinaryReader reader = new BinaryReader(fs);
 
-                int ID = reader.ReadInt32();
+                reader.ReadInt32();
                 fs.Seek(pos + ColumnCountOffset, System.IO.SeekOrigin.Begin);
                 int count = reader.ReadInt32();  // 列数
                 // Negative or oversized counts are clamped to 500, which bounds both the result
@@ -102,7 +102,7 @@ namespace FormResources
                 }
                 byte[] data = reader.ReadBytes((int)readLength);
 
-                string[] list = ColsWidth(count, data);
+                string[] list = ReadWidths(count, data);
                 foreach (string v1 in list)
                 {
                     // Columns the loop never reached stay null and become empty strings here.
@@ -111,7 +111,7 @@ namespace FormResources
             }
             catch (Exception e)
             {
-                ErrorLogger.Write("SparedWidth.ColsWidth", e, "");
+                ErrorLogger.Write("SparedWidth.ReadWidths", e, "");
                 throw e;
             }
             finally
@@ -128,7 +128,7 @@ namespace FormResources
         /**
          * <summary>列データの開始位置を取得する</summary>
          */
-        private int f_start_adr_col(byte[] p_b_data)
+        private int FindPosition(byte[] p_b_data)
         {
             byte[] arbyte = new byte[3]; //位置チェック用
 
@@ -147,7 +147,7 @@ namespace FormResources
         /**
          * <summary>指定列の幅データの位置を取得する</summary>
          */
-        private int f_start_adr_col(byte[] p_b_data, int p_n_start, int p_n_col_index)
+        private int FindPosition(byte[] p_b_data, int p_n_start, int p_n_col_index)
         {
             byte[] arbyte2 = new byte[2];
             byte[] arbyte4 = new byte[4];
@@ -175,14 +175,14 @@ namespace FormResources
             }
             return -1;
         }
-        private string[] ColsWidth(int p_n_cols, byte[] p_arb_data)
+        private string[] ReadWidths(int p_n_cols, byte[] p_arb_data)
         {
             byte[] arbyte = new byte[8];
             int filebsize = p_arb_data.Length;
 
             string[] ret = new string[p_n_cols];
 
-            int pos = f_start_adr_col(p_arb_data); //最初アドレスを求める
+            int pos = FindPosition(p_arb_data); //最初アドレスを求める
             if (pos == -1)
             {
                 return ret;
@@ -194,10 +194,10 @@ namespace FormResources
             {
                 string v = "";
 
-                int position = f_start_adr_col(p_arb_data, pos, n + 1);
+                int position = FindPosition(p_arb_data, pos, n + 1);
                 if (position == -1)
                 {
-                    v = colWidth();
+                    v = DefaultWidth();
                 }
                 else
                 {
@@ -206,7 +206,7 @@ namespace FormResources
                     // 110 to 117, and the next search starts at 118.
                     Array.Copy(p_arb_data, pos + 10, arbyte, 0, 8);
                     pos = pos + 18;
-                    v = colWidthFromByte(arbyte);
+                    v = ToWidth(arbyte);
 
 
                 }
@@ -218,7 +218,7 @@ namespace FormResources
         /*
          * コントロールの幅をByteデータから求める
          */
-        private string colWidthFromByte(byte[] arbyte)
+        private string ToWidth(byte[] arbyte)
         {
             double actualWidth = BitConverter.ToDouble(arbyte, 0);
             // The factor is scaled by heightPixels and truncated, so 12.5 × 8 gives "100".
@@ -227,7 +227,7 @@ namespace FormResources
         /*
         * デフォルトの列幅を求める
         */
-        private string colWidth()
+        private string DefaultWidth()
         {
             // With heightPixels 8 the default factor gives "64".
             double actualWidth = 8d; //コントロールのデフォルト幅
