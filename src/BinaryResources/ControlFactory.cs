@@ -38,10 +38,10 @@ namespace BinaryResources
 
             String work = line.TrimStart(new char[] { });
             String[] parts = work.Split(' ');
-            String name = parts[3].Trim();
-            name = name.Replace("(", "");
-            name = name.Replace(")", "").Trim();
-            String val1 = parts[0].Trim().Replace("Me.", "");
+            String typeName = parts[3].Trim();
+            typeName = typeName.Replace("(", "");
+            typeName = typeName.Replace(")", "").Trim();
+            String controlName = parts[0].Trim().Replace("Me.", "");
 
             IControl result = null;
             ControlType controlType = ControlType.Form;
@@ -51,7 +51,7 @@ namespace BinaryResources
             {
                 scale = form.GetScale();
             }
-            switch (name)
+            switch (typeName)
             {
                 case "AxFPSpread.AxvaSpread":
                     result = new OcxGridControl(form, path);
@@ -174,9 +174,9 @@ namespace BinaryResources
                     break;
             }
 
-            result.SetTypeName(name);
-            result.SetId(val1);
-            result.SetName(val1);
+            result.SetTypeName(typeName);
+            result.SetId(controlName);
+            result.SetName(controlName);
             result.SetControlType(controlType);
             result.SetScale(scale);
 

@@ -10,10 +10,10 @@ namespace BinaryResources
         public static Hashtable Resources = new Hashtable();
         private static StreamReader reader;
 
-        public static void LoadResources(String excel)
+        public static void LoadResources(String sourcePath)
         {
             Resources.Clear();
-            String fileName = ReplaceExcel(excel);
+            String fileName = ToResxPath(sourcePath);
             if (!File.Exists(fileName))
             {
                 return;
@@ -26,43 +26,43 @@ namespace BinaryResources
                 Boolean store = false;
                 String name = "";
                 reader = new StreamReader(fileName, System.Text.Encoding.GetEncoding("shift_jis"));
-                String wk = reader.ReadLine();
-                while (wk != null)
+                String line = reader.ReadLine();
+                while (line != null)
                 {
-                    wk = wk.Trim();
-                    if (wk.Equals("<!--")) 
+                    line = line.Trim();
+                    if (line.Equals("<!--")) 
                     {
                         comment = true;
                     }
-                    else if (wk.Equals("-->")) 
+                    else if (line.Equals("-->")) 
                     {
                         comment = false;
                     }
 
                     if (!comment)
                     {
-                        if (wk.IndexOf("<data name=") == 0)
+                        if (line.IndexOf("<data name=") == 0)
                         {
                             // Only base64 data is stored; a string or typed value is not binary.
-                            store = wk.IndexOf(".base64\"") >= 0;
+                            store = line.IndexOf(".base64\"") >= 0;
                             sb.Clear();
-                            name = GetResourcesName(wk);
+                            name = GetResourcesName(line);
                         }
-                        else if (wk.Equals("</data>"))
+                        else if (line.Equals("</data>"))
                         { 
                             store = false;
                             var data = sb.ToString();
                             if (data.Length > 0)
                             {
-                                Resources[name] = Convert.FromBase64String(sb.ToString());
+                                Resources[name] = Convert.FromBase64String(data);
                             }
                         }
-                        else if (store && !wk.Equals("<value>") && !wk.Equals("</value>"))
+                        else if (store && !line.Equals("<value>") && !line.Equals("</value>"))
                         {
-                            sb.Append(wk);
+                            sb.Append(line);
                         }
                     }
-                    wk = reader.ReadLine();
+                    line = reader.ReadLine();
                 }
             }
             catch (Exception e)
@@ -79,9 +79,9 @@ namespace BinaryResources
             }
         }
 
-        private static String ReplaceExcel(String name)
+        private static String ToResxPath(String sourcePath)
         {
-            return name.Replace(".Designer.vb", ".resx");
+            return sourcePath.Replace(".Designer.vb", ".resx");
         }
 
         private static String GetResourcesName(String name)

@@ -14,23 +14,23 @@ namespace FileHandling {
         /// <summary>
         /// ファイル名に対応した解析クラスを返す
         /// </summary>
-        /// <param name="ofn">対象とするファイル名</param>
+        /// <param name="fileName">対象とするファイル名</param>
         /// <returns>対象拡張子に対応した解析クラスを返す</returns>
-        public static IContentSource CreateHandler(string ofn) {
+        public static IContentSource CreateHandler(string fileName) {
 
-            IContentSource an = null;
-            string ext = Path.GetExtension(ofn);
+            IContentSource handler = null;
+            string ext = Path.GetExtension(fileName);
             switch (ext) {
                 case ".frm":
                 case ".ctl":
-                    an = new FormParsing.FormFileParser();
+                    handler = new FormParsing.FormFileParser();
                     break;
                 default:
-                    an = new FormParsing2.FormPageGenerator();
+                    handler = new FormParsing2.FormPageGenerator();
                     break;
             }
 
-            return an;
+            return handler;
         }
     }
 }

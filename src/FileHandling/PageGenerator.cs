@@ -116,13 +116,13 @@ namespace FileHandling
 
             return result.ToString();
         }
-        protected String GetDirectory(String excel)
+        protected String GetDirectory(String path)
         {
-            String[] tmp = excel.Split('\\', '/');
+            String[] parts = path.Split('\\', '/');
             StringBuilder result = new StringBuilder();
-            for (int i = 0, leng = tmp.Length - 1; i < leng; i++)
+            for (int i = 0, count = parts.Length - 1; i < count; i++)
             {
-                result.Append(tmp[i]);
+                result.Append(parts[i]);
                 result.Append("\\");
             }
             return result.ToString();
@@ -154,14 +154,14 @@ namespace FileHandling
         }
 
         // ファイルのコピー
-        protected void CopyResource(String srcFile, String descFile)
+        protected void CopyResource(String srcFile, String destFile)
         {
             String fileName = System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetEntryAssembly().Location) + srcFile;
-            if (File.Exists(descFile))
+            if (File.Exists(destFile))
             {
                 return;
             }
-            File.Copy(fileName, descFile, true);
+            File.Copy(fileName, destFile, true);
         }
     }
 }

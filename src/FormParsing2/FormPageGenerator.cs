@@ -12,8 +12,8 @@ namespace FormParsing2
 {
     partial class FormPageGenerator : PageGenerator
     {
-        private Boolean loded = false;
-        private String[] basedonStyles = {
+        private Boolean loaded = false;
+        private String[] propertyKeys = {
             ".AutoScaleDimensions =",
             ".AutoScaleMode =",
             ".AutoSize =",
@@ -52,16 +52,16 @@ namespace FormParsing2
             Boolean result = true;
 
             // 1回だけ実行（リソース読み込み）
-            if (!loded)
+            if (!loaded)
             {
                 ResxReader.LoadResources(SourcePath);
-                loded = true;
+                loaded = true;
             }
 
             // partial classの出現でフォーム開始とみなす
             if (CurrentLine.IndexOf("Partial Class") >= 0)
             {
-                ClassName = GetPatialClass(CurrentLine);
+                ClassName = GetPartialClass(CurrentLine);
                 RootControl = new FormControl(null, OutputDirectory);
                 RootControl.SetTypeName("System.Windows.Forms.Form");
                 RootControl.SetId(ClassName);
@@ -112,7 +112,7 @@ namespace FormParsing2
 
         private Boolean CheckNewControl(String line)
         {
-            if (CheckSetKey(line))
+            if (IsPropertyLine(line))
             {
                 return false;
             }
@@ -122,8 +122,8 @@ namespace FormParsing2
                 return false;
             }
 
-            String[] keys = split[0].Split('.');
-            if (keys.Length > 2)
+            String[] parts = split[0].Split('.');
+            if (parts.Length > 2)
             {
                 return false;
             }
@@ -138,58 +138,58 @@ namespace FormParsing2
 
         private void SetAttribute(String line)
         {
-            if (!CheckSetKey(line))
+            if (!IsPropertyLine(line))
             {
                 return;
             }
-            List<String> keys = GetOperator(line);
-            String val1 = keys[0];
-            String val2 = keys[1];
-            String val3 = keys[2];
+            List<String> parts = SplitAssignment(line);
+            String controlName = parts[0];
+            String property = parts[1];
+            String value = parts[2];
 
             IControl control;
-            if (val1.Equals("Me"))
+            if (controlName.Equals("Me"))
             {
                 control = RootControl;
             }
             else
             {
-                control = (IControl)Controls[val1];
+                control = (IControl)Controls[controlName];
             }
             if (control == null)
             {
                 return;
             }
 
-            if (val2.Equals("Controls_Add"))
+            if (property.Equals("Controls_Add"))
             {
-                SetControl(control, val2, val3);
+                AddControl(control, property, value);
                 return;
             }
-            ControlNode ccontrol = (ControlNode)control;
-            ccontrol.ApplyProperty(val2, val3);
+            ControlNode node = (ControlNode)control;
+            node.ApplyProperty(property, value);
         }
 
-        private void SetControl(IControl control, String val2, String val3)
+        private void AddControl(IControl control, String property, String value)
         {
 
-            String param = val3.Replace(")", "");
-            param = param.Replace("Me.", "");
-            IControl paramControl = (IControl)Controls[param];
-            control.AddChild(control, paramControl);
+            String childName = value.Replace(")", "");
+            childName = childName.Replace("Me.", "");
+            IControl child = (IControl)Controls[childName];
+            control.AddChild(control, child);
         }
 
-        private String GetPatialClass(String line)
+        private String GetPartialClass(String line)
         {
             String name = line.Substring(line.IndexOf("Partial Class") + "Partial Class".Length);
             return name.Trim().Split(' ')[0];
         }
 
-        private Boolean CheckSetKey(String line)
+        private Boolean IsPropertyLine(String line)
         {
-            for (int i = 0; i < basedonStyles.Length; i++)
+            for (int i = 0; i < propertyKeys.Length; i++)
             {
-                if (line.IndexOf(basedonStyles[i]) >= 0)
+                if (line.IndexOf(propertyKeys[i]) >= 0)
                 {
                     return true;
                 }
@@ -197,24 +197,24 @@ namespace FormParsing2
             return false;
         }
 
-        private List<String> GetOperator(String line)
+        private List<String> SplitAssignment(String line)
         {
             List<String> result = new List<String>();
             String work = line.Replace(".Add(", "_Add = ");
             work = work.Replace(".AddRange(", "_AddRange = ");
-            String[] vals = work.Split(new char[] { '=' }, 2);
-            String[] val1s = vals[0].Split('.');
-            if (val1s.Length == 2)
+            String[] sides = work.Split(new char[] { '=' }, 2);
+            String[] names = sides[0].Split('.');
+            if (names.Length == 2)
             {
-                result.Add(val1s[0].Trim());
-                result.Add(val1s[1].Trim());
+                result.Add(names[0].Trim());
+                result.Add(names[1].Trim());
             }
             else
             {
-                result.Add(val1s[1].Trim());
-                result.Add(val1s[2].Trim());
+                result.Add(names[1].Trim());
+                result.Add(names[2].Trim());
             }
-            result.Add(vals[1].Trim());
+            result.Add(sides[1].Trim());
             return result;
         }
     }

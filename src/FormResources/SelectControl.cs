@@ -32,16 +32,16 @@ namespace FormResources
 
         /// <summary>
         /// 特殊な属性を処理する
-        /// <param name="ags">属性</param>
+        /// <param name="pair">属性</param>
         /// </summary>
-        protected override void OnPropertyParsed(string[] ags)
+        protected override void OnPropertyParsed(string[] pair)
         {
             try
             {
-                if (AssociatedLabel == null && "list".Equals(ags[0].Trim().ToLower()))
+                if (AssociatedLabel == null && "list".Equals(pair[0].Trim().ToLower()))
                 {
 
-                    LoadList(ags[1].Trim());
+                    LoadList(pair[1].Trim());
                 }
             }
             catch (Exception e)
@@ -53,31 +53,31 @@ namespace FormResources
         }
 
         /** リスト定義ファイルのロード */
-        private void LoadList(string ele)
+        private void LoadList(string reference)
         {
 
 
             // A reference without a quote followed by a colon, or one naming a missing file,
             // leaves Items unchanged.
-            if (ele.IndexOf("\":") < 0)
+            if (reference.IndexOf("\":") < 0)
             {
                 return;
             }
-            string[] av = ele.Split(':');
+            string[] parts = reference.Split(':');
             // BasePath and the file name are joined with no separator added.
-            string path = BasePath + av[0].Replace("\"", "");
+            string path = BasePath + parts[0].Replace("\"", "");
             if (!File.Exists(path))
             {
                 return;
             }
 
             // The offset is hexadecimal, so "20" means byte 32.
-            int pos = Convert.ToInt32(av[1], 16);
-            FileStream fs = System.IO.File.OpenRead(path);
+            int offset = Convert.ToInt32(parts[1], 16);
+            FileStream stream = System.IO.File.OpenRead(path);
             try
             {
-                fs.Seek(pos, System.IO.SeekOrigin.Begin);
-                BinaryReader reader = new BinaryReader(fs);
+                stream.Seek(offset, System.IO.SeekOrigin.Begin);
+                BinaryReader reader = new BinaryReader(stream);
 
                 // A count of 0 or less reads no items.
                 Int16 count = reader.ReadInt16();  // 行数
@@ -95,14 +95,14 @@ namespace FormResources
                         len = reader.ReadInt16();
                         // Items are Shift JIS text: a count of 2 followed by lengths 3 and 2 yields
                         // two items of 3 and 2 bytes.
-                        string p_str = Encoding.GetEncoding("shift_jis").GetString(reader.ReadBytes(len));
-                        Items.Add(p_str);
+                        string item = Encoding.GetEncoding("shift_jis").GetString(reader.ReadBytes(len));
+                        Items.Add(item);
                     }
                 }
             }
             finally
             {
-                fs.Close();
+                stream.Close();
             }
         }
     }
