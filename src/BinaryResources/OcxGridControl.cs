@@ -25,46 +25,46 @@ namespace BinaryResources
         {
             if ("ocxstate".Equals(vs[0].Trim().ToLower()))
             {
-                ResourceStringReader captionWidthObj = new ResourceStringReader();
+                ResourceStringReader captionReader = new ResourceStringReader();
 
-                List<string> captionList = captionWidthObj.ReadCaptions(vs[1].Trim());
+                List<string> captions = captionReader.ReadCaptions(vs[1].Trim());
 
                 int loop;
-                for (loop = 0; loop < captionList.Count; loop++)
+                for (loop = 0; loop < captions.Count; loop++)
                 {
                     // Keys are zero-padded to three digits: caption_col000, caption_col001 and so
                     // on.
-                    string cap_value = string.Format("caption_col{0:000}", loop);
-                    Attributes[cap_value] = captionList[loop];
+                    string captionKey = string.Format("caption_col{0:000}", loop);
+                    Attributes[captionKey] = captions[loop];
                 }
 
-                IPropertyReader fontObj = GetFont();
+                IPropertyReader fontReader = GetFont();
                 string fontSize = "";
                 // Without a font, an empty size is passed to the width calculator.
-                if (fontObj != null)
+                if (fontReader != null)
                 {
-                    fontSize = fontObj.GetSize();
+                    fontSize = fontReader.GetSize();
                 }
-                ColumnWidthCalculator swcObj = new ColumnWidthCalculator(fontSize);
+                ColumnWidthCalculator widthCalculator = new ColumnWidthCalculator(fontSize);
                 // The widths use the same trimmed reference as the captions, so both lists
                 // describe the same resource.
-                List<string> widthList = swcObj.ReadColumnWidths(vs[1].Trim());
+                List<string> widths = widthCalculator.ReadColumnWidths(vs[1].Trim());
 
-                for (loop = 0; loop < widthList.Count; loop++)
+                for (loop = 0; loop < widths.Count; loop++)
                 {
-                    string width_value = string.Format("width_col{0:000}", loop);
-                    Attributes[width_value] = widthList[loop];
+                    string widthKey = string.Format("width_col{0:000}", loop);
+                    Attributes[widthKey] = widths[loop];
                 }
 
-                int max_cols = GetIntAttribute("MaxCols");
-                if (max_cols == 0) {
-                    max_cols = GetIntAttribute("VisibleCols");
+                int maxCols = GetIntAttribute("MaxCols");
+                if (maxCols == 0) {
+                    maxCols = GetIntAttribute("VisibleCols");
                 }
                 // VisibleCols is consulted only for this test; MaxCols is set to the caption count
                 // only when both are 0, so three captions give MaxCols 3.
-                if (max_cols == 0)
+                if (maxCols == 0)
                 {
-                    SetAttribute("MaxCols", captionList.Count);
+                    SetAttribute("MaxCols", captions.Count);
                 }
             }
         }

@@ -17,7 +17,7 @@ namespace BinaryResources
     using System;
     using System.Text;
 
-    /// <summary>ImageControlのHTML変換クラス</summary>
+    /// <summary>InputManコントロールのOcxStateからラベルを読み込むクラス</summary>
     class OcxTextControl : ControlNode
     {
         private const int DefaultStartPos = 224;   // 開始位置

@@ -28,10 +28,10 @@ namespace HtmlRenderers {
 
         protected override string BuildStyleBlock() {
 
-            string ebaCss = "";
-            ebaCss = "    border: solid 1px;" + AlternateRenderer.LineBreak;
+            string extraCss = "";
+            extraCss = "    border: solid 1px;" + AlternateRenderer.LineBreak;
 
-            return Styles.BuildPositionedStyle(ebaCss);
+            return Styles.BuildPositionedStyle(extraCss);
         }
     }
 }

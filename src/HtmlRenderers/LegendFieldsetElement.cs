@@ -12,7 +12,7 @@ namespace HtmlRenderers
     using RenderContracts;
     using BinaryResources;
 
-    /** UserFormControlのHTML変換クラス */
+    /** FrameのHTML変換クラス */
     class LegendFieldsetElement : AlternateRenderer
     {
         /// <summary>

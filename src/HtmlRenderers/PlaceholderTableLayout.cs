@@ -3,7 +3,7 @@ using ConvertHTML.Controls;
 
 namespace HtmlRenderers {
     /// <summary>
-    /// リストビュークラス
+    /// フレックスグリッドクラス
     /// </summary>
     class PlaceholderTableLayout : TableLayout {
 

@@ -38,16 +38,16 @@ namespace HtmlRenderers
                     factory = new LabelRenderer(control);
                     break;
                 case ControlTypes.ControlType.ImDate:
-                    factory = new ListLayout(control);
+                    factory = new DateRenderer(control);
                     break;
                 case ControlTypes.ControlType.ImMask:
                     factory = new LabeledTextBoxRenderer(control);
                     break;
                 case ControlTypes.ControlType.ImNumber:
-                    factory = new BasicLayout(control);
+                    factory = new SimpleTextRenderer(control);
                     break;
                 case ControlTypes.ControlType.ImText:
-                    factory = new PanelLayout(control);
+                    factory = new TextRenderer(control);
                     break;
                 // Both InputMan time and postal types produce the same PlainTextBoxRenderer output.
                 case ControlTypes.ControlType.ImTime:

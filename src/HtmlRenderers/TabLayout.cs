@@ -58,10 +58,10 @@ namespace HtmlRenderers {
             h.Append(string.Format("<div id=\"{0}-body\" name=\"{0}-Body\">{1}"
                     , Control.GetId(), AlternateRenderer.LineBreak));
 
-            List<IControl> ganp_tabs = Control.GetChildren();
-            for (tabnum = 0; tabnum < ganp_tabs.Count; tabnum++) {
+            List<IControl> tabs = Control.GetChildren();
+            for (tabnum = 0; tabnum < tabs.Count; tabnum++) {
 
-                IControl tab = ganp_tabs[tabnum];
+                IControl tab = tabs[tabnum];
                 string tabCaption = tab.GetStringAttribute("Text");
 
                 /* tab list */
@@ -111,24 +111,24 @@ namespace HtmlRenderers {
 
         protected override string BuildStyleBlock() {
 
-            string ebaCss = "";
+            string extraCss = "";
 
             int h1 = Control.GetHeight() - 18;
             int w1 = Control.GetWidth();
 
-            int tabCsount = Control.GetChildren().Count;
+            int tabCount = Control.GetChildren().Count;
 
             int title_width = 0;
             int tabsperrow = Control.GetIntAttribute("tabsperrow");
-            if (tabCsount == 0) {
-                tabCsount = 3;
+            if (tabCount == 0) {
+                tabCount = 3;
             }
             if (tabsperrow == 0) {
                 tabsperrow = 3;
             }
 
-            if (tabsperrow >= tabCsount) {
-                title_width = w1 / tabCsount;
+            if (tabsperrow >= tabCount) {
+                title_width = w1 / tabCount;
             }
             else {
                 title_width = w1 / tabsperrow;
@@ -139,7 +139,7 @@ namespace HtmlRenderers {
 
             StringBuilder b = new StringBuilder();
 
-            b.Append(Styles.BuildPositionedStyle(ebaCss));
+            b.Append(Styles.BuildPositionedStyle(extraCss));
 
             b.Append(string.Format("div#{0}-body ", Control.GetId()));
             b.Append("{");
@@ -174,8 +174,8 @@ namespace HtmlRenderers {
             b.Append("}");
             b.Append(AlternateRenderer.LineBreak);
 
-            string b1pcss = Styles.BackColorDeclaration();
-            if (b1pcss.Length > 0) {
+            string backColor = Styles.BackColorDeclaration();
+            if (backColor.Length > 0) {
 
                 b.Append(string.Format("#{0} .ui-tabs-panel", Control.GetId()));
                 b.Append("{");

@@ -125,12 +125,12 @@ namespace HtmlRenderers {
 
             // Grid2化共通　始まり
 
-            string ebaCss = string.Format("    border: solid 1px #97a5b0; {0}" +
+            string extraCss = string.Format("    border: solid 1px #97a5b0; {0}" +
                     "    overflow:auto; {0}", AlternateRenderer.LineBreak);
 
             // Grid2化共通　終わり
 
-            return Styles.BuildAbsoluteStyle(ebaCss).Replace("table#", "div#");
+            return Styles.BuildAbsoluteStyle(extraCss).Replace("table#", "div#");
         }
     }
 }

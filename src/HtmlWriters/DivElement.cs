@@ -3,7 +3,7 @@
  */
 namespace HtmlWriters
 {
-    /** MultiPageControlのHTML変換クラス */
+    /** UserControlのHTML変換クラス */
     class DivElement : ControlRenderer
     {
         /// <summary>

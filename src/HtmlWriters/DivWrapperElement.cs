@@ -13,7 +13,7 @@ namespace HtmlWriters
     using PropertyStores;
     using BinaryResources;
 
-    /** PaddingのHTMl変換処理を行う */
+    /** CheckBox、OptionButtonのHTML変換処理を行う */
     class DivWrapperElement : InputRenderer
     {
         /// <summary>
@@ -38,7 +38,7 @@ namespace HtmlWriters
             return style.ToString();
         }
 
-        /** PaddingでHTMLタグを入れ子始め部に入れるタグ */
+        /** HTMLタグを入れ子始め部に入れるタグ */
         protected override string Content()
         {
             string title = "";

@@ -1,14 +1,14 @@
 /*
- * Contributes no style.
+ * The renderer for a control of a kind that has none of its own: its children, and no style.
  */
 namespace HtmlWriters
 {
-    /** PaddingControlのHTML変換クラス */
+    /** 専用の変換クラスを持たないControlのHTML変換クラス */
     class EmptyElement : ControlRenderer
     {
         public EmptyElement(ConvertHTML.Controls.IControl control) : base(control) {        }
 
-        /** Paddingは上下左右に間隔をあける機能なので、スタイルを定義しない */
+        /** スタイルを定義しない */
         protected override string RenderStyleBlock()
         {
             return "";

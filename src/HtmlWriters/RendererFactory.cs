@@ -30,10 +30,10 @@ namespace HtmlWriters {
                     renderer = new TextRenderer(control);
                     break;
                 case ConvertHTML.Controls.ControlTypes.ControlType.ImTime:
-                    renderer = new CheckBoxRenderer(control);
+                    renderer = new PlainTextBoxRenderer(control);
                     break;
                 case ConvertHTML.Controls.ControlTypes.ControlType.ImPostal:
-                    renderer = new CheckBoxRenderer(control);
+                    renderer = new PlainTextBoxRenderer(control);
                     break;
                 case ConvertHTML.Controls.ControlTypes.ControlType.TextBox:
                     renderer = new InputRenderer(control);

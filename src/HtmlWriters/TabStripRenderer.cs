@@ -91,14 +91,14 @@ namespace HtmlWriters {
         private string BuildTabControls(int tabnum) {
 
             string controlKey;
-            int contorolnum;
+            int controlNumber;
 
             StringBuilder sb = new StringBuilder();
 
-            contorolnum = 0;
+            controlNumber = 0;
             while (true) {
                 controlKey = string.Format("tab({0}).control({1})"
-                        , tabnum, contorolnum);
+                        , tabnum, controlNumber);
 
                 string contName = Control.GetStringAttribute(controlKey);
                 if ("".Equals(contName)) {
@@ -114,7 +114,7 @@ namespace HtmlWriters {
                     }
                 }
 
-                contorolnum++;
+                controlNumber++;
             }
 
             return sb.ToString();
@@ -127,7 +127,7 @@ namespace HtmlWriters {
 
         protected override string RenderStyleBlock() {
 
-            string ebaCss = "";
+            string extraCss = "";
 
             int h1 = Control.GetHeight() - 18;
             int w1 = Control.GetWidth();
@@ -154,7 +154,7 @@ namespace HtmlWriters {
 
             StringBuilder b = new StringBuilder();
 
-            b.Append(Styles.GetPositionStyleWith(ebaCss));
+            b.Append(Styles.GetPositionStyleWith(extraCss));
 
             b.Append(string.Format("div#{0}-body ", Control.GetId()));
             b.Append("{");
@@ -189,8 +189,8 @@ namespace HtmlWriters {
             b.Append("}");
             b.Append(ControlRenderer.LineBreak);
 
-            string b1pcss = Styles.BuildBackColorStyle();
-            if (b1pcss.Length > 0) {
+            string backColor = Styles.BuildBackColorStyle();
+            if (backColor.Length > 0) {
 
                 b.Append(string.Format("#{0} .ui-tabs-panel", Control.GetId()));
                 b.Append("{");

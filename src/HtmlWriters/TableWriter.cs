@@ -10,21 +10,21 @@ namespace HtmlWriters
         protected override string Content()
         {
             StringBuilder sb = new StringBuilder();
-            int Cols = Control.GetIntAttribute("Cols");
-            if (Cols == 0) Cols = 2;
-            sb.Append(thead(Cols));
-            sb.Append(tbody(Cols));
+            int cols = Control.GetIntAttribute("Cols");
+            if (cols == 0) cols = 2;
+            sb.Append(BuildHeader(cols));
+            sb.Append(BuildBody(cols));
             return sb.ToString();
         }
 
-        private string thead(int Cols)
+        private string BuildHeader(int cols)
         {
             StringBuilder sb = new StringBuilder();
             sb.Append("<thead>");
             sb.Append(LineBreak);
             sb.Append("<tr>");
             sb.Append(LineBreak);
-            for (int i = 0; i < Cols; i++)
+            for (int i = 0; i < cols; i++)
             {
                 string ctrlSpace = "&nbsp;";
                 sb.Append("<td>");
@@ -39,14 +39,14 @@ namespace HtmlWriters
             return sb.ToString();
         }
 
-        private string tbody(int Cols)
+        private string BuildBody(int cols)
         {
             StringBuilder sb = new StringBuilder();
             sb.Append("<tbody>");
             sb.Append(LineBreak);
             sb.Append("<tr>");
             sb.Append(LineBreak);
-            for (int i = 0; i < Cols; i++)
+            for (int i = 0; i < cols; i++)
             {
                 string ctrlSpace = "&nbsp;";
                 sb.Append("<td>");

@@ -75,12 +75,12 @@ namespace Styling
             return BuildRule(Context.GetTagName(), Context.GetControl().GetId(), position, top, left, height, width, FontDeclaration(), hookStyle);
         }
 
-        public String BuildRule(String className, String tag, String position, int top, int left, int height, int width, String mapFont, String hookStyle)
+        public String BuildRule(String tag, String id, String position, int top, int left, int height, int width, String fontStyle, String hookStyle)
         {
             StringBuilder result = new StringBuilder();
-            result.Append(className);
-            result.Append("#");
             result.Append(tag);
+            result.Append("#");
+            result.Append(id);
             result.Append(" { ");
             result.Append(NewLine);
 
@@ -89,7 +89,7 @@ namespace Styling
             result.Append("; ");
             result.Append(NewLine);
 
-            result.Append(mapFont);
+            result.Append(fontStyle);
 
             if (top >= 0)
             {
@@ -123,14 +123,14 @@ namespace Styling
             result.Append("px; ");
             result.Append(NewLine);
 
-            result.Append(CreateHW(height));
+            result.Append(HeightDeclaration(height));
 
             result.Append("    width: ");
             result.Append(width);
             result.Append("px; ");
             result.Append(NewLine);
 
-            result.Append(CreateContentPosition());
+            result.Append(AlignmentDeclaration());
             result.Append(BackColorDeclaration());
             result.Append(ForeColorDeclaration());
             result.Append(hookStyle);
@@ -152,7 +152,7 @@ namespace Styling
             return BuildRule(position, top, left, height, width, hookStyle);
         }
 
-        private String CreateContentPosition()
+        private String AlignmentDeclaration()
         {
             IControl control = Context.GetControl();
             String textAlign = control.GetStringAttribute("TextAlign");
@@ -168,15 +168,15 @@ namespace Styling
             return "";
         }
 
-        private String CreateHW(int hh)
+        private String HeightDeclaration(int height)
         {
             String result = "";
            
             if ("input".Equals(Context.GetTagName()) && Context.GetControl().GetControlType() != ControlType.CommandButton) 
             {
-                hh = hh - 5;
+                height = height - 5;
             }
-            result = String.Format("    height: {0}px; {1}", hh, NewLine);
+            result = String.Format("    height: {0}px; {1}", height, NewLine);
             return result;
         }
 

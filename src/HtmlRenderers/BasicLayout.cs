@@ -1,8 +1,0 @@
-using ConvertHTML.Controls;
-
-namespace HtmlRenderers {
-    class BasicLayout : TextBoxRenderer {
-
-        public BasicLayout(IControl control) : base(control) { }
-    }
-}

@@ -1,8 +1,0 @@
-using ConvertHTML.Controls;
-
-namespace HtmlRenderers {
-    class ListLayout : TextBoxRenderer {
-
-        public ListLayout(IControl control) : base(control) { }
-    }
-}

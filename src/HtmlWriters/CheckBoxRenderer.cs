@@ -1,8 +1,0 @@
-using ConvertHTML.Controls;
-
-namespace HtmlWriters {
-    class CheckBoxRenderer : TextControlRenderer {
-
-        public CheckBoxRenderer(IControl control) : base(control) { }
-    }
-}
