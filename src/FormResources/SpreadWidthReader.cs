@@ -111,7 +111,7 @@ namespace FormResources
             }
             catch (Exception e)
             {
-                ErrorLogger.Write("SparedWidth.ReadWidths", e, "");
+                ErrorLogger.Write("SparedWidth.ColsWidth", e, "");
                 throw e;
             }
             finally
