@@ -5,7 +5,7 @@ namespace FileHandling
 {
     interface IContentSource
     {
-        void LoadSource(string text);
+        void LoadSource(string path);
         string GetCurrentLine();
     }
 }

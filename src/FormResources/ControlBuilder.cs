@@ -26,7 +26,7 @@ namespace FormResources {
             typeName = parts[1].Trim();
             controlName = parts[2].Trim();
             control = null;
-            scale = 15;
+            scale = ControlModel.ModeTwips;
             if (parent != null) {
                 scale = parent.GetScale();
             }
@@ -85,7 +85,7 @@ namespace FormResources {
                 case "VB.Frame":
                     control = new ControlNode(parent, basePath);
                     controlType = ConvertHTML.Controls.ControlTypes.ControlType.Frame;
-                    scale = 15;
+                    scale = ControlModel.ModeTwips;
                     break;
                 case "VB.Label":
                     control = new ControlNode(parent, basePath);
@@ -98,17 +98,17 @@ namespace FormResources {
                 case "VB.Form":
                     control = new ControlNode(parent, basePath);
                     controlType = ConvertHTML.Controls.ControlTypes.ControlType.Form;
-                    scale = 15;
+                    scale = ControlModel.ModeTwips;
                     break;
                 case "VB.UserControl":
                     control = new ControlNode(parent, basePath);
                     controlType = ConvertHTML.Controls.ControlTypes.ControlType.UserControl;
-                    scale = 15;
+                    scale = ControlModel.ModeTwips;
                     break;
                 case "VB.PictureBox":
                     control = new ControlNode(parent, basePath);
                     controlType = ConvertHTML.Controls.ControlTypes.ControlType.PictureBox;
-                    scale = 15;
+                    scale = ControlModel.ModeTwips;
                     break;
                 case "MSDBCtls.DBList":
                 case "VB.ListBox":

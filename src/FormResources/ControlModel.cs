@@ -18,7 +18,7 @@ namespace FormResources
         public ControlTypes.ControlType Kind = ControlTypes.ControlType.Form;
         public string Name = null;
         public string ClientId = null;
-        public int ScaleFactor = 15;
+        public int ScaleFactor = ModeTwips;
         public Hashtable Properties = new Hashtable();
         public int Depth = 0;
         public IControl Parent = null;
@@ -193,7 +193,7 @@ namespace FormResources
 
             if ("scalemode".Equals(key))
             {
-                ScaleFactor = 15;
+                ScaleFactor = ModeTwips;
             }
 
             if ("index".Equals(key))

@@ -12,10 +12,9 @@ namespace PropertyFiles {
                     blockReader.ReadPropertyBlock(reader, line);
                     Values["dataformat"] = blockReader;
                 } else {
-                    string text = line;
                     string[] parts;
                     char[] separators = new char[] { '=' };
-                    parts = text.Split(separators, 2);
+                    parts = line.Split(separators, 2);
                     Values[parts[0].Trim().ToLower()] = parts[1].Trim();
                 }
             }

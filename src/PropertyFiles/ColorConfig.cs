@@ -15,18 +15,18 @@ namespace PropertyFiles
         public static Hashtable ColorMap; // キーはColor値、値はHEXカラーコード
 
         /**  VB6の色をHTMLの色に変換する */
-        public static string GetVb6Color(string forecolor)
+        public static string GetVb6Color(string value)
         {
             // The table is loaded on the first call only; later calls reuse the static map.
             if (ColorMap == null) { LoadColorMap(); }
-            return LookupColor(forecolor);
+            return LookupColor(value);
         }
 
         /** &H00BBGGRR&を#RRGGBBに、システムカラーは辞書から変換する */
-        private static string LookupColor(string forecolor)
+        private static string LookupColor(string value)
         {
             int key;
-            string hex = forecolor.Replace("&H", "").Replace("&", "").Trim();
+            string hex = value.Replace("&H", "").Replace("&", "").Trim();
             if (!int.TryParse(hex, NumberStyles.HexNumber, null, out key)) { return ""; }
             if (ColorMap.ContainsKey(key)) { return (string)ColorMap[key]; }
             return string.Format("#{0:X2}{1:X2}{2:X2}", key & 0xFF, (key >> 8) & 0xFF, (key >> 16) & 0xFF);
@@ -37,7 +37,7 @@ namespace PropertyFiles
         {
             ColorMap = new Hashtable();
 
-            bool setting_sec = false;
+            bool inSection = false;
 
             // 設定取得先のファイルをストリームに渡し、変数に設定を代入
             string configpath = Path.GetDirectoryName(System.Reflection.Assembly.GetEntryAssembly().Location) + "\\ConvertHTML.config";
@@ -53,17 +53,17 @@ namespace PropertyFiles
                         // also matches.
                         if ("[color.vb6]".Equals(text.Trim().ToLower()))
                         {
-                            setting_sec = true;
+                            inSection = true;
                         }
                         else
                         {
                             // The next section header ends reading, so the rest of the file is never
                             // read.
-                            if (setting_sec == true && text.Trim().IndexOf("[") == 0)
+                            if (inSection == true && text.Trim().IndexOf("[") == 0)
                             {
                                 break;
                             }
-                            if (setting_sec == true)
+                            if (inSection == true)
                             {
                                 string data = text.Trim();
                                 string[] arr = data.Split('=');
@@ -105,13 +105,13 @@ namespace PropertyFiles
         private static string ToHexColor(string rgb)
         {
             string ret = "";
-            string[] pre;
-            pre = rgb.Split(',');
+            string[] parts;
+            parts = rgb.Split(',');
             // Anything other than three comma-separated parts gives an empty string; X2 gives at
             // least two digits per part, so 255,128,0 becomes "#FF8000".
-            if (pre.Length == 3)
+            if (parts.Length == 3)
             {
-                ret = string.Format("#{0}{1}{2}", int.Parse(pre[0]).ToString("X2"), int.Parse(pre[1]).ToString("X2"), int.Parse(pre[2]).ToString("X2"));
+                ret = string.Format("#{0}{1}{2}", int.Parse(parts[0]).ToString("X2"), int.Parse(parts[1]).ToString("X2"), int.Parse(parts[2]).ToString("X2"));
             }
             return ret;
         }

@@ -7,10 +7,9 @@ namespace PropertyFiles {
                 if (line == null || line.Trim().Equals("EndProperty")) {
                     return;
                 }
-                string text = line;
                 string[] parts;
                 char[] separators = new char[] { '=' };
-                parts = text.Split(separators);
+                parts = line.Split(separators);
                 Values[parts[0].Trim().ToLower()] = parts[1].Trim();
             }
         }

@@ -8,19 +8,18 @@ namespace PropertyFiles
     {
         public System.Collections.Hashtable properties = new System.Collections.Hashtable();
         
-        public void ReadPropertyBlock(StreamReader sr, String path)
+        public void ReadPropertyBlock(StreamReader sr, String line)
         {
             // プロパティ群を読込
-            while (path != null)
+            while (line != null)
             {
-                path = sr.ReadLine();
-                if (path == null || path.Trim().Equals("EndProperty")) break;
+                line = sr.ReadLine();
+                if (line == null || line.Trim().Equals("EndProperty")) break;
 
-                string org_s = path;
-                string[] s_line;
-                s_line = org_s.Split(new Char[] {'='});
+                string[] parts;
+                parts = line.Split(new Char[] {'='});
 
-                properties[s_line[0].Trim().ToLower()] = s_line[1].Trim();
+                properties[parts[0].Trim().ToLower()] = parts[1].Trim();
             }
         }
     }

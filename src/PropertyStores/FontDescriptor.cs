@@ -19,7 +19,7 @@ namespace PropertyStores
         /// </summary>
         public Hashtable Values = new Hashtable();
 
-        public void ReadProperties(StreamReader sr, string sheetname)
+        public void ReadProperties(StreamReader sr, string line)
         {
         }
 
