@@ -18,15 +18,15 @@ namespace BinaryResources {
         /// </summary>
         private double ratio;
 
-        public ColumnWidthCalculator(string ofw) {
+        public ColumnWidthCalculator(string fontSize) {
             
-            this.fontSize = ofw;
+            this.fontSize = fontSize;
 
             // 既定の文字サイズ9を適用する
-            if (ofw.Length == 0) {
-                ofw = "9";
+            if (fontSize.Length == 0) {
+                fontSize = "9";
             }
-            double fs = double.Parse(ofw);  // 文字サイズ
+            double fs = double.Parse(fontSize);  // 文字サイズ
             double ppi = (fs) * 0.013888888888888888;
             double pp = ppi * PointsPerInch;
             double wp = pp / PixelsPerInch;   // 幅調整
@@ -35,24 +35,24 @@ namespace BinaryResources {
             this.ratio = (int)(Math.Floor((wp) * (PointsPerInch) + fp));
         }
 
-        public List<string> ReadColumnWidths(string offn) {
+        public List<string> ReadColumnWidths(string name) {
 
-            List<string> myResult = new List<string>();
+            List<string> result = new List<string>();
 
             try {
 
-                byte[] blResult = ResxReader.GetResource((this.ConvertFileName(offn)));
+                byte[] data = ResxReader.GetResource((this.ConvertFileName(name)));
 
-                if (blResult != null) {
+                if (data != null) {
 
-                    int colmaxnum = ReadColumnCount(blResult);
+                    int columnCount = ReadColumnCount(data);
 
                     // 列幅の取得
-                    string[] retList = this.ReadWidths(colmaxnum, blResult);
+                    string[] widths = this.ReadWidths(columnCount, data);
 
                     // to list
-                    foreach (string retValue in retList) {
-                        myResult.Add(retValue == null ? "" : retValue);
+                    foreach (string width in widths) {
+                        result.Add(width == null ? "" : width);
                     }
                 }
 
@@ -62,54 +62,54 @@ namespace BinaryResources {
                 throw ex;
             }
 
-            return myResult;
+            return result;
         }
 
         /// <summary>
         /// OcxStateの列数（最大500）.
         /// </summary>
-        public static int ReadColumnCount(byte[] blResult) {
+        public static int ReadColumnCount(byte[] data) {
             Byte[] bufValue = new Byte[4];
-            if (blResult.Length == 996) {
+            if (data.Length == 996) {
 
-                Array.Copy(blResult, ExtendedCountOffset, bufValue, 0, 4);
+                Array.Copy(data, ExtendedCountOffset, bufValue, 0, 4);
             }
             else {
 
-                Array.Copy(blResult, 352, bufValue, 0, 4);
+                Array.Copy(data, 352, bufValue, 0, 4);
             }
 
-            int colmaxnum = BitConverter.ToInt32(bufValue, 0);  // 列数
-            if ((colmaxnum < 0) || (colmaxnum > 500)) {
-                colmaxnum = 500;  // 最大500
+            int columnCount = BitConverter.ToInt32(bufValue, 0);  // 列数
+            if ((columnCount < 0) || (columnCount > 500)) {
+                columnCount = 500;  // 最大500
             }
-            return colmaxnum;
+            return columnCount;
         }
 
         /// <summary>
         /// ファイル名の変換.
         /// </summary>
-        /// <param name="offn">対象とするファイル名</param>
+        /// <param name="name">対象とするファイル名</param>
         /// <returns>対象とするファイル名を返す</returns>
-        private string ConvertFileName(string offn) {
-            return offn;
+        private string ConvertFileName(string name) {
+            return name;
         }
 
         /// <summary>
         /// 開始パターンの判定を行う位置を取得する.
         /// </summary>
-        /// <param name="blResult">列幅情報などのバイナリ情報</param>
+        /// <param name="data">列幅情報などのバイナリ情報</param>
         /// <returns>初回の列の座標情報位置(発見できなければ-1)</returns>
-        private int FindPosition(Byte[] blResult) {
+        private int FindPosition(Byte[] data) {
 
             // 3バイトを読み込むので...
             byte[] buf = new byte[3];
 
             // ヘッダ部に"00 06 00"が存在しない場合はありえないので
-            for (int i = 4; i < blResult.Length - 7; i++) {
+            for (int i = 4; i < data.Length - 7; i++) {
 
                 // 比較用に3バイト取得
-                Array.Copy(blResult, i, buf, 0, 3);
+                Array.Copy(data, i, buf, 0, 3);
 
                 //00 06 00を発見したら、最も近い座標で返す
                 if ((buf[0] == 0)
@@ -127,11 +127,11 @@ namespace BinaryResources {
         /// <summary>
         /// offset位置を取得する
         /// </summary>
-        /// <param name="blResult">列幅情報などのバイナリ情報</param>
+        /// <param name="data">列幅情報などのバイナリ情報</param>
         /// <param name="offsetPoint">offset判定の検索を開始するバイナリ位置</param>
         /// <param name="colNum">列番号</param>
         /// <returns>列の座標情報位置(発見できなければ-1)</returns>
-        private int FindPosition(byte[] blResult, int offsetPoint, int colNum) {
+        private int FindPosition(byte[] data, int offsetPoint, int colNum) {
 
             // 16ビットの数値
             byte[] widthBuf = new byte[2];
@@ -141,20 +141,20 @@ namespace BinaryResources {
             byte[] buf = new byte[4];
 
             // readしていくbyteの総数
-            int readMax = blResult.Length;
+            int readMax = data.Length;
 
             for (int i = offsetPoint; i < readMax - 34; i++) {
-                Array.Copy(blResult, i, widthBuf, 0, 2);
+                Array.Copy(data, i, widthBuf, 0, 2);
 
                 // 数値が6ならやる
                 int c = BitConverter.ToInt16(widthBuf, 0);
                 if (c == 6) {
 
-                    Array.Copy(blResult, i + 2, buf, 0, 4);
+                    Array.Copy(data, i + 2, buf, 0, 4);
                     int f1 = BitConverter.ToInt32(buf, 0);
                     if (f1 == 18) { //12 00
 
-                        Array.Copy(blResult, i + 6, buf, 0, 4);
+                        Array.Copy(data, i + 6, buf, 0, 4);
                         int f2 = BitConverter.ToInt32(buf, 0);
                         if (f2 == colNum) { //列数がここから始まる
 
@@ -173,21 +173,21 @@ namespace BinaryResources {
         /// 指定の列幅を取得する(推定列数、読み込みバイト配列)
         /// </summary>
         /// <param name="estiNum">推定列数</param>
-        /// <param name="blResult">列幅などの情報が記載される</param>
+        /// <param name="data">列幅などの情報が記載される</param>
         /// <returns>列幅配列を返す</returns>
-        private string[] ReadWidths(int estiNum, byte[] blResult) {
+        private string[] ReadWidths(int estiNum, byte[] data) {
 
             // 8バイト分取得
             byte[] blWidthBuf = new byte[8];
 
             // バイナリファイルサイズ
-            int collen = blResult.Length;
+            int collen = data.Length;
 
             // 戻り配列
             string[] ret = new string[estiNum];
 
             // 開始位置の固定値を指定
-            int vl = this.FindPosition(blResult);
+            int vl = this.FindPosition(data);
             if (vl == -1) {
                 return ret;
             }
@@ -197,7 +197,7 @@ namespace BinaryResources {
                 // 対象領域内の有効値文字列
                 string retLabel = "";
 
-                int vf = this.FindPosition(blResult, vl, (i + 1));
+                int vf = this.FindPosition(data, vl, (i + 1));
                 if (vf == -1) {
                     // デフォルト列幅
                     retLabel = DefaultWidth();
@@ -205,7 +205,7 @@ namespace BinaryResources {
                 } else {
                     vl = vf;
 
-                    Array.Copy(blResult, vl + 10, blWidthBuf, 0, 8);
+                    Array.Copy(data, vl + 10, blWidthBuf, 0, 8);
 
                     vl += 18;
 

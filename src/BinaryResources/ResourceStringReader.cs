@@ -11,71 +11,71 @@ namespace BinaryResources
         public List<string> ReadCaptions(string name)
         {
             List<string> captions = new List<string>();
-            byte[] bBuffer = ResxReader.GetResource(name);
-            if (bBuffer == null) return captions;
+            byte[] data = ResxReader.GetResource(name);
+            if (data == null) return captions;
 
-            foreach (string caption in getSelList(ColumnWidthCalculator.ReadColumnCount(bBuffer), bBuffer))
+            foreach (string caption in ParseCaptions(ColumnWidthCalculator.ReadColumnCount(data), data))
             {
                 captions.Add(caption == null ? "" : caption);
             }
             return captions;
         }
 
-        private int seekOffset(byte[] bBuffer)
+        private int FindCaptionStart(byte[] data)
         {
-            byte[] tmp = new byte[3];
-            int size = bBuffer.Length;
+            byte[] window = new byte[3];
+            int size = data.Length;
             for (int i = 0x04; i < size - 7; i++)
             {
-                Array.Copy(bBuffer, i, tmp, 0, 3);
+                Array.Copy(data, i, window, 0, 3);
 
-                if (tmp[0] == 0x00 && tmp[1] == 0x38 && tmp[2] == 0x00)
+                if (window[0] == 0x00 && window[1] == 0x38 && window[2] == 0x00)
                     return (i + 1);
             }
             return -1;
         }
 
-        private string[] getSelList(int SelectionCount, byte[] bBuffer)
+        private string[] ParseCaptions(int columnCount, byte[] data)
         {
-            byte[] word = new byte[2];
-            byte[] dword = new byte[4];
-            int size = bBuffer.Length;
-            string[] sa = new string[SelectionCount];
+            byte[] markerBytes = new byte[2];
+            byte[] intBytes = new byte[4];
+            int size = data.Length;
+            string[] captions = new string[columnCount];
 
-            int offset = seekOffset(bBuffer);
-            if (offset == -1) return sa;
+            int offset = FindCaptionStart(data);
+            if (offset == -1) return captions;
 
-            for (int i = offset, read = 0; i < size - 14 && read < SelectionCount; i++)
+            for (int i = offset, lastColumn = 0; i < size - 14 && lastColumn < columnCount; i++)
             {
-                Array.Copy(bBuffer, i, word, 0, 2);
-                int iData1 = BitConverter.ToInt16(word, 0);
-                if (iData1 != 0x38) break; //"8"
+                Array.Copy(data, i, markerBytes, 0, 2);
+                int marker = BitConverter.ToInt16(markerBytes, 0);
+                if (marker != 0x38) break; //"8"
 
-                Array.Copy(bBuffer, i + 6, dword, 0, 4);
-                int Idx = BitConverter.ToInt32(dword, 0);
-                if (Idx < 1 || Idx > SelectionCount) break;
+                Array.Copy(data, i + 6, intBytes, 0, 4);
+                int column = BitConverter.ToInt32(intBytes, 0);
+                if (column < 1 || column > columnCount) break;
 
-                Array.Copy(bBuffer, i + 10, dword, 0, 4);
-                int iData2 = BitConverter.ToInt32(dword, 0);
-                if (iData2 != 0) break;
+                Array.Copy(data, i + 10, intBytes, 0, 4);
+                int row = BitConverter.ToInt32(intBytes, 0);
+                if (row != 0) break;
 
                 // read strings
                 i += 14;
-                byte[] b = new byte[size];
-                int j = 0;
-                while (i < size && bBuffer[i] != 0x00)
+                byte[] textBytes = new byte[size];
+                int textLength = 0;
+                while (i < size && data[i] != 0x00)
                 {
-                    b[j] = bBuffer[i];
+                    textBytes[textLength] = data[i];
                     i++;
-                    j++;
+                    textLength++;
                 }
-                string buff = Encoding.GetEncoding("shift_jis").GetString(b, 0, j);
+                string caption = Encoding.GetEncoding("shift_jis").GetString(textBytes, 0, textLength);
 
-                sa[Idx - 1] = buff;
-                read = Idx - 1;
+                captions[column - 1] = caption;
+                lastColumn = column - 1;
             }
 
-            return sa;
+            return captions;
         }
     }
 }
