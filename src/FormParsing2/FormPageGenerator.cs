@@ -1,8 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Text;
-using System.IO;
-using System.Collections;
 using ConvertHTML.Controls;
 using FileHandling;
 using BinaryResources;

@@ -1,6 +1,5 @@
 using System;
 using ConvertHTML.Controls;
-using ControlType = ConvertHTML.Controls.ControlTypes.ControlType;
 
 namespace HtmlRenderers
 {
